@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RainbowBand : MonoBehaviour 
+{
+  /// <summary>
+  /// Read by RainbowSolver.
+  /// </summary>
+  public int size;
+}
