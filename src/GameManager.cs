@@ -385,6 +385,11 @@ public class GameManager : MonoBehaviour
     {
         foreach(LevelData data in levelData)
         {
+            // Fill in the level's name, texts and unlock thresholds
+            LevelData d = data;
+            LevelTextManager.GetLevelData(ref d);
+            LevelDataManager.GetLevelData(ref d);
+
             // Ensure there is a current chicken entry for each level chicken entry
             int missing = data.levelChickens.Count - data.currentChickens.Count;
             for(int i = 0; i < missing; i++)

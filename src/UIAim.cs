@@ -50,7 +50,7 @@ public class UIAim : UIBase {
 	{
 		// History can only be opened while the panel is at rest, which stops a second slide from
 		// starting partway through an animation.
-		if(_panel && _panel.GetState() != UISlidingPanel.SlidingState.SlidingState_resting)
+		if(_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
 			return;
 			
 		_historyUI.StartSlideIn();

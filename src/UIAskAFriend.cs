@@ -48,7 +48,7 @@ public class UIAskAFriend : UIBase {
 	
 	public void onPressedButtonFacebook(){
 		// The share buttons do nothing while the panel is still sliding.
-		if(_panel && _panel.GetState() != UISlidingPanel.SlidingState.SlidingState_resting)
+		if(_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
 			return;
 			
 		Debug.Log( MethodBase.GetCurrentMethod().Name+" called!");
@@ -59,7 +59,7 @@ public class UIAskAFriend : UIBase {
 	}
 	
 	public void onPressedButtonTwitter(){
-		if(_panel && _panel.GetState() != UISlidingPanel.SlidingState.SlidingState_resting)
+		if(_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
 			return;
 			
 		Debug.Log( MethodBase.GetCurrentMethod().Name+" called!");
@@ -70,7 +70,7 @@ public class UIAskAFriend : UIBase {
 	}
 
 	public void onPressedButtonEmail(){
-		if(_panel && _panel.GetState() != UISlidingPanel.SlidingState.SlidingState_resting)
+		if(_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
 			return;
 			
 		Debug.Log( MethodBase.GetCurrentMethod().Name+" called!");
@@ -80,7 +80,7 @@ public class UIAskAFriend : UIBase {
 	}
 	
 	public void onPressedButtonMessage(){
-		if(_panel && _panel.GetState() != UISlidingPanel.SlidingState.SlidingState_resting)
+		if(_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
 			return;
 			
 		Debug.Log( MethodBase.GetCurrentMethod().Name+" called!");

@@ -103,7 +103,7 @@ public class UIIntro : UIBase
 		}else{
 			// Starts the tutorial at its first step only if no step is pending; an unfinished
 			// tutorial resumes where it stopped.
-			if(GameManager.instance && GameManager.instance.Tutorial_PendingTutorialState == GameManager.PendingTutorialStateType.Tutorial_InvalidState){
+			if(GameManager.instance && GameManager.instance.Tutorial_PendingTutorialState == GameManager.PendingTutorialStateType.Tutorial_None){
 			
 				GameManager.instance.SetPendingTutorialState(GameManager.PendingTutorialStateType.Tutorial_BafflesFirstIntro);
 			}

@@ -234,7 +234,7 @@ public class UILevelComplete : UIBase
         // All buttons ignore presses until the panel has fully slid in. The pending flags stop a
         // second press, or a press of another button, while a restart or a trip home is already
         // under way.
-        if (_panel && _panel.GetState() != UISlidingPanel.State.OUT)
+        if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
         {
             return;
         }
@@ -256,7 +256,7 @@ public class UILevelComplete : UIBase
 	
 	public void onPressedButtonShop()
 	{
-        if (_panel && _panel.GetState() != UISlidingPanel.State.OUT) {
+        if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
             return;
         }
 		
@@ -287,7 +287,7 @@ public class UILevelComplete : UIBase
 	
 	public void onPressedButtonHome()
     {
-        if (_panel && _panel.GetState() != UISlidingPanel.State.OUT)
+        if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
         {
             return;
         }

@@ -133,7 +133,7 @@ public class UILevelFailed : UIBase
 	public void onPressedButtonRestart() {
         // Presses are ignored until the panel is fully in. The pending flags block more actions
         // once a restart or a trip home has started.
-        if (_panel && _panel.GetState() != UISlidingPanel.State.OUT)
+        if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
         {
             return;
         }
@@ -153,7 +153,7 @@ public class UILevelFailed : UIBase
 	
 	public void onPressedButtonShop()
 	{
-        if (_panel && _panel.GetState() != UISlidingPanel.State.OUT) {
+        if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
             return;
         }
 		
@@ -171,7 +171,7 @@ public class UILevelFailed : UIBase
 	
 	public void onPressedButtonHome()
     {
-        if (_panel && _panel.GetState() != UISlidingPanel.State.OUT)
+        if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle)
         {
             return;
         }

@@ -204,7 +204,7 @@ public class UILevelSelect : UIBase
 				
 				// When the reveal animation ends, a pending tutorial step takes the place of the
 				// normal card description.
-				if(GameManager.instance.Tutorial_PendingTutorialState != GameManager.PendingTutorialStateType.None)
+				if(GameManager.instance.Tutorial_PendingTutorialState != GameManager.PendingTutorialStateType.Tutorial_None)
 				{
 					HideDescriptionBubble();
 					ApplyTutorialState(GameManager.instance.Tutorial_PendingTutorialState);

@@ -301,7 +301,7 @@ public class UIOptions : UIBase {
 	{
 		// Ignores presses while the panel is still sliding, so an action cannot start twice or
 		// mid-transition.
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		GameManager.instance.restartLevel(string.Empty);
@@ -310,7 +310,7 @@ public class UIOptions : UIBase {
 	
 	public void startSlideOutAim()
 	{
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		_aimUI.StartSlideIn();
@@ -318,7 +318,7 @@ public class UIOptions : UIBase {
 	}	
 	public void startSlideOutHistory()
 	{
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		_historyUI.StartSlideIn();
@@ -337,7 +337,7 @@ public class UIOptions : UIBase {
 	}	
 	
 	public void startSlideOutHint( UIPuzzlePopupButton button ) {
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		
@@ -513,7 +513,7 @@ public class UIOptions : UIBase {
 	}
 
 	public void onPressedButtonAskAFriend() {
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		GameManager.instance.AskAFriend.Capture();
@@ -541,7 +541,7 @@ public class UIOptions : UIBase {
 		if (waitingForRestart) {
 			return;
 		}
-		if (_panel.GetState() == UISlidingPanel.SlideState.kIn) {
+		if (_panel.GetState() == UISlidingPanel.SlidingAnimationState.Idle) {
 			_panel.StartAnimationOut (onPanelOutResume);
 		}
 		Debug.Log(System.Reflection.MethodBase.GetCurrentMethod().Name + " called!");
@@ -571,7 +571,7 @@ public class UIOptions : UIBase {
 	}
 
 	public void onPressedButtonShop () {
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 

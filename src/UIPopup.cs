@@ -26,7 +26,7 @@ public class UIPopup : UIBase {
 	
 	public void onPressedButtonShop()
 	{
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		
@@ -90,7 +90,7 @@ public class UIPopup : UIBase {
 
 	public void onPressedButtonAskAFriend() {
 		// Capture runs only once the panel has fully slid in.
-		if (_panel && _panel.GetState() != UISlidingPanel.SlideState.kIn) {
+		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
 		GameManager.instance.AskAFriend.Capture();

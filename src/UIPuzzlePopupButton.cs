@@ -89,7 +89,7 @@ public class UIPuzzlePopupButton : MonoBehaviour {
                     
                     baseUI.SendMessage(functionName, _toggled);
                 }
-				else if (baseUI._panel == null || baseUI._panel.GetState() == UISlidingPanel.SlideState.kIn) {
+				else if (baseUI._panel == null || baseUI._panel.GetState() == UISlidingPanel.SlidingAnimationState.Idle) {
 					if (audio && GameManager.instance) {
 						GameManager.instance.audio.PlayOneShot(audio.clip);
 					}

@@ -1,504 +1,520 @@
-using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-public class UnicornPuzzle : PuzzleBase
-{
-	public ParticleSystem victoryEffect;
-	public Texture2D easyBtn;
-	public Texture2D mediumBtn;
-	public Texture2D hardBtn;
-	public LayerMask frameLayer;
-	private bool _showGUI;
+/// <summary>
+/// Sliding-tile board of 3 rows by 4 numbered columns, with no piece at the centre column. Dragging
+/// a row or column moves its pieces, and releasing hands them to StartMoving. The board is solved
+/// when every piece reads 0.
+/// </summary>
+public class UnicornPuzzle : PuzzleBase {
+	
+	public LayerMask frameLayer; 
+	public GameObject rightFrame;
+	public GameObject bottomFrame;
+	public SelectDifficulty _selectDifficulty;
+
 	private List<UnicornPiece> _pieces;
-	private List<UnicornPiece> _currentPieces;
+	private UnicornPiece _currentPiece; 
+
+	private List<UnicornPiece> _currentPieces; 
+	private bool _verticalDragging;
+	private bool _horizontalDragging;
+
+	/// <summary>
+	/// Horizontal plane through the origin, set in Start. Mouse rays are projected onto it to get
+	/// drag positions in world space.
+	/// </summary>
 	private Plane _dragPlane;
 	private Vector3 _dragStart;
 	private Vector3 _lastDrag;
-	private bool _playerDragging;
-	private int _numberOfMoves;
-	
-	void OnGUI()
+
+	public void Awake () 
 	{
-		if(_showGUI == true)
+		if(_selectDifficulty)
 		{
-			if(GUI.Button (new Rect (25, 135, 150, 75), easyBtn, string.Empty))
-			{
-				resetPuzzle();
-				// These only set the drag move budget; the board is not shuffled again.
-				_numberOfMoves = 2;
-			}
-
-			if(GUI.Button (new Rect (25, 225, 150, 75), mediumBtn, string.Empty))
-			{
-				resetPuzzle();
-				_numberOfMoves = 5;
-			}
-
-			if(GUI.Button (new Rect (25, 315, 150, 75), hardBtn, string.Empty))
-			{
-				resetPuzzle();
-				_numberOfMoves = 10;
-			}
+			_selectDifficulty._puzzle = this;
 		}
 	}
 
-	// Use this for initialization
-	void Start()
-	{
-		victoryEffect.enableEmission = false;
-		
-		_pieces = new List<UnicornPiece>(FindObjectsOfType(typeof(UnicornPiece)) as UnicornPiece[]);
-		_currentPieces = new List<UnicornPiece>();
-		
-		randomiseBoard(4);
-		
-		_dragPlane = new Plane(Vector3.up, Vector3.zero);
-	}
-
-	// Update is called once per frame
-	void Update()
-	{
-		// Each frame a held drag spends one move; once the budget hits zero the drag ends and the
-		// solve check runs.
-		if(MouseButtonHeld() && _playerDragging)
-		{
-			if(_numberOfMoves == 0)
-			{
-				onPieceMouseUp(null);
-				_currentPieces.Clear();
-				_playerDragging = false;
-				checkSolution();
-				return;
-			}
-
-			_numberOfMoves--;
-
-			var ray = Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-			float distOnRay;
-			var delta = Vector3.zero;
-
-			if (_dragPlane.Raycast(ray, out distOnRay)) 
-			{
-				var newPoint = ray.origin + ray.direction * distOnRay;
-				
-				delta = newPoint - _lastDrag;
-				_lastDrag = newPoint;
-			}
-
-			int dragAmount = 0;
-			int dragAmount2 = 0;
-			
-			// Within half a unit of the start depth the drag counts as horizontal, within half a
-			// unit of the start x as vertical.
-			if(_dragStart.z - 0.5f < _lastDrag.z && _dragStart.z + 0.5f > _lastDrag.z)
-			{
-				//horizontal
-				dragAmount = (int)((_lastDrag.x - (_dragStart.x + 1.0f)) / 7.4f);
-				dragAmount2 = (int)((_dragStart.x - (_lastDrag.x + 1.0f)) / 7.4f);
-
-				if(dragAmount == 0 && dragAmount2 == 0)
-				{
-					return;
-				}
-
-				foreach(UnicornPiece piece in _currentPieces)
-				{
-					if(Mathf.Abs(dragAmount) > 0)
-					{
-						piece.transform.localPosition += new Vector3(7.4f * dragAmount, 0, 0);
-						// Each step moves the whole grabbed line and mirrors every piece in it.
-						piece.SetNumber(UnicornPiece.GetHorizontalInverse(piece._number));
-					}
-					else if(Mathf.Abs(dragAmount2) > 0)
-					{
-						piece.transform.localPosition -= new Vector3(7.4f * dragAmount2, 0, 0);
-						piece.SetNumber(UnicornPiece.GetHorizontalInverse(piece._number));
-					}
-				}
-			}
-			else if(_dragStart.x - 0.5f < _lastDrag.x && _dragStart.x + 0.5f > _lastDrag.x)
-			{
-				//vertical
-				dragAmount = (int)((_lastDrag.z - (_dragStart.z + 0.5f)) / 5.9f);
-				dragAmount2 = (int)((_dragStart.z - (_lastDrag.z + 0.5f)) / 5.9f);
-				
-				if(dragAmount == 0 && dragAmount2 == 0)
-				{
-					return;
-				}
-				
-				foreach(UnicornPiece piece in _currentPieces)
-				{
-					if(Mathf.Abs(dragAmount) > 0)
-					{
-						piece.transform.localPosition += new Vector3(0, 0, 5.9f * dragAmount);
-						piece.SetNumber(UnicornPiece.GetVerticalInverse(piece._number));
-					}
-					else if(Mathf.Abs(dragAmount2) > 0)
-					{
-						piece.transform.localPosition -= new Vector3(0, 0, 5.9f * dragAmount2);
-						piece.SetNumber(UnicornPiece.GetVerticalInverse(piece._number));
-					}
-				}
-			}
-
-			// Resets the start to screen coordinates while _lastDrag stays in world space, so
-			// later frames compare across two spaces.
-			_dragStart = new Vector3(Input.mousePosition.x, Input.mousePosition.y);
-		}
-		else
-		{
-			_currentPieces.Clear();
-		}
-	}
-
-	public void OnEnable()
-	{
-		_showGUI = true;
-	}
-	
-	public void OnDisable()
-	{
-		_showGUI = false;
-	}
-	
 	public void onPieceMouseDown(UnicornPiece piece)
 	{
-		_playerDragging = true;
-		_lastDrag = _dragStart = Vector3.zero;
-
-		Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-		float distOnRay;
-		
-		if (_dragPlane.Raycast(ray, out distOnRay)) 
+		// Once the difficulty timer has run out, new drags are ignored.
+		if(_selectDifficulty != null && _selectDifficulty.PuzzleTimer() <= 0)
 		{
-			_dragStart = ray.origin + ray.direction * distOnRay;
+			return;
 		}
-		
-		_lastDrag = _dragStart;
 
-		getCursorRow(ray);
+		Ray ray = Camera.main.ScreenPointToRay ( new Vector3(Input.mousePosition.x, Input.mousePosition.y,0 ));
+		float dis; 
+		Vector3 coords = new Vector3();
+
+		if (_dragPlane.Raycast (ray, out dis)) {
+			coords = ray.origin + (ray.direction * dis);
+		}
+		// If the ray misses the plane, coords stays at zero, so the drag measures from the origin.
+		_dragStart = coords;
+		_currentPiece = piece;
 	}
-	
+
 	public void onPieceMouseUp(UnicornPiece piece)
 	{
-	}
-	
-	/// <summary>
-	/// Starting codes come from the _clockTurns of child buttons named button24 down to button4,
-	/// then random ±2 shifts are applied mod 9 and the result stored mod 4.
-	/// </summary>
-	private void randomiseBoard(int numberOfMoves)
-	{
-		if(AnyPieceMoving())
+		if(_selectDifficulty != null && _selectDifficulty.PuzzleTimer() <= 0)
 		{
 			return;
 		}
-		
-		List<List<int>> numbers = new List<List<int>>();
-		for(int i = 0; i < 3; i++)
+
+		// Releasing hands every dragged piece to StartMoving before the list is cleared.
+		foreach(UnicornPiece temp in _currentPieces)
 		{
-			List<int> tmp = new List<int>();
-			for(int j = 0; j < 9; j++)
-			{
-				// For row i and column j the name number is 36 − 12i − j; for example i=0, j=0
-				// gives button24.
-				tmp.Add(_pieces[0].transform.FindChild("button" + (12-j + (24-12*i)).ToString()).GetComponent<ButtonInPuzzle>()._clockTurns);
+			temp.StartMoving();
+		}
+
+		_verticalDragging = false; 
+		_horizontalDragging = false; 
+		_currentPiece = null; 
+		_currentPieces.Clear (); 
+	}
+
+	public void Start()
+	{
+		_pieces = new List<UnicornPiece>( FindObjectsOfType(typeof(UnicornPiece)) as UnicornPiece[]); 
+		_currentPieces = new List<UnicornPiece>(); 
+		_dragPlane = new Plane (Vector3.up, Vector3.zero); 
+	}
+
+	public void Update () 
+	{
+		// set the dragging bool to true if we find a piece to drag 
+		if(_currentPiece){
+			
+			Ray ray = Camera.main.ScreenPointToRay ( new Vector3(Input.mousePosition.x, Input.mousePosition.y,0 ));
+			float dis; 
+			Vector3 dif = Vector3.zero;
+			
+			if (_dragPlane.Raycast (ray, out dis)) {
+				Vector3 coords = ray.origin + (ray.direction * dis);
+				// Per-frame cursor movement, used by the drag branch below to move the pieces.
+				dif = coords - _lastDrag;
+				_lastDrag = coords; 
 			}
-			numbers.Add(tmp);
+
+			// Don't bother running through this if we've already got the pieces involved 
+			if(_currentPieces.Count == 0 && !_verticalDragging && !_horizontalDragging)
+			{
+				// Total movement since the press decides the axis. It must pass 0.15 on one axis
+				// before a row or column is locked in.
+				Vector3 trueDif = _lastDrag - _dragStart;
+				float xdif = Mathf.Abs(trueDif.x); 
+				float ydif = Mathf.Abs(trueDif.z); 
+				
+				// Only drag if the cursor has left the piece for some reason 
+				if(xdif > 0.15f || ydif > 0.15f)
+				{
+					
+					// On an exact tie nothing is chosen, and the next frame decides again.
+					if(xdif > ydif) 
+					{
+						_horizontalDragging = true; 
+						getRow ();
+					}
+					else if(ydif > xdif)
+					{
+						_verticalDragging = true; 
+						getColumn ();
+					}
+				}
+			}
+			else 
+			{
+				// Do the dragging once we know what _pieces we're dealing with
+				foreach(UnicornPiece piece in _currentPieces)
+				{
+					if(piece != null)
+					{
+						Vector3 newPos = piece.transform.localPosition; 
+							if(_verticalDragging)
+							{
+								// Per-frame steps are clamped so a fast flick cannot jump a piece
+								// past its neighbours.
+								newPos.z += (Mathf.Clamp (dif.z, -0.35f, 0.35f));
+								piece.transform.localPosition = newPos;
+							}
+							else if(_horizontalDragging)
+							{
+								newPos.x += (Mathf.Clamp (dif.x, -0.4f, 0.4f));
+								piece.transform.localPosition = newPos;
+							}
+						}
+					}
+			}
+			}
+	}
+
+	/// <summary>
+	/// Accepts a board only when exactly 4 distinct values occur across all 12 cells. An unshuffled
+	/// board of all zeros is always rejected.
+	/// </summary>
+	private bool IsValidBoard(List<List<int>> numbers)
+	{
+		List<int> uniqueDecimalNumbers = new List<int>(); 
+		for(int x = 0; x < 3; x++)
+		{
+			for(int y = 0; y < 4; y++)
+			{
+				if(!uniqueDecimalNumbers.Contains(numbers[x][y]))
+				{
+					uniqueDecimalNumbers.Add (numbers[x][y]); 
+				}
+			}
 		}
 		
-		for(int i = 0; i < numberOfMoves; i++)
+		if(uniqueDecimalNumbers.Count == 4)
 		{
-			shiftRow(numbers[UnityEngine.Random.Range(0, 3)], UnityEngine.Random.Range(-2, 3));
-			shiftColumn(numbers, UnityEngine.Random.Range(0, 9), UnityEngine.Random.Range(-2, 3));
+			return true; 
 		}
+		return false; 
 		
-		int i2 = 0;
-		int j2 = 0;
-		for(int i = 1; i >= -1; --i)
+	}
+	public void randomiseBoard(int numberOfMoves)
+	{
+		// Disable randomise in the middle of another randomisation :D
+		if(AnyPieceMoving ()) return; 
+
+		// With zero moves the shuffle loop would never change the board, so IsValidBoard would
+		// fail forever.
+		if(numberOfMoves == 0) return; 
+
+		// the goal of this board is to build the complement to the original one, 
+		// then just load those numbers into the _pieces 
+		List<List<int>> _boardNumbers = new List<List<int>>(); 
+
+		// Instantiate the lists 
+		for(int columName = 0; columName < 3; columName++)
 		{
-			for(int j = -4; j <= 4; j++)
+			List<int> tempArray = new List<int>(); 
+			for(int rowName = 0; rowName < 4; rowName++)
 			{
-				// Grid is 3 rows (1, 0, -1) by 9 columns (-4..4); a missing piece throws here.
-				GetPieceAt(_pieces[0], i, j).SetNumber(numbers[i2][j2] % 4);
-				j2++;
+				tempArray.Add(0); 
 			}
-			i2++;
-			j2 = 0;
+			_boardNumbers.Add (tempArray); 
+		}
+
+		do
+		{
+			// do the shuffling 
+			for(int i = 0; i < numberOfMoves; i++)
+			{
+				// Row shifts go from -2 to 2 and column shifts from -3 to 3, since Random.Range on
+				// ints excludes the upper bound.
+				shiftRow(_boardNumbers[(int)UnityEngine.Random.Range (0, 3)], (int)UnityEngine.Random.Range(-2,3)); 
+				shiftColumn(_boardNumbers, (int)UnityEngine.Random.Range(0,4), (int)UnityEngine.Random.Range(-3,4)); 
+			}
+		}while(IsValidBoard(_boardNumbers) == false);
+
+		// finally set the numbers for the board to respond to 
+		int row = 0; 
+		int column = 0;
+		// Rows run from y=1 down to -1 and columns from x=-2 to 2 without 0. This gives 3 rows of
+		// 4, matching _boardNumbers[row][column].
+		for(int y = 1; y >= -1; y--)
+		{
+			for(int x = -2; x <= 2; x++)
+			{
+				if(x != 0) // skip the middle x value 
+				{
+					// Every lookup is relative to _pieces[0]. GetPieceAt returns null if its ray
+					// hits no piece.
+					GetPieceAt(_pieces[0], y,x).SetNumber(_boardNumbers[row][column]);
+					column = column + 1; 
+				}
+			}
+			row = row + 1; 
+			column = 0;
 		}
 	}
 
+	/// <summary>
+	/// Rotates a 4-cell row with wrap-around. Each value that wraps is replaced by its horizontal
+	/// inverse. For example, amount -1 turns [a,b,c,d] into [b,c,d,inv(a)].
+	/// </summary>
 	private void shiftRow(List<int> row, int amount)
 	{
-		for(int i = 0; i < row.Count; i++)
+		if(amount < 0)
 		{
-			row[i] += amount;
-			row[i] %= 9;
+			for(int i = 0; i < Mathf.Abs(amount); i++)
+			{
+				// remove first item 
+				int swapNumber = row[0]; 
+				row.RemoveAt(0); 
+				row.Add(UnicornPiece.GetHorizontalInverse(swapNumber));
+			}
 		}
+		else if(amount > 0)
+		{
+			for(int i = 0; i < Mathf.Abs(amount); i++)
+			{
+				int swapNumber = row[3]; 
+				row.RemoveAt(3); 
+				row.Insert(0, UnicornPiece.GetHorizontalInverse(swapNumber));
+			}
+		}
+		
 	}
-	
+
+	/// <summary>
+	/// Rotates a 3-cell column the same way using the vertical inverse. The column is read once,
+	/// and every step writes it back to the board.
+	/// </summary>
 	private void shiftColumn(List<List<int>> numbers, int column, int amount)
 	{
-		for(int i = 0; i < 3; i++)
+		List<int> tempColumn = new List<int>(); 
+		if(amount < 0)
 		{
-			numbers[i][column] += amount;
-			numbers[i][column] %= 9;
+			
+			for(int i = 0; i < Mathf.Abs(amount); i++)
+			{
+				if(tempColumn.Count == 0)
+				{
+					for(int k = 0; k < 3; k++)
+					{
+						tempColumn.Add(numbers[k][column]); 
+					}
+				}
+				
+				int swapNumber = tempColumn[0]; 
+				tempColumn.RemoveAt(0); 
+				tempColumn.Add(UnicornPiece.GetVerticalInverse(swapNumber)); 
+				
+				for(int j = 0; j < 3; j++)
+				{
+					numbers[j][column] = tempColumn[j]; 
+				}
+			}
 		}
+		else if(amount > 0)
+		{
+			for(int i = 0; i < Mathf.Abs(amount); i++)
+			{
+				if(tempColumn.Count == 0)
+				{
+					for(int k = 0; k < 3; k++)
+					{
+						tempColumn.Add(numbers[k][column]); 
+					}
+				}
+				
+				int swapNumber = tempColumn[2]; 
+				tempColumn.RemoveAt(2); 
+				tempColumn.Insert(0, UnicornPiece.GetVerticalInverse(swapNumber)); 
+				
+				for(int j = 0; j < 3; j++)
+				{
+					numbers[j][column] = tempColumn[j]; 
+				}
+			}
+		}
+		
 	}
-	
-	/// <summary>
-	/// Solved when all 27 pieces read code 3. The break only exits the inner loop, but solved stays
-	/// false.
-	/// </summary>
 	public void checkSolution()
 	{
-		if(AnyPieceMoving())
+		// don't finish until we're finished moving 
+		if(AnyPieceMoving ()) return;
+		// _pieces[0] serves as the reference piece for the lookups below.
+		if(_pieces.Count <= 0) return; 
+
+		bool solved = true; 
+		for(int y = 1; y >= -1; y--)
 		{
-			return;
-		}
-		
-		if(_pieces.Count <= 0)
-		{
-			return;
-		}
-		
-		bool solved = true;
-		for(int i = 1; i >= -1; --i)
-		{
-			for(int j = -4; j <= 4; j++)
+			for(int x = -2; x <= 2; x++)
 			{
-				if(GetNumberAt(_pieces[0], i, j) != 3)
+				if(x != 0) // skip the middle x value 
 				{
-					solved = false;
-					break;
+					if(GetNumberAt(_pieces[0], y,x) != 0) 
+					{
+						solved = false; 
+						// This break exits only the inner loop. The outer rows still run, but
+						// solved stays false.
+						break;
+					}
 				}
 			}
 		}
-		
+
 		if(solved)
 		{
-			queueLevelComplete();
-		}
-		else
-		{
-			victoryEffect.enableEmission = false;
+			queueLevelComplete(2.0f); 
 		}
 	}
-	
+
 	/// <summary>
-	/// Grabs the hit piece, the pieces just above and below it, then walks its row both ways until
-	/// a raycast misses or a piece repeats.
+	/// Collects the pieces under the current piece's column by casting down at 9 offsets. Frame
+	/// colliders are skipped.
 	/// </summary>
-	private void getCursorRow(Ray ray)
+	private void getColumn()
 	{
-		_playerDragging = true;
-		_currentPieces.Clear();
-
-		RaycastHit hit;
-		if (Physics.Raycast (ray, out hit, 50.0f, ~frameLayer)) 
+		if(_currentPiece == null) return; 
+		_currentPieces.Clear (); 
+		for(int tileY = -4; tileY <= 4; tileY++)
 		{
-			Debug.DrawRay (ray.origin, ray.direction * 50, Color.red, 1);
-			// A hit collider without UnicornPiece makes piec null and the next line throws.
-			UnicornPiece piec = hit.collider.gameObject.GetComponent<UnicornPiece>();
+			Vector3 rayPos = _currentPiece.transform.TransformPoint(new Vector3(0, 5, tileY*_currentPiece._height)); 
+			RaycastHit hit;
+			if (Physics.Raycast (rayPos, Vector3.down, out hit, 6.0f, ~frameLayer))
+			{
+				Debug.DrawRay (rayPos, Vector3.down * 6.0f, Color.red, 1.0f);
+				UnicornPiece piece = hit.collider.gameObject.GetComponent<UnicornPiece>();
+				_currentPieces.Add (piece);
+			}
+		} 
 
-			Vector3 pos = piec.transform.localPosition;
-			
-			UnicornPiece piece = GetPieceAt(piec, 1, 0);
-			if (piece != null && !_currentPieces.Contains(piece))
-			{
-				_currentPieces.Add(piece);
-			}
-			
-			piece = GetPieceAt(piec, -1, 0);
-			if (piece != null && !_currentPieces.Contains(piece))
-			{
-				_currentPieces.Add(piece);
-			}
-
-			piece = GetPieceAt(piec, 0, 0);
-			if (piece != null && !_currentPieces.Contains(piece))
-			{
-				_currentPieces.Add(piece);
-			}
-
-			// Integer cast truncates toward zero, so the walk limits are rough; the walk stops on
-			// the first miss anyway.
-			int width = (int)(piec.transform.localPosition.x / piec._width);
-
-			for(int i = 1; width + i < 9; i++)
-			{
-				piece = GetPieceAt(piec, 0, i);
-				if (piece != null && !_currentPieces.Contains(piece))
-				{
-					_currentPieces.Add(piece);
-				}
-				else
-				{
-					break;
-				}
-			}
-			for(int i = 1; width - i > -9; i++)
-			{
-				piece = GetPieceAt(piec, 0, i * -1);
-				if (piece != null && !_currentPieces.Contains(piece))
-				{
-					_currentPieces.Add(piece);
-				}
-				else
-				{
-					break;
-				}
-			}
-		}
+		// Index 0 and index 4 are taken to be the wrap-around end pieces. Each is given the
+		// vertical inverse of the value at the opposite end. An empty list throws here.
+		_currentPieces[0].SetNumber(UnicornPiece.GetVerticalInverse(GetNumberAtRow (_currentPiece, 1))); 
+		_currentPieces[4].SetNumber(UnicornPiece.GetVerticalInverse(GetNumberAtRow (_currentPiece, -1))); 
 	}
 
-	private void getCursorColumn(Ray ray)
+	private void getRow()
 	{
-		_playerDragging = true;
-		_currentPieces.Clear();
-		
-		RaycastHit hit;
-		if (Physics.Raycast (ray, out hit, 50.0f, ~frameLayer)) 
+		if(_currentPiece == null) return; 
+		_currentPieces.Clear (); 
+		// Twelve offsets, from -6 to 5 widths, cover the row plus its wrap-around pieces.
+		for(int tileX = -6; tileX < 6; tileX++)
 		{
-			Debug.DrawRay (ray.origin, ray.direction * 50, Color.red, 1);
-			UnicornPiece piec = hit.collider.gameObject.GetComponent<UnicornPiece>();
-			
-			Vector3 pos = piec.transform.localPosition;
-			
-			UnicornPiece piece = GetPieceAt(piec, 0, 1);
-			if (piece != null && !_currentPieces.Contains(piece))
+			Vector3 rayPos = _currentPiece.transform.TransformPoint(new Vector3(tileX*_currentPiece._width, 5, 0)); 
+			RaycastHit hit;
+			if (Physics.Raycast (rayPos, Vector3.down, out hit, 6.0f, ~frameLayer))
 			{
-				_currentPieces.Add(piece);
+				Debug.DrawRay (rayPos, Vector3.down * 6.0f, Color.red, 1.0f);
+				UnicornPiece piece = hit.collider.gameObject.GetComponent<UnicornPiece>();
+				_currentPieces.Add (piece);
 			}
-			
-			piece = GetPieceAt(piec, 0, -1);
-			if (piece != null && !_currentPieces.Contains(piece))
-			{
-				_currentPieces.Add(piece);
-			}
+		} 
 
-			piece = GetPieceAt(piec, 0, 0);
-			if (piece != null && !_currentPieces.Contains(piece))
-			{
-				_currentPieces.Add(piece);
-			}
-
-			int height = (int)(piec.transform.localPosition.z / piec._height);
-			
-			for(int i = 1; height + i < 5; i++)
-			{
-				piece = GetPieceAt(piec, i, 0);
-				if (piece != null && !_currentPieces.Contains(piece))
-				{
-					_currentPieces.Add(piece);
-				}
-				else
-				{
-					break;
-				}
-			}
-			for(int i = 1; height - i > -5; i++)
-			{
-				piece = GetPieceAt(piec, i * -1, 0);
-				if (piece != null && !_currentPieces.Contains(piece))
-				{
-					_currentPieces.Add(piece);
-				}
-				else
-				{
-					break;
-				}
-			}
-		}
+		// Index 5 must exist, so the row casts have to hit at least 6 pieces.
+		_currentPieces[0].SetNumber(UnicornPiece.GetHorizontalInverse(GetNumberAtColumn (_currentPiece, 2))); 
+		_currentPieces[5].SetNumber(UnicornPiece.GetHorizontalInverse(GetNumberAtColumn (_currentPiece, -2))); 
 	}
 
+	/// <summary>
+	/// Subtracting the piece's own local z turns the ray into a fixed board row, with a row spacing
+	/// of 2.95. Returns 0 when nothing is hit.
+	/// </summary>
 	public int GetNumberAtRow(UnicornPiece column, int row)
 	{
-		Vector3 rayVec =  column.transform.TransformPoint(new Vector3(0, 5, (row * column._height) - column.transform.localPosition.z));
+		Vector3 rayPos = column.transform.TransformPoint(
+			new Vector3(0, 5, (row*2.95f) - column.transform.localPosition.z));
+
 		RaycastHit hit;
-		if (Physics.Raycast (rayVec, Vector3.down, out hit, 6.0f, ~frameLayer)) 
+		if (Physics.Raycast (rayPos, Vector3.down, out hit, 6.0f, ~frameLayer))
 		{
-			if (hit.collider.gameObject.GetComponent<UnicornPiece>())
+			if(hit.collider.gameObject.GetComponent<UnicornPiece>())
 			{
 				return hit.collider.gameObject.GetComponent<UnicornPiece>().GetNumber();
 			}
 		}
-
-		return 0;
+		return 0; 
+		
 	}
 
 	public int GetNumberAtColumn(UnicornPiece row, int column)
 	{
-		Vector3 rayVec =  row.transform.TransformPoint(new Vector3(((column * row._width) - row.transform.localPosition.x), 5, 0));
-		RaycastHit hit;
-		if (Physics.Raycast (rayVec, Vector3.down, out hit, 6.0f, ~frameLayer)) 
+		// need something extra if the left or right column 
+		float SIZE = 0f; 
+		if(column < 0)
 		{
-			if (hit.collider.gameObject.GetComponent<UnicornPiece>())
+			// The centre column is missing, so the outer columns are pulled inward by 2.25. For
+			// example, column 2 gives 9 - 2.25 = 6.75.
+			SIZE = 2.25f; 
+		}
+		else if(column > 0)
+		{
+			SIZE = -2.25f; 
+		}
+		Vector3 rayPos = row.transform.TransformPoint(
+			new Vector3((column*4.5f)-row.transform.localPosition.x + (SIZE), 5, 0));
+
+		RaycastHit hit;
+		if (Physics.Raycast (rayPos, Vector3.down, out hit, 6.0f, ~frameLayer))
+		{
+			if(hit.collider.gameObject.GetComponent<UnicornPiece>())
 			{
 				return hit.collider.gameObject.GetComponent<UnicornPiece>().GetNumber();
 			}
 		}
+		return 0; 
 		
-		return 0;
 	}
 
 	public int GetNumberAt(UnicornPiece piece, int row, int column)
 	{
-		Vector3 rayVec =  piece.transform.TransformPoint(new Vector3(((column * piece._width) - piece.transform.localPosition.x), 5, (row * piece._height) - piece.transform.localPosition.z));
-		RaycastHit hit;
-		// Unlike GetPieceAt this ray has no frameLayer mask; an empty cell reads as 0.
-		if (Physics.Raycast (rayVec, Vector3.down, out hit, 6.0f)) 
+		// need something extra if the left or right column 
+		float SIZE = 0f; 
+		if(column < 0)
 		{
-			if (hit.collider.gameObject.GetComponent<UnicornPiece>())
+			SIZE = 2.25f; 
+		}
+		else if(column > 0)
+		{
+			SIZE = -2.25f; 
+		}
+		Vector3 rayPos = piece.transform.TransformPoint(
+			new Vector3((column*4.5f)-piece.transform.localPosition.x + (SIZE), 5, (row*2.95f) - piece.transform.localPosition.z));
+
+		RaycastHit hit;
+		if (Physics.Raycast (rayPos, Vector3.down, out hit, 6.0f, ~frameLayer))
+		{
+			Debug.DrawRay (rayPos, Vector3.down * 6.0f, Color.yellow, 2.0f);
+			if(hit.collider.gameObject.GetComponent<UnicornPiece>())
 			{
 				return hit.collider.gameObject.GetComponent<UnicornPiece>().GetNumber();
 			}
 		}
-
-		return 0;
+		return 0; 
+		
 	}
-	
+
 	private UnicornPiece GetPieceAt(UnicornPiece piece, int row, int column)
 	{
-
-		Vector3 rayVec =  piece.transform.TransformPoint(new Vector3(((column * piece._width) - piece.transform.localPosition.x), 5, (row * piece._height) - piece.transform.localPosition.z));
-		RaycastHit hit;
-		if (Physics.Raycast (rayVec, Vector3.down, out hit, 6.0f, ~frameLayer)) 
+		// need something extra if the left or right column 
+		float SIZE = 0f; 
+		if(column < 0)
 		{
-			Debug.DrawRay (rayVec, Vector3.down * 6, Color.blue, 4);
-			if (hit.collider.gameObject.GetComponent<UnicornPiece>())
+			SIZE = 2.25f; 
+		}
+		else if(column > 0)
+		{
+			SIZE = -2.25f; 
+		}
+		Vector3 rayPos = piece.transform.TransformPoint(
+			new Vector3((column*4.5f)-piece.transform.localPosition.x + (SIZE), 5, (row*2.95f) - piece.transform.localPosition.z));
+
+		RaycastHit hit;
+		if (Physics.Raycast (rayPos, Vector3.down, out hit, 6.0f, ~frameLayer))
+		{
+			Debug.DrawRay (rayPos, Vector3.down * 6.0f, Color.blue, 4.0f);
+			if(hit.collider.gameObject.GetComponent<UnicornPiece>())
 			{
 				return hit.collider.gameObject.GetComponent<UnicornPiece>();
 			}
 		}
-
-		return null;
+		return null; 
+		
 	}
 
 	public bool AnyPieceMoving()
 	{
-		foreach (UnicornPiece piece in _pieces)
+		foreach(UnicornPiece piece in _pieces)
 		{
-			if (piece.IsMoving())
+			if(piece.IsMoving())
 			{
-				return true;
+				return true; 
 			}
 		}
-		
-		return false;
-	}
-	
-	public bool IsPlayerDragging()
-	{
-		return _currentPieces != null && _currentPieces.Count > 0;
+		return false; 
 	}
 
-	private void resetPuzzle()
-	{
-		_playerDragging = false;
-		_showGUI = true;
-		victoryEffect.enableEmission = false;
-	}
+    public bool IsPlayerDragging()
+    {
+        // True only between the axis being locked in and mouse-up.
+        return (_currentPieces != null && _currentPieces.Count > 0);
+    }
 }

@@ -1,0 +1,42 @@
+// Stand-ins for the engine's Animation and Animator: no clips run; the state the scripts set is kept.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Animation : Behaviour, IEnumerable
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return new object[0].GetEnumerator();
+        }
+    }
+
+    public sealed class Animator : Behaviour
+    {
+        internal readonly List<string> triggers = new List<string>();
+
+        public void SetTrigger(string name)
+        {
+            triggers.Add(name);
+        }
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        // Systems play on awake, as the engine's default is.
+        public bool isPlaying { get; private set; } = true;
+        public bool enableEmission { get; set; } = true;
+
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public bool IsAlive() { return isPlaying; }
+    }
+}

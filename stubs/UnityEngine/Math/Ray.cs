@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine.Ray: an origin and a unit direction.
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        private Vector3 _direction;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            _direction = direction.normalized;
+        }
+
+        public Vector3 origin { get; set; }
+
+        public Vector3 direction { get { return _direction; } }
+
+        internal Vector3 GetPoint(float distance) { return origin + _direction * distance; }
+    }
+}
