@@ -1,5 +1,7 @@
 // The GameInit scene as the scene file held it: GameManager on the root with the children and
-// inspector values its scripts look up or read. Art is missing; nothing is drawn.
+// inspector values its scripts look up or read, the UI camera and the menus. Art is missing;
+// nothing is drawn.
+using System.Collections.Generic;
 using SmoothMoves;
 using UnityEngine;
 
@@ -9,37 +11,51 @@ namespace Host
     {
         public static void Build()
         {
+            // The menus stand far below the puzzles' world, so that no puzzle camera sees them.
             var root = new GameObject("GameManager");
+            root.transform.position = new Vector3(0f, -10000f, 0f);
             GameManager game = root.AddComponent<GameManager>();
+            root.AddComponent<AudioSource>();
             game.levelData = LevelList.Build();
-            game.googleAnalytics = Child(root, "GoogleAnalytics").AddComponent<GoogleAnalyticsV3>();
-            game.rootMenu = Child(root, "RootMenu");
-            game.navCtlr = Child(game.rootMenu, "NavigationController").AddComponent<UINavigationController>();
-            game.navCtlr.navMenus = new GameObject[0];
+            game.googleAnalytics = Ui.Child(root, "GoogleAnalytics").AddComponent<GoogleAnalyticsV3>();
 
-            GameObject levelSelectCamera = Child(root, "LevelSelectCamera");
+            GameObject uiCamera = Ui.Child(root, "UICamera");
+            uiCamera.transform.localPosition = new Vector3(0f, 0f, -100f);
+            Camera cam = uiCamera.AddComponent<Camera>();
+            cam.orthographic = true;
+            cam.orthographicSize = Screen.height / 2f;
+            cam.depth = 10f;
+            cam.cullingMask = 1 << Ui.Layer;
+
+            game.rootMenu = Ui.Child(root, "RootMenu");
+            game.rootMenu.layer = Ui.Layer;
+            game.navCtlr = Ui.Child(root, "NavigationController").AddComponent<UINavigationController>();
+
+            GameObject levelSelectCamera = Ui.Child(root, "LevelSelectCamera");
             game.levelSelectCamera = levelSelectCamera.AddComponent<Camera>();
             levelSelectCamera.SetActive(false);
 
-            game.musicSource = Child(root, "Music").AddComponent<AudioSource>();
+            game.musicSource = Ui.Child(root, "Music").AddComponent<AudioSource>();
             game.musicSource.loop = true;
-            game.sfxSource = Child(root, "Sfx").AddComponent<AudioSource>();
+            game.sfxSource = Ui.Child(root, "Sfx").AddComponent<AudioSource>();
             game.failedPuzzleClip = new AudioClip("FailedPuzzle", 1f);
 
-            game.curtains = Child(root, "Curtains").AddComponent<BoneAnimation>();
+            game.curtains = Ui.Bones(root, "Curtains");
             game.curtains.AddClip("open", 1f, false);
             game.curtains.AddClip("close", 1f, false, (1f, "closed"));
-            game.curtainsLogo = Child(game.curtains.gameObject, "Logo");
+            game.curtainsLogo = Ui.Child(game.curtains.gameObject, "Logo");
 
-            game.VictoryParticles = Child(root, "VictoryParticles");
+            game.VictoryParticles = Ui.Child(root, "VictoryParticles");
             game.VictoryParticles.AddComponent<ParticleSystem>();
-        }
 
-        public static GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.parent = parent.transform;
-            return go;
+            // The menus in the navigation controller's order; the title screen is active at start.
+            var menus = new List<GameObject>();
+            menus.Add(IntroScreen.Build(game));
+            menus.Add(AimScreen.Build(game));
+            menus.Add(ResultScreens.BuildComplete(game));
+            menus.Add(ResultScreens.BuildFailed(game));
+            game.navCtlr.navMenus = menus.ToArray();
+            menus[0].SetActive(true);
         }
     }
 }

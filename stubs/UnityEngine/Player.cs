@@ -121,8 +121,12 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects)
+            {
+                foreach (Component c in go.components)
+                    c.destroyed = true;
                 go.destroyed = true;
+            }
             objects.Clear();
             toDestroy.Clear();
             later.Clear();

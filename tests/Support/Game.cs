@@ -39,6 +39,73 @@ namespace Game.Tests.Support
             return Boot();
         }
 
+        // Registers the level's scene (with its aim popup), boots, loads the level as the game does
+        // with a pending play, and presses Play on the aim screen.
+        protected GameManager PlayLevel(string levelId, Action buildScene)
+        {
+            Player.AddScene(levelId, () =>
+            {
+                buildScene();
+                PuzzleScene.AimPopup();
+            });
+            GameManager game = Boot();
+            game.loadLevel(levelId, true);
+            Player.Run(0.5f);
+            Assert.NotNull(game.navCtlr.GetCurrentMenu().GetComponent<UIAim>());
+            Tap(GameObject.Find("#_#Aim/Root/PlayButton"));
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            return game;
+        }
+
+        // Taps an object where the camera that sees it shows it.
+        protected static void Tap(GameObject target)
+        {
+            Player.Tap(ScreenPoint(target));
+        }
+
+        protected static Vector3 ScreenPoint(GameObject target)
+        {
+            Camera best = null;
+            Vector3 point = Vector3.zero;
+            foreach (Camera cam in (Camera[])UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+            {
+                Vector3 p = cam.WorldToScreenPoint(target.transform.position);
+                bool onScreen = p.z > 0f && p.x >= 0f && p.y >= 0f && p.x <= Screen.width && p.y <= Screen.height;
+                if (cam.enabled && onScreen && (cam.cullingMask & (1 << target.layer)) != 0 && (best == null || cam.depth > best.depth))
+                {
+                    best = cam;
+                    point = p;
+                }
+            }
+            Assert.NotNull(best);
+            return point;
+        }
+
+        protected static T CurrentMenu<T>(GameManager game) where T : Component
+        {
+            return game.navCtlr.GetCurrentMenu().GetComponent<T>();
+        }
+
+        // The level was won: its reward reached the balance, the save and the complete screen.
+        protected void AssertWon(GameManager game, string levelId, int reward = 30, int difficulty = 0)
+        {
+            Player.Run(4f);
+            Assert.NotNull(CurrentMenu<UILevelComplete>(game));
+            Assert.Equal(50 + reward, game.ChickenTokens);
+            Assert.Empty(Player.Errors);
+            game = Reboot();
+            Assert.Equal(50 + reward, game.ChickenTokens);
+            Assert.Equal(reward, Array.Find(game.levelData, d => d.currentLevelID == levelId).currentChickens[difficulty]);
+        }
+
+        // The level was lost: the failed screen shows and no chickens came.
+        protected void AssertLost(GameManager game)
+        {
+            Player.Run(4f);
+            Assert.NotNull(CurrentMenu<UILevelFailed>(game));
+            Assert.Equal(50, game.ChickenTokens);
+        }
+
         public void Dispose()
         {
             Player.Reset();

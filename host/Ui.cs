@@ -1,0 +1,60 @@
+// Helpers for building the GameInit scene's objects as the scene file held them: menu objects on the
+// UI layer seen by the UI camera, buttons with their colliders and inspector values, texts and clips.
+using SmoothMoves;
+using TMPro;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Ui
+    {
+        // Menus are on this layer, which only the UI camera sees.
+        public const int Layer = 5;
+
+        public static GameObject Child(GameObject parent, string name, float x = 0f, float y = 0f)
+        {
+            var go = new GameObject(name);
+            go.layer = parent.layer;
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = new Vector3(x, y, 0f);
+            return go;
+        }
+
+        // A menu: its UIBase on the object and a sliding panel on its child Root.
+        public static T Menu<T>(GameObject parent, GameManager game, string name, bool slidingPanel = true) where T : UIBase
+        {
+            GameObject go = Child(parent, name);
+            go.layer = Layer;
+            T menu = go.AddComponent<T>();
+            menu.navCtlr = game.navCtlr;
+            if (slidingPanel)
+                menu._panel = Child(go, "Root").AddComponent<UISlidingPanel>();
+            go.SetActive(false);
+            return menu;
+        }
+
+        // A button as the scenes wire them: a collider with UIPuzzlePopupButton sending functionName
+        // (with stringParam when it is not empty) to baseUI, or to the current menu when baseUI is null.
+        public static UIPuzzlePopupButton Button(GameObject parent, string name, float x, float y, string functionName, UIBase baseUI = null, string stringParam = "")
+        {
+            GameObject go = Child(parent, name, x, y);
+            go.AddComponent<BoxCollider>().size = new Vector3(120f, 60f, 10f);
+            go.AddComponent<MeshRenderer>();
+            var button = go.AddComponent<UIPuzzlePopupButton>();
+            button.functionName = functionName;
+            button.stringParam = stringParam;
+            button.baseUI = baseUI;
+            return button;
+        }
+
+        public static TextMeshPro Text(GameObject parent, string name, float x = 0f, float y = 0f)
+        {
+            return Child(parent, name, x, y).AddComponent<TextMeshPro>();
+        }
+
+        public static BoneAnimation Bones(GameObject parent, string name)
+        {
+            return Child(parent, name).AddComponent<BoneAnimation>();
+        }
+    }
+}
