@@ -12,6 +12,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             gravity = new Vector3(0f, -9.81f, 0f);
+            touching.Clear();
         }
 
         internal static List<Collider> Colliders(int layerMask)
@@ -57,7 +58,10 @@ namespace UnityEngine
             return Colliders(-1).FindAll(c => (c.ClosestPointOnBounds(position) - position).sqrMagnitude <= radius * radius).ToArray();
         }
 
-        // Gravity and forces move the non-kinematic bodies; drag slows them.
+        private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // Gravity and forces move the non-kinematic bodies; drag slows them. Then trigger contacts
+        // raise OnTriggerEnter/Stay/Exit on both objects.
         internal static void Step(float dt)
         {
             foreach (GameObject go in Player.Objects())
@@ -66,6 +70,58 @@ namespace UnityEngine
                 if (body != null)
                     body.Step(dt);
             }
+            Triggers();
+        }
+
+        private static void Triggers()
+        {
+            List<Collider> all = Colliders(-1);
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (Collider a in all)
+            {
+                if (a.attachedRigidbody == null)
+                    continue;
+                foreach (Collider b in all)
+                {
+                    if (a == b || !(a.isTrigger || b.isTrigger) || a.attachedRigidbody == b.attachedRigidbody)
+                        continue;
+                    var pair = b.attachedRigidbody != null && b.GetHashCode() < a.GetHashCode() ? (b, a) : (a, b);
+                    if (!now.Contains(pair) && Overlap(a, b))
+                        now.Add(pair);
+                }
+            }
+            foreach (var pair in now)
+                Contact(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var pair in touching)
+                if (!now.Contains(pair) && !pair.Item1.destroyed && !pair.Item2.destroyed)
+                    Contact(pair, "OnTriggerExit");
+            touching = now;
+        }
+
+        private static void Contact((Collider, Collider) pair, string message)
+        {
+            Send(pair.Item1, pair.Item2, message);
+            Send(pair.Item2, pair.Item1, message);
+        }
+
+        private static void Send(Collider self, Collider other, string message)
+        {
+            foreach (Component c in self.gameObject.components.ToArray())
+                if (c is MonoBehaviour mb && mb.enabled && !mb.destroyed)
+                    Messages.Call(mb, message, other, out bool found);
+        }
+
+        private static bool Overlap(Collider a, Collider b)
+        {
+            if (a is SphereCollider sa && b is SphereCollider sb)
+            {
+                float ra = sa.bounds.extents.x, rb = sb.bounds.extents.x;
+                return (sa.bounds.center - sb.bounds.center).magnitude <= ra + rb;
+            }
+            Bounds x = a.bounds, y = b.bounds;
+            return Mathf.Abs(x.center.x - y.center.x) <= x.extents.x + y.extents.x
+                && Mathf.Abs(x.center.y - y.center.y) <= x.extents.y + y.extents.y
+                && Mathf.Abs(x.center.z - y.center.z) <= x.extents.z + y.extents.z;
         }
     }
 
