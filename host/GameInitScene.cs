@@ -48,12 +48,24 @@ namespace Host
             game.VictoryParticles = Ui.Child(root, "VictoryParticles");
             game.VictoryParticles.AddComponent<ParticleSystem>();
 
+            Services.Build(game);
+
             // The menus in the navigation controller's order; the title screen is active at start.
             var menus = new List<GameObject>();
             menus.Add(IntroScreen.Build(game));
+            menus.Add(FirstTimeScreen.Build(game));
+            menus.Add(LevelSelectScreen.Build(game));
+            menus.Add(ShopScreen.Build(game));
             menus.Add(AimScreen.Build(game));
+            menus.Add(OptionsScreen.Build(game));
+            menus.Add(PopupScreen.Build(game));
+            menus.Add(HintScreen.Build(game));
+            menus.Add(HistoryScreen.Build(game));
             menus.Add(ResultScreens.BuildComplete(game));
             menus.Add(ResultScreens.BuildFailed(game));
+            menus.Add(CreditsScreen.Build(game));
+            menus.Add(HelpScreen.Build(game));
+            menus.Add(AskAFriendScreen.Build(game));
             game.navCtlr.navMenus = menus.ToArray();
             menus[0].SetActive(true);
         }
