@@ -239,9 +239,10 @@ public class AdController : MonoBehaviour {
 	
 	void OnVideoClose()
 	{
-		// Music resumes only if the player has it enabled and it is not already playing.
-		if(GameManager.instance && GameManager.instance.musicEnabled && !GameManager.instance.musicSource.isPlaying) {
-			GameManager.instance.musicSource.Play();
+		// Music fades back in if the player has it enabled; fadeIn also stops the ad's fade-out,
+		// which would leave the music stopped at volume 0.
+		if(GameManager.instance && GameManager.instance.musicEnabled) {
+			GameManager.instance.StartCoroutine("fadeIn");
 		}
 	}
 	
