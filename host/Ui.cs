@@ -52,9 +52,45 @@ namespace Host
             return Child(parent, name, x, y).AddComponent<TextMeshPro>();
         }
 
-        public static BoneAnimation Bones(GameObject parent, string name)
+        public static BoneAnimation Bones(GameObject parent, string name, params string[] clips)
         {
-            return Child(parent, name).AddComponent<BoneAnimation>();
+            BoneAnimation bones = Child(parent, name).AddComponent<BoneAnimation>();
+            foreach (string clip in clips)
+                bones.AddClip(clip, 2f, false, (2f, clip));
+            return bones;
+        }
+
+        // The fox as the menus have him: idle and talking clips, each with a user trigger at its end.
+        public static BoneAnimation Fox(GameObject parent)
+        {
+            return Bones(parent, "baffles", "Fox_Idle", "Fox_Idle_Talk");
+        }
+
+        // A speech bubble: the nine frame pieces and the tail, and its text with the typewriter.
+        public static UIPuzzleSpeechBubblePro SpeechBubble(GameObject parent, string name, float x = 0f, float y = 0f)
+        {
+            GameObject go = Child(parent, name, x, y);
+            var bubble = go.AddComponent<UIPuzzleSpeechBubblePro>();
+            bubble._topLeft = Piece(go, "TopLeft");
+            bubble._top = Piece(go, "Top");
+            bubble._topRight = Piece(go, "TopRight");
+            bubble._middleLeft = Piece(go, "MiddleLeft");
+            bubble._middle = Piece(go, "Middle");
+            bubble._middleRight = Piece(go, "MiddleRight");
+            bubble._bottomLeft = Piece(go, "BottomLeft");
+            bubble._bottom = Piece(go, "Bottom");
+            bubble._bottomRight = Piece(go, "BottomRight");
+            bubble._tail = Piece(go, "Tail");
+            bubble._text = Text(go, "Text");
+            bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextPro>();
+            return bubble;
+        }
+
+        private static Transform Piece(GameObject bubble, string name)
+        {
+            Transform piece = Child(bubble, name).transform;
+            piece.localScale = new Vector3(20f, 20f, 1f);
+            return piece;
         }
     }
 }

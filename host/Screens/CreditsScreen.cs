@@ -1,5 +1,6 @@
-// The credits (UICredits).
+// The credits (UICredits): a scrolling list and a Close button back to the title.
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -7,7 +8,10 @@ namespace Host
     {
         public static GameObject Build(GameManager game)
         {
-            return Ui.Menu<UICredits>(game.rootMenu, game, "UICredits", false).gameObject;
+            var menu = Ui.Menu<UICredits>(game.rootMenu, game, "UICredits", false);
+            menu.scrollBar = Ui.Child(menu.gameObject, "Scrollbar").AddComponent<Scrollbar>();
+            Ui.Button(menu.gameObject, "CloseButton", 400f, 300f, "onPressedButtonClose", menu);
+            return menu.gameObject;
         }
     }
 }
