@@ -48,6 +48,7 @@ namespace Host
             game.VictoryParticles = Ui.Child(root, "VictoryParticles");
             game.VictoryParticles.AddComponent<ParticleSystem>();
 
+            PauseButton(root);
             Services.Build(game);
 
             // The menus in the navigation controller's order; the title screen is active at start.
@@ -56,11 +57,14 @@ namespace Host
             menus.Add(FirstTimeScreen.Build(game));
             menus.Add(LevelSelectScreen.Build(game));
             menus.Add(ShopScreen.Build(game));
-            menus.Add(AimScreen.Build(game));
-            menus.Add(OptionsScreen.Build(game));
+            GameObject aim = AimScreen.Build(game);
+            GameObject hint = HintScreen.Build(game);
+            GameObject history = HistoryScreen.Build(game);
+            menus.Add(aim);
+            menus.Add(OptionsScreen.Build(game, hint.GetComponent<UIHint>(), aim.GetComponent<UIAim>(), history.GetComponent<UIHistory>()));
             menus.Add(PopupScreen.Build(game));
-            menus.Add(HintScreen.Build(game));
-            menus.Add(HistoryScreen.Build(game));
+            menus.Add(hint);
+            menus.Add(history);
             menus.Add(ResultScreens.BuildComplete(game));
             menus.Add(ResultScreens.BuildFailed(game));
             menus.Add(CreditsScreen.Build(game));
@@ -68,6 +72,24 @@ namespace Host
             menus.Add(AskAFriendScreen.Build(game));
             game.navCtlr.navMenus = menus.ToArray();
             menus[0].SetActive(true);
+        }
+
+        // The fox's tail over a running level (GuiButtonPause), seen by its own camera.
+        private static void PauseButton(GameObject root)
+        {
+            GameObject tail = Ui.Child(root, "PauseButton", 3000f, 0f);
+            tail.layer = 9;
+            tail.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 10f);
+            var pause = tail.AddComponent<GuiButtonPause>();
+            pause._tail = Ui.Bones(tail, "Tail", "flick", "idle");
+            GameObject cam = Ui.Child(tail, "Camera");
+            cam.transform.localPosition = new Vector3(400f, 300f, -100f);
+            Camera camera = cam.AddComponent<Camera>();
+            camera.orthographic = true;
+            camera.orthographicSize = Screen.height / 2f;
+            camera.depth = 20f;
+            camera.cullingMask = 1 << 9;
+            pause._cam = camera;
         }
     }
 }

@@ -54,7 +54,9 @@ namespace Host
 
         public static BoneAnimation Bones(GameObject parent, string name, params string[] clips)
         {
-            BoneAnimation bones = Child(parent, name).AddComponent<BoneAnimation>();
+            GameObject go = Child(parent, name);
+            go.AddComponent<MeshRenderer>();
+            BoneAnimation bones = go.AddComponent<BoneAnimation>();
             foreach (string clip in clips)
                 bones.AddClip(clip, 2f, false, (2f, clip));
             return bones;
@@ -71,26 +73,41 @@ namespace Host
         {
             GameObject go = Child(parent, name, x, y);
             var bubble = go.AddComponent<UIPuzzleSpeechBubblePro>();
-            bubble._topLeft = Piece(go, "TopLeft");
-            bubble._top = Piece(go, "Top");
-            bubble._topRight = Piece(go, "TopRight");
-            bubble._middleLeft = Piece(go, "MiddleLeft");
-            bubble._middle = Piece(go, "Middle");
-            bubble._middleRight = Piece(go, "MiddleRight");
-            bubble._bottomLeft = Piece(go, "BottomLeft");
-            bubble._bottom = Piece(go, "Bottom");
-            bubble._bottomRight = Piece(go, "BottomRight");
-            bubble._tail = Piece(go, "Tail");
+            Transform[] p = Pieces(go);
+            bubble._topLeft = p[0]; bubble._top = p[1]; bubble._topRight = p[2];
+            bubble._middleLeft = p[3]; bubble._middle = p[4]; bubble._middleRight = p[5];
+            bubble._bottomLeft = p[6]; bubble._bottom = p[7]; bubble._bottomRight = p[8];
+            bubble._tail = p[9];
             bubble._text = Text(go, "Text");
             bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextPro>();
             return bubble;
         }
 
-        private static Transform Piece(GameObject bubble, string name)
+        // The same bubble drawn on a canvas (TextMeshProUGUI).
+        public static UIPuzzleSpeechBubbleProUGUI CanvasSpeechBubble(GameObject parent, string name, float x = 0f, float y = 0f)
         {
-            Transform piece = Child(bubble, name).transform;
-            piece.localScale = new Vector3(20f, 20f, 1f);
-            return piece;
+            GameObject go = Child(parent, name, x, y);
+            var bubble = go.AddComponent<UIPuzzleSpeechBubbleProUGUI>();
+            Transform[] p = Pieces(go);
+            bubble._topLeft = p[0]; bubble._top = p[1]; bubble._topRight = p[2];
+            bubble._middleLeft = p[3]; bubble._middle = p[4]; bubble._middleRight = p[5];
+            bubble._bottomLeft = p[6]; bubble._bottom = p[7]; bubble._bottomRight = p[8];
+            bubble._tail = p[9];
+            bubble._text = Child(go, "Text").AddComponent<TextMeshProUGUI>();
+            bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextProUGUI>();
+            return bubble;
+        }
+
+        private static Transform[] Pieces(GameObject bubble)
+        {
+            string[] names = { "TopLeft", "Top", "TopRight", "MiddleLeft", "Middle", "MiddleRight", "BottomLeft", "Bottom", "BottomRight", "Tail" };
+            var pieces = new Transform[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                pieces[i] = Child(bubble, names[i]).transform;
+                pieces[i].localScale = new Vector3(20f, 20f, 1f);
+            }
+            return pieces;
         }
     }
 }

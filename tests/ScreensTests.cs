@@ -1,4 +1,4 @@
-// The game's screens as a player meets them: playing a level, winning and losing.
+// Playing a level: winning and losing, the result screens' buttons.
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -7,26 +7,69 @@ namespace Game.Tests
 {
     public class ScreensTests : GameTest
     {
-        private static PuzzleBase EmptyPuzzle()
+        internal static PuzzleBase EmptyPuzzle()
         {
             PuzzleScene.MainCamera();
             return new GameObject("puzzle").AddComponent<PuzzleBase>();
         }
 
-        [Fact]
-        public void WinningPaysTheLevelsChickensOnce()
+        private static void Press(GameManager game, string button)
         {
-            GameManager game = PlayLevel("puzzle08_elephant", () => EmptyPuzzle());
-            Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
-            AssertWon(game, "puzzle08_elephant");
+            Tap(game.navCtlr.GetCurrentMenu().transform.FindChild(button).gameObject);
         }
 
         [Fact]
-        public void LosingShowsTheFailedScreen()
+        public void WinningPaysTheLevelsChickensOnceAndRevealsAffordableCards()
+        {
+            GameManager game = PlayLevel("puzzle08_elephant", () => EmptyPuzzle());
+            Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
+            Player.Run(2f);
+            Assert.NotNull(CurrentMenu<UILevelComplete>(game));
+            Assert.Equal(80, game.ChickenTokens);
+            Assert.Equal(1, game.CompletedPuzzlesTotal);
+            // Trench football asks for no chickens, so the first win makes its card ready to reveal.
+            Assert.True(System.Array.Find(game.levelData, d => d.currentLevelID == "puzzle28_trenchfootball").cardPendingReveal);
+
+            // Retry reloads the level straight into play; a second win pays nothing.
+            Player.Run(1f);
+            Press(game, "Root/RestartButton");
+            Player.Run(0.5f);
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
+            Player.Run(2f);
+            Assert.NotNull(CurrentMenu<UILevelComplete>(game));
+            Assert.True(game._queuedPuzzleAlreadyCompleted);
+            Assert.Equal(80, game.ChickenTokens);
+            Assert.Equal(1, game.CompletedPuzzlesTotal);
+        }
+
+        [Fact]
+        public void LosingShowsTheFailedScreenAndRetryPlaysAgain()
         {
             GameManager game = PlayLevel("puzzle08_elephant", () => EmptyPuzzle());
             Object.FindObjectOfType<PuzzleBase>().queueLevelFailed(1f);
             AssertLost(game);
+
+            Press(game, "Root/RestartButton");
+            Player.Run(0.5f);
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            Assert.False(game._queuedFailure);
+        }
+
+        [Fact]
+        public void HomeAfterAWinGoesToLevelSelectWithTheNextCardQueued()
+        {
+            GameManager game = PlayLevel("puzzle08_elephant", () => EmptyPuzzle());
+            game.navCtlr.levelWasSelected("puzzle08_elephant", 0);
+            Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
+            Player.Run(3f);
+            Assert.Equal(1, game._queuedNextPuzzleIndex);
+
+            Press(game, "Root/HomeButton");
+            Player.Run(0.5f);
+            Assert.Equal("EmptyScene", Application.loadedLevelName);
+            Assert.NotNull(CurrentMenu<UILevelSelect>(game));
+            Assert.False(game.VictoryParticles.activeSelf);
         }
     }
 }

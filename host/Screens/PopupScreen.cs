@@ -1,4 +1,5 @@
-// The help tip shown during play (UIPopup).
+// The help tip shown during play (UIPopup): the fox's bubble about asking a friend, and the Back,
+// Ask a friend and Shop buttons.
 using UnityEngine;
 
 namespace Host
@@ -7,7 +8,15 @@ namespace Host
     {
         public static GameObject Build(GameManager game)
         {
-            return Ui.Menu<UIPopup>(game.rootMenu, game, "UIPopup", true).gameObject;
+            var menu = Ui.Menu<UIPopup>(game.rootMenu, game, "UIPopup");
+            GameObject root = menu._panel.gameObject;
+            menu.baffles = Ui.Fox(menu.gameObject);
+            menu._speechBubble = Ui.CanvasSpeechBubble(menu.gameObject, "SpeechBubble", -200f, 200f);
+            Ui.Text(Ui.Child(root, "ChickenCounter", 400f, 330f), "TextMeshPro");
+            Ui.Button(root, "BackButton", -200f, -300f, "startSlideOutBack", menu);
+            Ui.Button(root, "AskAFriendButton", 0f, -300f, "onPressedButtonAskAFriend", menu);
+            Ui.Button(root, "ShopButton", 200f, -300f, "onPressedButtonShop", menu);
+            return menu.gameObject;
         }
     }
 }

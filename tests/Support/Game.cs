@@ -23,32 +23,34 @@ namespace Game.Tests.Support
 
         protected string SavePath { get { return Path.Combine(dataPath, "cbggmft"); } }
 
-        // Boots GameInit as the host does and runs its first frames.
-        protected GameManager Boot()
+        // Boots GameInit as the host does and runs its first frames; setUp changes the scene's data
+        // before the game starts (before the save is loaded).
+        protected GameManager Boot(Action<GameManager> setUp = null)
         {
             Host.Program.Boot();
+            setUp?.Invoke(GameManager.instance);
             Player.Run(0.5f);
             return GameManager.instance;
         }
 
         // Starts the game again from the same data folder.
-        protected GameManager Reboot()
+        protected GameManager Reboot(Action<GameManager> setUp = null)
         {
             Player.Reset();
             Player.DataPath = dataPath;
-            return Boot();
+            return Boot(setUp);
         }
 
         // Registers the level's scene (with its aim popup), boots, loads the level as the game does
         // with a pending play, and presses Play on the aim screen.
-        protected GameManager PlayLevel(string levelId, Action buildScene)
+        protected GameManager PlayLevel(string levelId, Action buildScene, Action<GameManager> setUp = null)
         {
             Player.AddScene(levelId, () =>
             {
                 buildScene();
                 PuzzleScene.AimPopup();
             });
-            GameManager game = Boot();
+            GameManager game = Boot(setUp);
             game.loadLevel(levelId, true);
             Player.Run(0.5f);
             Assert.NotNull(game.navCtlr.GetCurrentMenu().GetComponent<UIAim>());
