@@ -1,6 +1,7 @@
 // Ask a friend: the share card made from the level's screenshot, name and aim, written to screenshot.png
 // and handed to the phone's share; the ask-a-friend screen's buttons hand the puzzle to the native share.
 using System.Collections.Generic;
+using System.IO;
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -11,31 +12,61 @@ namespace Game.Tests
     {
         private const string Level = "puzzle08_elephant";
 
-        // Job: the ask-a-friend screen. Opening it captures and shares the card; its Facebook, Twitter,
-        // e-mail and message buttons hand the screenshot to the native share.
+        // Job: ask a friend from the pause menu. Its button renders the card from the level's screenshot,
+        // name and aim, writes screenshot.png and hands it to the phone's share.
         [Fact]
-        public void AskAFriendScreenHandsThePuzzleToTheShare()
+        public void AskAFriendFromThePauseMenu()
         {
-            Player.AddScene(Level, () =>
-            {
-                AskAFriendSupport.EmptyPuzzle();
-                PuzzleScene.AimPopup();
-            });
-            GameManager game = Boot();
-            game.loadLevel(Level, true);
-            Player.Run(0.5f);
-            UIAskAFriend screen = null;
+            GameManager game = PlayLevel(Level, AskAFriendSupport.EmptyPuzzle);
+            Tap(GameObject.Find("GameManager/PauseButton"));
+            Player.Run(1f);
+            UIOptions menu = CurrentMenu<UIOptions>(game);
+
             string log = AskAFriendSupport.Logged(() =>
             {
-                game.navCtlr.navigateTo(typeof(UIAskAFriend));
-                Player.Run(1f);
-                screen = CurrentMenu<UIAskAFriend>(game);
+                Tap(menu.transform.FindChild("Root/AskAFriendButton").gameObject);
+                Player.Run(0.5f);
             });
 
             Assert.Equal("1. ELEPHANT PUZZLE", game.AskAFriend.PuzzleName.text);
             Assert.Equal("Just make the elephant run!", game.AskAFriend.PuzzleAim.text);
             Assert.Same(game.LevelScreenshotTexture, game.AskAFriend.LevelScreenShot.sprite.texture);
             AskAFriendSupport.AssertShared(game, log);
+            Assert.Empty(Player.Errors);
+        }
+
+        // Job: ask a friend from the help tip that comes after two minutes of play.
+        [Fact]
+        public void AskAFriendFromAHelpTip()
+        {
+            GameManager game = PlayLevel(Level, AskAFriendSupport.EmptyPuzzle);
+            Player.Run(121f, 0.1f);
+            Player.Run(1f);
+            UIPopup tip = CurrentMenu<UIPopup>(game);
+
+            string log = AskAFriendSupport.Logged(() =>
+            {
+                Tap(tip.transform.FindChild("Root/AskAFriendButton").gameObject);
+                Player.Run(0.5f);
+            });
+
+            AskAFriendSupport.AssertShared(game, log);
+            Assert.Empty(Player.Errors);
+        }
+
+        // Job: the ask-a-friend screen (no code opens it; the test does, from the pause menu). Opening it
+        // captures the card; its Facebook, Twitter, e-mail and message buttons hand the screenshot to the
+        // native share.
+        [Fact]
+        public void AskAFriendScreenHandsThePuzzleToTheShare()
+        {
+            GameManager game = PlayLevel(Level, AskAFriendSupport.EmptyPuzzle);
+            Tap(GameObject.Find("GameManager/PauseButton"));
+            Player.Run(1f);
+            game.navCtlr.navigateTo(typeof(UIAskAFriend));
+            Player.Run(1f);
+            UIAskAFriend screen = CurrentMenu<UIAskAFriend>(game);
+            Assert.True(File.Exists(GameManager.ScreenShotFilePath));
 
             foreach (string button in new[] { "Facebook", "Twitter", "Email", "Message" })
                 Tap(screen.transform.FindChild("Root/" + button + "Button").gameObject);

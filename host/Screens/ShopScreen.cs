@@ -1,6 +1,4 @@
 // The chicken shop (UIShop): packs to buy, the watch-an-ad button and the counter.
-using SmoothMoves;
-using TMPro;
 using UnityEngine;
 
 namespace Host
@@ -23,13 +21,10 @@ namespace Host
             shop._chickenCounter = Ui.Text(Ui.Child(root, "ChickenCounter", 300f, 300f), "Text");
             shop._chickenApplause = new AudioClip("ChickenApplause", 2f);
 
-            shop.baffles = Ui.Bones(root, "baffles");
-            shop.baffles.AddClip("Fox_Idle", 2f, true);
-            shop.baffles.AddClip("Fox_Idle_Talk", 2f, true);
-            shop.baffles_happy = Ui.Bones(root, "baffles_happy");
-            shop.baffles_happy.AddClip("Fox_Dance", 2f, true);
-            shop._speechBubble = Bubble(root, "SpeechBubble", -250f, 250f);
-            shop._speechMessageBubble = Bubble(root, "SpeechMessageBubble", -250f, 250f);
+            shop.baffles = Ui.Fox(root);
+            shop.baffles_happy = Ui.Bones(root, "baffles_happy", "Fox_Dance");
+            shop._speechBubble = Ui.SpeechBubble(root, "SpeechBubble", -250f, 250f);
+            shop._speechMessageBubble = Ui.SpeechBubble(root, "SpeechMessageBubble", -250f, 250f);
 
             // A pack: its button sends the item ID; beside it the price ("Text") and worth ("chickenCost").
             for (int i = 0; i < Packs.Length; i++)
@@ -44,37 +39,8 @@ namespace Host
             Ui.Child(watchAd, "chickenCost", 0f, -50f).AddComponent<TextMesh>();
             Ui.Button(root, "BackButton", -400f, -300f, "startSlideOutBack", shop);
 
-            Transform levelSelect = game.rootMenu.transform.FindChild("UILevelSelect");
-            if (levelSelect != null)
-                shop._UILevelSelect = levelSelect.GetComponent<UILevelSelect>();
+            shop._UILevelSelect = game.rootMenu.transform.FindChild("UILevelSelect").GetComponent<UILevelSelect>();
             return go;
-        }
-
-        // A speech bubble: the nine frame pieces it lays out around its typewriter text.
-        public static UIPuzzleSpeechBubblePro Bubble(GameObject parent, string name, float x, float y)
-        {
-            GameObject go = Ui.Child(parent, name, x, y);
-            var bubble = go.AddComponent<UIPuzzleSpeechBubblePro>();
-            bubble._topLeft = Piece(go, "TopLeft");
-            bubble._top = Piece(go, "Top");
-            bubble._topRight = Piece(go, "TopRight");
-            bubble._middleLeft = Piece(go, "MiddleLeft");
-            bubble._middle = Piece(go, "Middle");
-            bubble._middleRight = Piece(go, "MiddleRight");
-            bubble._bottomLeft = Piece(go, "BottomLeft");
-            bubble._bottom = Piece(go, "Bottom");
-            bubble._bottomRight = Piece(go, "BottomRight");
-            TextMeshPro text = Ui.Text(go, "Text");
-            text.gameObject.AddComponent<UIPuzzleTypewriterTextPro>();
-            bubble._text = text;
-            return bubble;
-        }
-
-        private static Transform Piece(GameObject bubble, string name)
-        {
-            GameObject piece = Ui.Child(bubble, name);
-            piece.transform.localScale = new Vector3(20f, 20f, 1f);
-            return piece.transform;
         }
     }
 }
