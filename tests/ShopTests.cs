@@ -48,10 +48,13 @@ namespace Game.Tests
             Tap(ShopSupport.WatchAd(shop));
             Player.Run(3f);
 
-            Assert.Equal(50 + game.adController.UNITY_ADS_REWARD, game.ChickenTokens);
+            int reward = game.adController.UNITY_ADS_REWARD;
+            Assert.Equal(50 + reward, game.ChickenTokens);
             Assert.Equal(0, game.adController.AwardedCredits);
             AssertMusicPlays(game);
             Assert.Empty(Player.Errors);
+            Player.Quit();
+            Assert.Equal(50 + reward, Reboot().ChickenTokens);
         }
 
         [Fact]
