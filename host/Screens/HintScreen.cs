@@ -1,4 +1,5 @@
-// The hint screen (UIHint); the hint popups themselves (#_#Hint1..3, #_#Answer) live in the puzzle scene.
+// The hint screen (UIHint); the hint popups themselves (#_#Hint1..3, #_#Answer) live in the puzzle
+// scene, with the fox who reads them.
 using UnityEngine;
 
 namespace Host
