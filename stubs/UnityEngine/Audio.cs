@@ -8,9 +8,15 @@ namespace UnityEngine
     {
         private static readonly List<AudioSource> playing = new List<AudioSource>();
         private float playedTime;
+        private float _volume = 1f;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        // As in the engine, the volume stays between 0 and 1.
+        public float volume
+        {
+            get { return _volume; }
+            set { _volume = Mathf.Clamp01(value); }
+        }
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
 
