@@ -72,6 +72,38 @@ namespace UnityEngine
             t /= d.magnitude;
             return true;
         }
+
+        // How deep a sphere (world centre and radius) sinks into this box, and the way out of it:
+        // from the nearest point when the centre is outside, through the nearest face when inside.
+        internal virtual bool Push(Vector3 centre, float radius, out Vector3 normal, out float depth)
+        {
+            Matrix4x4 toWorld = transform.localToWorldMatrix;
+            Vector3 p = transform.worldToLocalMatrix.MultiplyPoint3x4(centre);
+            var box = new Bounds(localCenter, localSize);
+            Vector3 q = box.ClosestPoint(p);
+            normal = Vector3.zero;
+            depth = Mathf.Infinity;
+            if (q != p)
+            {
+                Vector3 d = centre - toWorld.MultiplyPoint3x4(q);
+                normal = d.normalized;
+                depth = radius - d.magnitude;
+                return depth > 0f;
+            }
+            Vector3[] axes = { Vector3.right, Vector3.left, Vector3.up, Vector3.down, Vector3.forward, Vector3.back };
+            foreach (Vector3 a in axes)
+            {
+                float gap = Vector3.Dot(box.extents, new Vector3(Mathf.Abs(a.x), Mathf.Abs(a.y), Mathf.Abs(a.z))) - Vector3.Dot(p - box.center, a);
+                float world = toWorld.MultiplyVector(a * gap).magnitude;
+                if (world < depth)
+                {
+                    depth = world;
+                    normal = toWorld.MultiplyVector(a).normalized;
+                }
+            }
+            depth += radius;
+            return true;
+        }
     }
 
     public class BoxCollider : Collider
@@ -88,6 +120,24 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         internal override Vector3 localCenter { get { return center; } }
         internal override Vector3 localSize { get { return Vector3.one * (radius * 2f); } }
+        internal Vector3 worldCentre { get { return transform.localToWorldMatrix.MultiplyPoint3x4(center); } }
+
+        internal float worldRadius
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+            }
+        }
+
+        internal override bool Push(Vector3 centre, float radius, out Vector3 normal, out float depth)
+        {
+            Vector3 d = centre - worldCentre;
+            normal = d.sqrMagnitude > 0f ? d.normalized : Vector3.up;
+            depth = radius + worldRadius - d.magnitude;
+            return depth > 0f;
+        }
 
         internal override bool HitLocal(Vector3 o, Vector3 d, out float t)
         {

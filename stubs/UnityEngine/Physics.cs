@@ -60,8 +60,9 @@ namespace UnityEngine
 
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        // Gravity and forces move the non-kinematic bodies; drag slows them. Then trigger contacts
-        // raise OnTriggerEnter/Stay/Exit on both objects.
+        // Gravity and forces move the non-kinematic bodies; drag slows them. A ball (a sphere on such
+        // a body) is pushed out of the solid colliders of static and kinematic objects and keeps only
+        // the velocity along them. Then trigger contacts raise OnTriggerEnter/Stay/Exit on both objects.
         internal static void Step(float dt)
         {
             foreach (GameObject go in Player.Objects())
@@ -69,8 +70,27 @@ namespace UnityEngine
                 Rigidbody body = go.activeInHierarchy ? go.GetComponent<Rigidbody>() : null;
                 if (body != null)
                     body.Step(dt);
+                SphereCollider ball = body != null && !body.isKinematic ? go.GetComponent<SphereCollider>() : null;
+                if (ball != null && ball.Live && !ball.isTrigger)
+                    PushOut(ball, body);
             }
             Triggers();
+        }
+
+        private static void PushOut(SphereCollider ball, Rigidbody body)
+        {
+            foreach (Collider c in Colliders(-1))
+            {
+                Rigidbody other = c.attachedRigidbody;
+                if (c.isTrigger || other == body || (other != null && !other.isKinematic))
+                    continue;
+                if (!c.Push(ball.worldCentre, ball.worldRadius, out Vector3 normal, out float depth))
+                    continue;
+                body.transform.position += normal * depth;
+                float into = Vector3.Dot(body.velocity, normal);
+                if (into < 0f)
+                    body.velocity -= normal * into;
+            }
         }
 
         private static void Triggers()
@@ -113,11 +133,10 @@ namespace UnityEngine
 
         private static bool Overlap(Collider a, Collider b)
         {
-            if (a is SphereCollider sa && b is SphereCollider sb)
-            {
-                float ra = sa.bounds.extents.x, rb = sb.bounds.extents.x;
-                return (sa.bounds.center - sb.bounds.center).magnitude <= ra + rb;
-            }
+            if (a is SphereCollider sa)
+                return b.Push(sa.worldCentre, sa.worldRadius, out _, out _);
+            if (b is SphereCollider sb)
+                return a.Push(sb.worldCentre, sb.worldRadius, out _, out _);
             Bounds x = a.bounds, y = b.bounds;
             return Mathf.Abs(x.center.x - y.center.x) <= x.extents.x + y.extents.x
                 && Mathf.Abs(x.center.y - y.center.y) <= x.extents.y + y.extents.y
