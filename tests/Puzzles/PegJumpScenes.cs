@@ -50,6 +50,12 @@ namespace Game.Tests.Puzzles
             BoxCollider box = go.AddComponent<BoxCollider>();
             box.isTrigger = true;
             box.size = new Vector3(0.5f, 0.5f, 0.2f);
+            return Watch(go, evaluator);
+        }
+
+        // Makes a trigger report its comings and goings to the evaluator, as one of its triggers.
+        public static TriggerScript Watch(GameObject go, LevelEvaluator evaluator)
+        {
             TriggerScript trigger = go.AddComponent<TriggerScript>();
             trigger.observerList = new[] { evaluator.gameObject };
             trigger.callbackEnter = "TriggerEnterCallback";
