@@ -41,7 +41,7 @@ public class CogWheelPuzzle : PuzzleBase
                 }
             }
         }
-        else if (GameManager.instance && GameManager.instance.gameState != GameManager.GameState.GameState_Level && !balls[0].rigidbody.isKinematic)
+        else if (GameManager.instance && GameManager.instance.gameState != GameManager.GameState.GameState_Level)
         {
             for (int i = 0; i < balls.Count; ++i)
             {

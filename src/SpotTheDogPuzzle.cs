@@ -50,7 +50,7 @@ public class SpotTheDogPuzzle : PuzzleBase {
                     balls[i].rigidbody.transform.position = startingPositions[i].position;
                 }
             }
-        } else if (GameManager.instance && GameManager.instance.gameState != GameManager.GameState.GameState_Level && !balls[0].rigidbody.isKinematic) {
+        } else if (GameManager.instance && GameManager.instance.gameState != GameManager.GameState.GameState_Level) {
             // if music (or anything) pauses while balls are falling, stop balls from falling
             for (int i = 0; i < balls.Count; i++) {
                 balls[i].rigidbody.isKinematic = true;

@@ -75,6 +75,19 @@ namespace Game.Tests.Puzzles
             AssertWon(game, "puzzle_cogwheel");
         }
 
+        // The pause button's press (GameManager.pauseGame) stops the falling balls.
+        [Fact]
+        public void TheBallsStayStillWhilePaused()
+        {
+            GameManager game = PlayCogWheel();
+            Player.Run(0.2f);
+            game.pauseGame();
+            Player.Frame();
+            Vector3 paused = balls[0].transform.position;
+            Player.Run(1f);
+            Assert.Equal(paused, balls[0].transform.position);
+        }
+
         [Fact]
         public void SameColoursSideBySideDoNotWinAndTheCountdownsEndFails()
         {

@@ -229,6 +229,25 @@ namespace Game.Tests.Puzzles
             AssertWon(game, "puzzle_spotthedog");
         }
 
+        // The pause button's press (GameManager.pauseGame) stops the rolling balls until the game resumes.
+        [Fact]
+        public void SpotTheDogsBallsStayStillWhilePaused()
+        {
+            GameManager game = PlayLevel("puzzle_spotthedog", SpotScene);
+            selector.resetPuzzle(0);
+            selector.resetTimer(60);
+            Player.Tilt(Right);
+            Player.Run(0.5f);
+            game.pauseGame();
+            Player.Frame();
+            Vector3 paused = balls[0].transform.position;
+            Player.Run(1f);
+            AssertNear(paused, balls[0].transform.position, 0.001f);
+            game.resumeGame();
+            Player.Run(2.5f);
+            Assert.True(game._queuedVictory);
+        }
+
         [Fact]
         public void SpotTheDogHoldsTheBallsUntilADifficultyIsChosenAndFailsWhenTheCountdownEnds()
         {
