@@ -1,4 +1,4 @@
-// The help screen (UIHelp) opened from level select.
+// The help screen (UIHelp) opened from level select: the help page and its close button.
 using UnityEngine;
 
 namespace Host
@@ -7,7 +7,9 @@ namespace Host
     {
         public static GameObject Build(GameManager game)
         {
-            return Ui.Menu<UIHelp>(game.rootMenu, game, "UIHelp", false).gameObject;
+            var menu = Ui.Menu<UIHelp>(game.rootMenu, game, "UIHelp", false);
+            Ui.Button(menu.gameObject, "CloseButton", 400f, 300f, "onPressedButtonClose", menu);
+            return menu.gameObject;
         }
     }
 }

@@ -1,13 +1,150 @@
 // The level select screen (UILevelSelect) and its card carousel (LevelSelectManager under the level-select camera).
+// The menu holds the fox and its bubbles on the left, the chicken count, the settings fan-out (music, help)
+// and the slider; the carousel's cards are on their own layer, seen only by the level-select camera.
+using SmoothMoves;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
     public static class LevelSelectScreen
     {
+        // The cards' layer, which only the level-select camera sees.
+        public const int CardLayer = 8;
+
         public static GameObject Build(GameManager game)
         {
-            return Ui.Menu<UILevelSelect>(game.rootMenu, game, "UILevelSelect", false).gameObject;
+            var menu = Ui.Menu<UILevelSelect>(game.rootMenu, game, "UILevelSelect", false);
+            GameObject go = menu.gameObject;
+            Ui.Child(go, "LoadingScreen");
+
+            menu.baffles = Fox(go, "Baffles");
+            menu.baffles_happy = Ui.Bones(go, "BafflesHappy");
+            menu.baffles_happy.gameObject.SetActive(false);
+            menu._speechBubble = Bubble(go, "SpeechBubble", -330f, 120f);
+            menu.speechTextContainer = menu._speechBubble._text.gameObject.AddComponent<TextContainer>();
+            menu._speechBubbleQuestion = Bubble(go, "SpeechBubbleQuestion", -330f, 120f);
+            menu.levelNumberTab = Ui.Child(go, "LevelNumberTab", -480f, 170f);
+            menu.levelNumberText = Ui.Text(menu.levelNumberTab, "Text");
+            menu.chickenCount = Ui.Text(go, "ChickenCount", -440f, 340f);
+            menu._ShopHighlight = Ui.Child(go, "ShopHighlight", -440f, 340f);
+            menu._BlackOut = Ui.Child(go, "BlackOut");
+            menu._BlackOut.AddComponent<MeshRenderer>();
+            menu._stars = Ui.Child(go, "Stars").AddComponent<ParticleSystem>();
+            menu._stars.gameObject.AddComponent<AudioSource>();
+            menu._speechStars = Ui.Child(go, "SpeechStars").AddComponent<ParticleSystem>();
+            menu.hSlider = Ui.Child(go, "Slider", 0f, -350f).AddComponent<Scrollbar>();
+
+            // The settings button fans out the music toggle and help.
+            GameObject settings = Ui.Button(go, "SettingsButton", -440f, -330f, "settingsPressed", menu).gameObject;
+            GameObject fan = Ui.Child(settings, "Root");
+            UIPuzzlePopupButton music = Ui.Button(fan, "MusicButton", 140f, 0f, "toggleMusic", menu);
+            music.toggleButton = true;
+            menu.musicButton = music.gameObject;
+            Ui.Button(fan, "HelpButton", 280f, 0f, "helpPressed", menu);
+
+            menu._levelSelectManager = Carousel(game, menu);
+            return go;
+        }
+
+        // The fox: idle, talk, blink and wag clips in the order UILevelSelect indexes them, each
+        // telling its end.
+        private static BoneAnimation Fox(GameObject parent, string name)
+        {
+            BoneAnimation fox = Ui.Bones(parent, name);
+            fox.transform.localPosition = new Vector3(-400f, -150f, 0f);
+            foreach (string clip in new[] { "Fox_Idle", "Fox_Idle_Talk", "Fox_Idle_Blink", "Fox_Idle_WagTail" })
+                fox.AddClip(clip, 2f, clip == "Fox_Idle", (2f, "end"));
+            return fox;
+        }
+
+        // A nine-piece bubble around a typed TextMeshPro text.
+        private static UIPuzzleSpeechBubblePro Bubble(GameObject parent, string name, float x, float y)
+        {
+            GameObject go = Ui.Child(parent, name, x, y);
+            var bubble = go.AddComponent<UIPuzzleSpeechBubblePro>();
+            bubble._topLeft = Ui.Child(go, "TopLeft").transform;
+            bubble._top = Ui.Child(go, "Top").transform;
+            bubble._topRight = Ui.Child(go, "TopRight").transform;
+            bubble._middleLeft = Ui.Child(go, "MiddleLeft").transform;
+            bubble._middle = Ui.Child(go, "Middle").transform;
+            bubble._middleRight = Ui.Child(go, "MiddleRight").transform;
+            bubble._bottomLeft = Ui.Child(go, "BottomLeft").transform;
+            bubble._bottom = Ui.Child(go, "Bottom").transform;
+            bubble._bottomRight = Ui.Child(go, "BottomRight").transform;
+            bubble._text = Ui.Text(go, "Text");
+            bubble._text.fontSize = 12f;
+            bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextPro>();
+            go.SetActive(false);
+            return bubble;
+        }
+
+        // The level-select camera's view: the right of the screen (the manager moves its rect's
+        // origin there), one pixel a unit; the manager under it with its drag collider in front of the
+        // cards, and the card prefab it copies.
+        private static LevelSelectManager Carousel(GameManager game, UILevelSelect menu)
+        {
+            Camera cam = game.levelSelectCamera;
+            GameObject camera = cam.gameObject;
+            camera.layer = CardLayer;
+            camera.transform.localPosition = new Vector3(0f, -2000f, -100f);
+            cam.orthographic = true;
+            cam.orthographicSize = Screen.height / 2f;
+            cam.pixelRect = new Rect(0f, 0f, Screen.width - 0.3125f * Screen.width, Screen.height);
+            cam.cullingMask = 1 << CardLayer;
+
+            GameObject holder = Ui.Child(camera, "Prefabs");
+            holder.SetActive(false);
+
+            GameObject go = Ui.Child(camera, "LevelSelectManager");
+            go.transform.localPosition = new Vector3(0f, 0f, 100f);
+            var box = go.AddComponent<BoxCollider>();
+            box.size = new Vector3(cam.pixelRect.width, 300f, 1f);
+            box.center = new Vector3(0f, 0f, -10f);
+            var manager = go.AddComponent<LevelSelectManager>();
+            manager.totalCards = 7;
+            manager.maxWidth = 448f;
+            manager.maxDepth = 50f;
+            manager.levelCard = Card(holder, menu);
+            manager._UILevelSelect = menu;
+            manager._UICamera = game.transform.FindChild("UICamera").GetComponent<Camera>();
+            return manager;
+        }
+
+        private static GameObject Card(GameObject parent, UILevelSelect menu)
+        {
+            GameObject card = Ui.Child(parent, "LevelCard");
+            card.AddComponent<BoxCollider>().size = new Vector3(110f, 160f, 1f);
+            card.AddComponent<LevelSelectCard>();
+            Ui.Child(card, "Card").AddComponent<MeshRenderer>();
+            GameObject chickens = Ui.Child(card, "Chickens", 0f, -60f);
+            foreach (int n in new[] { 1, 3 })
+            {
+                GameObject count = Ui.Child(chickens, n.ToString());
+                for (int k = 1; k <= n; k++)
+                {
+                    GameObject chicken = Ui.Child(count, k.ToString(), (k - 1) * 30f, 0f);
+                    chicken.AddComponent<LevelSelectChicken>();
+                    Ui.Child(chicken, "tick");
+                    Ui.Text(chicken, "number");
+                }
+            }
+            Ui.Text(Ui.Child(card, "Sleeve"), "ChickenCount");
+            Ui.Child(card, "Unlocked");
+            Ui.Text(card, "Name", 0f, 60f);
+            Ui.Child(card, "ComingSoon");
+            Ui.Child(card, "ChickenBG");
+            Ui.Child(card, "ChickenCompletedBG");
+            Ui.Child(card, "Hidden");
+            Ui.Child(card, "Tint").AddComponent<MeshRenderer>();
+            GameObject play = Ui.Button(card, "PlayButton", 0f, -110f, "onPressedButtonLevelStart", menu).gameObject;
+            play.GetComponent<BoxCollider>().size = new Vector3(100f, 40f, 1f);
+            play.transform.localPosition = new Vector3(0f, -110f, -20f);
+            Ui.Bones(card, "PlayAnimation").AddClip("loop", 1f, true);
+            Ui.Child(card, "RewardHighlight");
+            Ui.Child(card, "GoldMedal");
+            return card;
         }
     }
 }
