@@ -1,4 +1,5 @@
-// The history screen (UIHistory); its popup (#_#History) lives in the puzzle scene.
+// The history screen (UIHistory); its popup (#_#History) lives in the puzzle scene. The aim and history
+// screens know each other, so each can slide the other's popup in.
 using UnityEngine;
 
 namespace Host
@@ -7,7 +8,10 @@ namespace Host
     {
         public static GameObject Build(GameManager game)
         {
-            return Ui.Menu<UIHistory>(game.rootMenu, game, "UIHistory", false).gameObject;
+            var menu = Ui.Menu<UIHistory>(game.rootMenu, game, "UIHistory", false);
+            menu._aimUI = game.rootMenu.GetComponentsInChildren<UIAim>(true)[0];
+            menu._aimUI._historyUI = menu;
+            return menu.gameObject;
         }
     }
 }
