@@ -357,7 +357,7 @@ public class LevelSelectCard : MonoBehaviour {
 	{
 		// Hide/show depending on whether the card is in range
 		if (_index < 0 || 
-		    _index > GameManager.instance.levelData.Length ||
+		    _index >= GameManager.instance.levelData.Length ||
 		    transform.localPosition.x < -maxWidth ||
 		    transform.localPosition.x > maxWidth)
 		{
