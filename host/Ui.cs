@@ -52,9 +52,62 @@ namespace Host
             return Child(parent, name, x, y).AddComponent<TextMeshPro>();
         }
 
-        public static BoneAnimation Bones(GameObject parent, string name)
+        public static BoneAnimation Bones(GameObject parent, string name, params string[] clips)
         {
-            return Child(parent, name).AddComponent<BoneAnimation>();
+            GameObject go = Child(parent, name);
+            go.AddComponent<MeshRenderer>();
+            BoneAnimation bones = go.AddComponent<BoneAnimation>();
+            foreach (string clip in clips)
+                bones.AddClip(clip, 2f, false, (2f, clip));
+            return bones;
+        }
+
+        // The fox as the menus have him: idle and talking clips, each with a user trigger at its end.
+        public static BoneAnimation Fox(GameObject parent)
+        {
+            return Bones(parent, "baffles", "Fox_Idle", "Fox_Idle_Talk");
+        }
+
+        // A speech bubble: the nine frame pieces and the tail, and its text with the typewriter.
+        public static UIPuzzleSpeechBubblePro SpeechBubble(GameObject parent, string name, float x = 0f, float y = 0f)
+        {
+            GameObject go = Child(parent, name, x, y);
+            var bubble = go.AddComponent<UIPuzzleSpeechBubblePro>();
+            Transform[] p = Pieces(go);
+            bubble._topLeft = p[0]; bubble._top = p[1]; bubble._topRight = p[2];
+            bubble._middleLeft = p[3]; bubble._middle = p[4]; bubble._middleRight = p[5];
+            bubble._bottomLeft = p[6]; bubble._bottom = p[7]; bubble._bottomRight = p[8];
+            bubble._tail = p[9];
+            bubble._text = Text(go, "Text");
+            bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextPro>();
+            return bubble;
+        }
+
+        // The same bubble drawn on a canvas (TextMeshProUGUI).
+        public static UIPuzzleSpeechBubbleProUGUI CanvasSpeechBubble(GameObject parent, string name, float x = 0f, float y = 0f)
+        {
+            GameObject go = Child(parent, name, x, y);
+            var bubble = go.AddComponent<UIPuzzleSpeechBubbleProUGUI>();
+            Transform[] p = Pieces(go);
+            bubble._topLeft = p[0]; bubble._top = p[1]; bubble._topRight = p[2];
+            bubble._middleLeft = p[3]; bubble._middle = p[4]; bubble._middleRight = p[5];
+            bubble._bottomLeft = p[6]; bubble._bottom = p[7]; bubble._bottomRight = p[8];
+            bubble._tail = p[9];
+            bubble._text = Child(go, "Text").AddComponent<TextMeshProUGUI>();
+            bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextProUGUI>();
+            return bubble;
+        }
+
+        private static Transform[] Pieces(GameObject bubble)
+        {
+            string[] names = { "TopLeft", "Top", "TopRight", "MiddleLeft", "Middle", "MiddleRight", "BottomLeft", "Bottom", "BottomRight", "Tail" };
+            var pieces = new Transform[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                pieces[i] = Child(bubble, names[i]).transform;
+                pieces[i].localScale = new Vector3(20f, 20f, 1f);
+            }
+            return pieces;
         }
     }
 }
