@@ -48,9 +48,11 @@ namespace Game.Tests
         public void HomeGoesToLevelSelect()
         {
             GameManager game = PlayAndPause();
+            PuzzleBase before = Object.FindObjectOfType<PuzzleBase>();
             Press(game, "Root/HomeButton");
             Player.Run(0.5f);
-            Assert.Equal("EmptyScene", Application.loadedLevelName);
+            // The level went with the empty scene (level select then preloads its centred card's level).
+            Assert.True(before == null);
             Assert.NotNull(CurrentMenu<UILevelSelect>(game));
         }
 
