@@ -138,12 +138,13 @@ namespace Game.Tests
             Player.Run(3f);
             Assert.Equal(game.levelData[1].aim, GameObject.Find("#_#Aim/Root/SpeechBubbleProUGUI/Text").GetComponent<TextMeshProUGUI>().text);
 
-            // The History tab slides the history in; its Aim tab slides the aim back.
+            // The History tab slides the history in (a tap on the bubble ends its typing); its Aim tab slides the aim back.
             Tap(GameObject.Find("#_#Aim/Root/BubbleBack/History_Tab"));
             Player.Run(1.5f);
             Assert.NotNull(CurrentMenu<UIHistory>(game));
             Assert.False(GameObject.Find("#_#Aim/Root"));
             GameObject bubble = GameObject.Find("#_#History/Root/SpeechBubblePro");
+            Tap(bubble);
             Assert.Equal(game.levelData[1].history, bubble.transform.FindChild("Text").GetComponent<TextMeshProUGUI>().text);
             Assert.Equal(1f, bubble.GetComponent<UIPuzzleSpeechBubbleProUGUI>()._scrollBar.GetComponent<UnityEngine.UI.Scrollbar>().value);
             Assert.False(GameObject.Find("#_#History/Root/_Contents"));

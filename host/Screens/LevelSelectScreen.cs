@@ -19,12 +19,12 @@ namespace Host
             GameObject go = menu.gameObject;
             Ui.Child(go, "LoadingScreen");
 
-            menu.baffles = Fox(go, "Baffles");
+            menu.baffles = Fox(go);
             menu.baffles_happy = Ui.Bones(go, "BafflesHappy");
             menu.baffles_happy.gameObject.SetActive(false);
-            menu._speechBubble = Bubble(go, "SpeechBubble", -330f, 120f);
+            menu._speechBubble = Bubble(go, "SpeechBubble");
             menu.speechTextContainer = menu._speechBubble._text.gameObject.AddComponent<TextContainer>();
-            menu._speechBubbleQuestion = Bubble(go, "SpeechBubbleQuestion", -330f, 120f);
+            menu._speechBubbleQuestion = Bubble(go, "SpeechBubbleQuestion");
             menu.levelNumberTab = Ui.Child(go, "LevelNumberTab", -480f, 170f);
             menu.levelNumberText = Ui.Text(menu.levelNumberTab, "Text");
             menu.chickenCount = Ui.Text(go, "ChickenCount", -440f, 340f);
@@ -48,35 +48,21 @@ namespace Host
             return go;
         }
 
-        // The fox: idle, talk, blink and wag clips in the order UILevelSelect indexes them, each
-        // telling its end.
-        private static BoneAnimation Fox(GameObject parent, string name)
+        // The fox: idle (looping), talk, blink and wag clips in the order UILevelSelect indexes them,
+        // each telling its end.
+        private static BoneAnimation Fox(GameObject parent)
         {
-            BoneAnimation fox = Ui.Bones(parent, name);
+            BoneAnimation fox = Ui.Bones(parent, "Baffles", "Fox_Idle", "Fox_Idle_Talk", "Fox_Idle_Blink", "Fox_Idle_WagTail");
+            fox.AddClip("Fox_Idle", 2f, true, (2f, "Fox_Idle"));
             fox.transform.localPosition = new Vector3(-400f, -150f, 0f);
-            foreach (string clip in new[] { "Fox_Idle", "Fox_Idle_Talk", "Fox_Idle_Blink", "Fox_Idle_WagTail" })
-                fox.AddClip(clip, 2f, clip == "Fox_Idle", (2f, "end"));
             return fox;
         }
 
-        // A nine-piece bubble around a typed TextMeshPro text.
-        private static UIPuzzleSpeechBubblePro Bubble(GameObject parent, string name, float x, float y)
+        private static UIPuzzleSpeechBubblePro Bubble(GameObject parent, string name)
         {
-            GameObject go = Ui.Child(parent, name, x, y);
-            var bubble = go.AddComponent<UIPuzzleSpeechBubblePro>();
-            bubble._topLeft = Ui.Child(go, "TopLeft").transform;
-            bubble._top = Ui.Child(go, "Top").transform;
-            bubble._topRight = Ui.Child(go, "TopRight").transform;
-            bubble._middleLeft = Ui.Child(go, "MiddleLeft").transform;
-            bubble._middle = Ui.Child(go, "Middle").transform;
-            bubble._middleRight = Ui.Child(go, "MiddleRight").transform;
-            bubble._bottomLeft = Ui.Child(go, "BottomLeft").transform;
-            bubble._bottom = Ui.Child(go, "Bottom").transform;
-            bubble._bottomRight = Ui.Child(go, "BottomRight").transform;
-            bubble._text = Ui.Text(go, "Text");
+            UIPuzzleSpeechBubblePro bubble = Ui.SpeechBubble(parent, name, -330f, 120f);
             bubble._text.fontSize = 12f;
-            bubble._text.gameObject.AddComponent<UIPuzzleTypewriterTextPro>();
-            go.SetActive(false);
+            bubble.gameObject.SetActive(false);
             return bubble;
         }
 
