@@ -15,6 +15,9 @@ public class AquariumPuzzlePiece : MonoBehaviour
 	public void OnMouseDown()
 	{
 		_dragging = true;
+		foreach(AquariumPuzzleSlot slot in _slots)
+			if(slot.occupant == this)
+				slot.occupant = null;
 		// The offset keeps the grab point under the cursor instead of snapping the centre to it.
 		_dragOffset = transform.position - mousePositionToWorldPosition();
 		renderAsOverlay();
