@@ -1,6 +1,5 @@
 // The ring puzzles: the elephant (six wedges) and the cuckoo clock (twelve numbers), where dragging
 // a wedge round the centre swaps it with its neighbour.
-using System.Collections.Generic;
 using System.Linq;
 using Game.Tests.Support;
 using UnityEngine;
