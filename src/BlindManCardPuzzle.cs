@@ -6,6 +6,7 @@ public class BlindManCardPuzzle : PuzzleBase
     public Material selectedCardMaterial;
     public int solutionCardCount = 2;
     private int _solutionCardsSelected = 0;
+    private System.Collections.Generic.HashSet<BlindManCard> _selectedCards = new System.Collections.Generic.HashSet<BlindManCard>();
     
 	// Use this for initialization
 	public void Start () 
@@ -19,7 +20,7 @@ public class BlindManCardPuzzle : PuzzleBase
     /// </summary>
     public void selectCard(BlindManCard card)
     {
-        if (card.isSolutionCard)
+        if (card.isSolutionCard && _selectedCards.Add(card))
         {
             card.renderer.material = selectedCardMaterial;
             _solutionCardsSelected += 1;
