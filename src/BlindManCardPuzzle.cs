@@ -34,7 +34,7 @@ public class BlindManCardPuzzle : PuzzleBase
         else if (!card.isSolutionCard)
         {
             // A single wrong card fails the level, with the same 2-second delay as completion.
-            GameManager.instance.failedLevel(false, 2.0f);
+            queueLevelFailed(2.0f, false);
         }
     }
 }
