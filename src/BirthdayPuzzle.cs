@@ -64,6 +64,8 @@ public class BirthdayPuzzle : PuzzleBase
 		{
 			_showGUI = false;
 		}
+		else
+			_showGUI = true;
 	}
 
 	float GetRandomX()

@@ -97,6 +97,8 @@ public class ThreeLightSwitchPuzzle : PuzzleBase
 	{
 		if (GameManager.instance.gameState == GameManager.GameState.GameState_Menu)
 			this._showGUI = false;
+		else
+			this._showGUI = true;
 	}
 	
 	/// <summary>

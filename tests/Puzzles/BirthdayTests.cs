@@ -69,5 +69,18 @@ namespace Game.Tests.Puzzles
             Player.Frame();
             Assert.Equal(23, Guests());
         }
+
+        [Fact]
+        public void TheButtonsComeBackAfterAPause()
+        {
+            GameManager game = PlaySolver("birthday", Party);
+            game.pauseGame();
+            Player.Frame();
+            game.resumeGame();
+            Player.Frame();
+            Press(Add, 23);
+            Press(Attic);
+            AssertSolved(game);
+        }
     }
 }

@@ -84,5 +84,19 @@ namespace Game.Tests.Puzzles
             Assert.False(game._queuedVictory);
             Assert.Empty(Player.Errors);
         }
+
+        [Fact]
+        public void TheAtticButtonComesBackAfterAPause()
+        {
+            GameManager game = PlaySolver("lightswitches", Switches);
+            Flip("A", "B");
+            game.pauseGame();
+            Player.Run(15.5f);
+            game.resumeGame();
+            Player.Frame();
+            Flip("B");
+            Player.Tap(Attic);
+            AssertSolved(game);
+        }
     }
 }
