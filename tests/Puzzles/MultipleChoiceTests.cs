@@ -77,7 +77,7 @@ namespace Game.Tests.Puzzles
         {
             GameManager game = PlayLevel("puzzle_bus", () => Quiz(0));
             game.pauseGame();
-            Object.FindObjectOfType<MultipleChoicePuzzle>().submitAnswer(0);
+            Tap(Button(1));
             Player.Run(5f);
             Assert.False(game._queuedVictory);
             Assert.Equal(50, game.ChickenTokens);
