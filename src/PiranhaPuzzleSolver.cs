@@ -40,7 +40,7 @@ public class PiranhaPuzzleSolver : PuzzleBase
       }
       if (_countDownToExtinction < 0)
       {
-        GameManager.instance.failedLevel(false, 2.0f);
+        queueLevelFailed(2.0f, false);
         return;
       }
     }
