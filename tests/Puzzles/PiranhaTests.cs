@@ -67,7 +67,7 @@ namespace Game.Tests.Puzzles
         }
 
         [Fact]
-        public void ABowlLeftEvenForSevenSecondsTurnsBloodyAndFails()
+        public void ABowlLeftEvenForSevenSecondsTurnsBloodyAndFailsOnce()
         {
             GameManager game = PlayLevel(Scene, Build);
             DragTo(fish[0], big);
@@ -78,16 +78,7 @@ namespace Game.Tests.Puzzles
             Player.Run(1.5f);
             AssertLost(game);
             Assert.False(game._queuedVictory);
-            Assert.Empty(Player.Errors);
-        }
-
-        [Fact]
-        public void TheFailedScreenSlidesInOnceWhileThePlayerReadsIt()
-        {
-            GameManager game = PlayLevel(Scene, Build);
-            DragTo(fish[0], big);
-            DragTo(fish[1], big);
-            Player.Run(11f);
+            // The failed screen, once in, is not slid in again while the player reads it.
             Transform panel = CurrentMenu<UILevelFailed>(game).transform.Find("Root");
             for (int i = 0; i < 600; i++)
             {
