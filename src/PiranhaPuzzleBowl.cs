@@ -175,6 +175,13 @@ public class PiranhaPuzzleBowl : MonoBehaviour
   {
     _dragging = false;
 
+    // The old holder is released first, so a bowl dropped back where it was stays there.
+    if (_currentBowl)
+    {
+      _currentBowl.removeBowl(this);
+      _currentBowl = null;
+    }
+
     PiranhaPuzzleBowl bowlHolder = null;
     // Drops into the first other bowl whose bounds contain this bowl's x and y and which has a
     // free bowl slot.
@@ -192,14 +199,6 @@ public class PiranhaPuzzleBowl : MonoBehaviour
           }
         }
       }
-    }
-
-    // The old holder is released only after the new one is found, so a bowl dropped back where it
-    // was is removed from that bowl again.
-    if (_currentBowl)
-    {
-      _currentBowl.removeBowl(this);
-      _currentBowl = null;
     }
 
     _currentBowl = bowlHolder;

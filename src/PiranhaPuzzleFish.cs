@@ -24,6 +24,12 @@ public class PiranhaPuzzleFish : MonoBehaviour
   {
     _dragging = false;
 
+    if (_currentBowl)
+    {
+      _currentBowl.removeFish(this);
+      _currentBowl = null;
+    }
+
     PiranhaPuzzleBowl bowlHolder = null;
     foreach (PiranhaPuzzleBowl bowl in _bowls)
     {
@@ -37,12 +43,6 @@ public class PiranhaPuzzleFish : MonoBehaviour
           break;
         }
       }
-    }
-
-    if (_currentBowl)
-    {
-      _currentBowl.removeFish(this);
-      _currentBowl = null;
     }
 
     _currentBowl = bowlHolder;

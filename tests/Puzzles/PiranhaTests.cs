@@ -89,6 +89,23 @@ namespace Game.Tests.Puzzles
         }
 
         [Fact]
+        public void ABowlOrFishNudgedAndDroppedOnItsOwnBowlStaysInIt()
+        {
+            PlayLevel(Scene, Build);
+            DragTo(fish[0], small);
+            Vector3 nudge = new Vector3(0.2f, 0f, 0f);
+            Transform fishSlot = fish[0].transform.parent;
+            Drag(fish[0], fish[0].transform.position + nudge);
+            Assert.Same(fishSlot, fish[0].transform.parent);
+            DragTo(small, big);
+            Transform bowlSlot = small.transform.parent;
+            Drag(small, small.transform.position + nudge);
+            Assert.Same(bowlSlot, small.transform.parent);
+            Assert.Same(small.GetComponent<PiranhaPuzzleBowl>(), fish[0].GetComponent<PiranhaPuzzleFish>()._currentBowl);
+            Assert.Empty(Player.Errors);
+        }
+
+        [Fact]
         public void AFishDroppedOutsideTheBowlsGoesBack()
         {
             GameManager game = PlayLevel(Scene, Build);
