@@ -41,7 +41,7 @@ namespace Game.Tests.Puzzles
             Player.Frame();
             Assert.Equal(23, Guests());
             Press(Attic);
-            AssertSolved(game);
+            AssertSolved(game, false);
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace Game.Tests.Puzzles
             Player.Frame();
             Press(Add, 23);
             Press(Attic);
-            AssertSolved(game);
+            AssertSolved(game, false);
         }
     }
 }

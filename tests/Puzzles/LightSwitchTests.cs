@@ -96,7 +96,7 @@ namespace Game.Tests.Puzzles
             Player.Frame();
             Flip("B");
             Player.Tap(Attic);
-            AssertSolved(game);
+            AssertSolved(game, false);
         }
     }
 }
