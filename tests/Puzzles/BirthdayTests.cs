@@ -41,7 +41,7 @@ namespace Game.Tests.Puzzles
             Player.Frame();
             Assert.Equal(23, Guests());
             Press(Attic);
-            AssertSolved(game, false);
+            AssertSolved(game);
         }
 
         [Fact]
