@@ -144,6 +144,7 @@ namespace UnityEngine
             AudioSource.Reset();
             Pointer.Reset();
             Application.Reset();
+            Random.Seed(1);
             foreach (Action clear in resetHooks)
                 clear();
         }

@@ -1,7 +1,6 @@
 // Crack the safe: dials dragged round the centre turn in 60-degree steps; every column adding up to
 // 100 opens the safe.
 using System.Collections.Generic;
-using System.Reflection;
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -12,13 +11,6 @@ namespace Game.Tests.Puzzles
     {
         private CrackTheSafeSolver safe;
         private CrackTheSafeDial inner, outer;
-
-        public CrackTheSafeTests()
-        {
-            // The solver turns each dial by a random number of steps at Start; a fixed sequence keeps
-            // that start unsolved here (the stand-in's seed is internal).
-            typeof(Random).GetMethod("Seed", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { 1 });
-        }
 
         // Two dials at the origin under a holder tilted so their local up faces the camera: the inner
         // one (a 2 x 2 face, in front) shows 100 once, the outer one (5 x 5) shows 100 five times, so

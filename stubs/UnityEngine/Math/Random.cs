@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         private static System.Random _random = new System.Random();
 
-        // Restarts the sequence (tests make runs repeatable with it).
+        // Restarts the sequence; Player.Reset does, so each test's run is repeatable.
         internal static void Seed(int seed) { _random = new System.Random(seed); }
 
         // A float between min and max, both included.
