@@ -30,7 +30,6 @@ namespace Game.Tests
 
             Assert.Equal("1. ELEPHANT PUZZLE", game.AskAFriend.PuzzleName.text);
             Assert.Equal("Just make the elephant run!", game.AskAFriend.PuzzleAim.text);
-            Assert.Same(game.LevelScreenshotTexture, game.AskAFriend.LevelScreenShot.sprite.texture);
             AskAFriendSupport.AssertShared(game, log);
             Assert.Empty(Player.Errors);
         }

@@ -6,12 +6,8 @@ namespace UnityEngine
 {
     public sealed class Animation : Behaviour, IEnumerable
     {
-        public bool isPlaying { get; private set; }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
+        // No clip plays here, so there is nothing to stop.
+        public void Stop() { }
 
         public IEnumerator GetEnumerator()
         {
@@ -32,7 +28,7 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         // Systems play on awake, as the engine's default is.
-        public bool isPlaying { get; private set; } = true;
+        internal bool isPlaying { get; private set; } = true;
         public bool enableEmission { get; set; } = true;
 
         public void Play() { isPlaying = true; }

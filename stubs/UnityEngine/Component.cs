@@ -12,7 +12,7 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
 
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
         public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }
     }
 }

@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         public static void Log(object message) { System.Console.WriteLine(message); }
         public static void LogWarning(object message) { System.Console.WriteLine("Warning: " + message); }
-        public static void LogError(object message) { System.Console.WriteLine("Error: " + message); }
+        internal static void LogError(object message) { System.Console.WriteLine("Error: " + message); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }

@@ -58,7 +58,6 @@ namespace UnityEngine
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public T AddComponent<T>() where T : Component
         {
@@ -122,11 +121,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public T[] GetComponentsInChildren<T>() where T : Component
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
         {
             var found = new List<T>();
@@ -160,7 +154,7 @@ namespace UnityEngine
             SendMessage(methodName, null, options);
         }
 
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        internal void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = activeInHierarchy && Messages.SendToObject(this, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
@@ -177,7 +171,7 @@ namespace UnityEngine
             BroadcastMessage(methodName, null, options);
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
+        internal void BroadcastMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
             foreach (GameObject go in Descendants(this))

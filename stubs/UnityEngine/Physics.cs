@@ -155,7 +155,7 @@ namespace UnityEngine
 
         public Collider collider { get; }
         public Vector3 point { get; }
-        public float distance { get; }
+        internal float distance { get; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
         public float maxAngularVelocity { get; set; } = 7f;
         public Vector3 inertiaTensor { get; set; } = Vector3.one;
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
+        internal Vector3 angularVelocity { get; set; }
         public Vector3 position { get { return transform.position; } }
 
         public void AddForce(Vector3 force)

@@ -7,7 +7,7 @@ namespace UnityEngine
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {

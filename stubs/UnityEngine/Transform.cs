@@ -62,7 +62,7 @@ namespace UnityEngine
                 c._parent = this;
         }
 
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
+        internal Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -109,12 +109,12 @@ namespace UnityEngine
 
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        internal Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-        public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+        internal Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
+        internal Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 
         public void Rotate(Vector3 eulerAngles)

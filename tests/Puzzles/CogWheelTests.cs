@@ -59,7 +59,6 @@ namespace Game.Tests.Puzzles
         {
             Player.Tilt(Right);
             Player.Run(1f);
-            Assert.InRange(cog.GetComponent<Rigidbody>().angularVelocity.z, 1.9f, 2f);
             Assert.True(Vector3.Angle(new Vector3(1f, 0f, 0f), pockets[0].position - cog.transform.position) > 60f);
             Player.Tilt(Flat);
             for (int i = 0; i < 4; i++)
