@@ -19,13 +19,7 @@ namespace Host
             game.levelData = LevelList.Build();
             game.googleAnalytics = Ui.Child(root, "GoogleAnalytics").AddComponent<GoogleAnalyticsV3>();
 
-            GameObject uiCamera = Ui.Child(root, "UICamera");
-            uiCamera.transform.localPosition = new Vector3(0f, 0f, -100f);
-            Camera cam = uiCamera.AddComponent<Camera>();
-            cam.orthographic = true;
-            cam.orthographicSize = Screen.height / 2f;
-            cam.depth = 10f;
-            cam.cullingMask = 1 << Ui.Layer;
+            Ui.Camera2D(root, "UICamera", 0f, 0f, 10f, Ui.Layer);
 
             game.rootMenu = Ui.Child(root, "RootMenu");
             game.rootMenu.layer = Ui.Layer;
@@ -82,14 +76,7 @@ namespace Host
             tail.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 10f);
             var pause = tail.AddComponent<GuiButtonPause>();
             pause._tail = Ui.Bones(tail, "Tail", "flick", "idle");
-            GameObject cam = Ui.Child(tail, "Camera");
-            cam.transform.localPosition = new Vector3(400f, 300f, -100f);
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.depth = 20f;
-            camera.cullingMask = 1 << 9;
-            pause._cam = camera;
+            pause._cam = Ui.Camera2D(tail, "Camera", 400f, 300f, 20f, 9);
         }
     }
 }

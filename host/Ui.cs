@@ -47,6 +47,19 @@ namespace Host
             return button;
         }
 
+        // An orthographic camera showing one layer at one pixel a unit, in front of its parent.
+        public static Camera Camera2D(GameObject parent, string name, float x, float y, float depth, int layer)
+        {
+            GameObject go = Child(parent, name);
+            go.transform.localPosition = new Vector3(x, y, -100f);
+            Camera camera = go.AddComponent<Camera>();
+            camera.orthographic = true;
+            camera.orthographicSize = Screen.height / 2f;
+            camera.depth = depth;
+            camera.cullingMask = 1 << layer;
+            return camera;
+        }
+
         public static TextMeshPro Text(GameObject parent, string name, float x = 0f, float y = 0f)
         {
             return Child(parent, name, x, y).AddComponent<TextMeshPro>();

@@ -18,37 +18,13 @@ namespace Game.Tests
         private static void SceneWithHint()
         {
             ScreensTests.EmptyPuzzle();
-            var hint = new GameObject("#_#Hint1");
-            hint.layer = 5;
-            hint.transform.position = new Vector3(0f, 6000f, 0f);
-            var popup = hint.AddComponent<UIPuzzleHint>();
-            popup._player = new GameObject("Replay").AddComponent<ReplayProbe>();
-            GameObject root = Child(hint, "Root");
-            root.AddComponent<UISlidingPanel>();
-            Child(root, "#_#Title_#_#Hint1");
-            Child(root, "baffles").AddComponent<BoneAnimation>();
-            GameObject close = Child(Child(root, "Panel"), "CloseButton");
+            GameObject hint = PuzzleScene.Popup<UIPuzzleHint>("#_#Hint1", 6000f, out GameObject root);
+            hint.GetComponent<UIPuzzleHint>()._player = new GameObject("Replay").AddComponent<ReplayProbe>();
+            Host.Ui.Child(root, "#_#Title_#_#Hint1");
+            Host.Ui.Child(root, "baffles").AddComponent<BoneAnimation>();
+            GameObject close = Host.Ui.Child(Host.Ui.Child(root, "Panel"), "CloseButton");
             close.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 10f);
             close.AddComponent<UIPuzzleHintCloseButton>();
-            GameObject cam = Child(hint, "Camera");
-            cam.transform.localPosition = new Vector3(0f, 0f, -100f);
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.depth = 6f;
-            camera.cullingMask = 1 << 5;
-            // The popup is hidden until the hint is shown.
-            root.SetActive(false);
-            cam.SetActive(false);
-        }
-
-        private static GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.layer = parent.layer;
-            go.transform.parent = parent.transform;
-            go.transform.localPosition = Vector3.zero;
-            return go;
         }
 
         private GameManager PauseWithHintCost(int cost)

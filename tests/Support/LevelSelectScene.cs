@@ -20,7 +20,7 @@ namespace Game.Tests.Support
 
         public static GameObject AimPopup()
         {
-            GameObject aim = Popup<UIPuzzleAim>("#_#Aim", 5000f, out GameObject root);
+            GameObject aim = PuzzleScene.Popup<UIPuzzleAim>("#_#Aim", 5000f, out GameObject root);
             GameObject name = Ui.Child(root, "#_#Puzzle_Name", 0f, 300f);
             name.AddComponent<TextMesh>();
             name.AddComponent<MeshRenderer>();
@@ -33,7 +33,7 @@ namespace Game.Tests.Support
 
         public static GameObject HistoryPopup()
         {
-            GameObject history = Popup<UIPuzzleHistory>("#_#History", 7000f, out GameObject root);
+            GameObject history = PuzzleScene.Popup<UIPuzzleHistory>("#_#History", 7000f, out GameObject root);
             TextMeshProUGUI text = Bubble(root, "SpeechBubblePro");
             text.GetComponent<UIPuzzleTypewriterTextProUGUI>().playOnEnable = false;
             UIPuzzleSpeechBubbleProUGUI bubble = text.transform.parent.GetComponent<UIPuzzleSpeechBubbleProUGUI>();
@@ -47,27 +47,6 @@ namespace Game.Tests.Support
             Ui.Button(root, "AimTab", -200f, -100f, "startSlideOutAim");
             Ui.Button(root, "PlayButton", 0f, -250f, "onPressedButtonResume");
             return history;
-        }
-
-        // A popup far from the puzzle, seen by its own camera on the UI layer.
-        private static GameObject Popup<T>(string name, float y, out GameObject root) where T : UIPuzzlePopups
-        {
-            var popup = new GameObject(name);
-            popup.layer = 5;
-            popup.transform.position = new Vector3(0f, y, 0f);
-            popup.AddComponent<T>();
-            root = Ui.Child(popup, "Root");
-            root.AddComponent<UISlidingPanel>();
-            GameObject cam = Ui.Child(popup, "Camera");
-            cam.transform.localPosition = new Vector3(0f, 0f, -100f);
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.depth = 5f;
-            camera.cullingMask = 1 << 5;
-            root.SetActive(false);
-            cam.SetActive(false);
-            return popup;
         }
 
         // A canvas bubble with a small text; returns the text.

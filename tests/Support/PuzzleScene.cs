@@ -35,42 +35,32 @@ namespace Game.Tests.Support
             return go;
         }
 
-        // The aim popup with its own camera, far from the puzzle, and its Play button.
-        public static GameObject AimPopup()
+        // A popup of the level scene (aim, history, hint): far from the puzzle on the UI layer, with a
+        // sliding Root and its own Camera, hidden until the popup is shown.
+        public static GameObject Popup<T>(string name, float y, out GameObject root) where T : UIPuzzlePopups
         {
-            var aim = new GameObject("#_#Aim");
-            aim.layer = 5;
-            aim.transform.position = new Vector3(0f, 5000f, 0f);
-            aim.AddComponent<UIPuzzleAim>();
-            GameObject root = Child(aim, "Root");
+            var popup = new GameObject(name);
+            popup.layer = Host.Ui.Layer;
+            popup.transform.position = new Vector3(0f, y, 0f);
+            popup.AddComponent<T>();
+            root = Host.Ui.Child(popup, "Root");
             root.AddComponent<UISlidingPanel>();
-            GameObject cam = Child(aim, "Camera");
-            cam.transform.localPosition = new Vector3(0f, 0f, -100f);
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.depth = 5f;
-            camera.cullingMask = 1 << 5;
-            BoneAnimation baffles = Child(root, "baffles").AddComponent<BoneAnimation>();
-            baffles.AddClip("Fox_Idle", 2f, true);
-            baffles.AddClip("Fox_Idle_Talk", 2f, true);
-            Child(Child(root, "BubbleBack"), "History_Tab");
-            GameObject play = Child(root, "PlayButton");
-            play.AddComponent<BoxCollider>().size = new Vector3(120f, 60f, 10f);
-            play.AddComponent<MeshRenderer>();
-            UIPuzzlePopupButton button = play.AddComponent<UIPuzzlePopupButton>();
-            button.functionName = "onPressedButtonResume";
-            button.stringParam = "";
-            return aim;
+            GameObject camera = Host.Ui.Camera2D(popup, "Camera", 0f, 0f, 5f, Host.Ui.Layer).gameObject;
+            root.SetActive(false);
+            camera.SetActive(false);
+            return popup;
         }
 
-        private static GameObject Child(GameObject parent, string name)
+        // The aim popup and its Play button.
+        public static GameObject AimPopup()
         {
-            var go = new GameObject(name);
-            go.layer = parent.layer;
-            go.transform.parent = parent.transform;
-            go.transform.localPosition = Vector3.zero;
-            return go;
+            GameObject aim = Popup<UIPuzzleAim>("#_#Aim", 5000f, out GameObject root);
+            BoneAnimation baffles = Host.Ui.Child(root, "baffles").AddComponent<BoneAnimation>();
+            baffles.AddClip("Fox_Idle", 2f, true);
+            baffles.AddClip("Fox_Idle_Talk", 2f, true);
+            Host.Ui.Child(Host.Ui.Child(root, "BubbleBack"), "History_Tab");
+            Host.Ui.Button(root, "PlayButton", 0f, 0f, "onPressedButtonResume");
+            return aim;
         }
     }
 }
