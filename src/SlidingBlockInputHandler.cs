@@ -448,7 +448,7 @@ public class SlidingBlockInputHandler : PuzzleBase {
                 // Solved when every slot below the block tagged "1" holds a block tagged "1" or
                 // "2".
                 foreach(SlotScript oc in romeoBlock.occupiedSlots) {
-                    if(!oc.connectingSlotDown.blockCurrent) {
+                    if(!oc.connectingSlotDown || !oc.connectingSlotDown.blockCurrent) {
                         isSolved = false;
                     } else if(oc.connectingSlotDown.blockCurrent.tag != julietTag && oc.connectingSlotDown.blockCurrent.tag != romeoTag) {
                         isSolved = false;

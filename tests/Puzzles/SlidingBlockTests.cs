@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests.Puzzles
 {
-    public class SlidingBlockTests : GameTest
+    public class SlidingBlockTests : BoardPuzzleTest
     {
         private static readonly Vector3 Right = new Vector3(1f, 0f, 0f), Left = new Vector3(-1f, 0f, 0f), Up = new Vector3(0f, 1f, 0f), Down = new Vector3(0f, -1f, 0f);
 
@@ -35,7 +35,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(b, Down);
             SlidingBoard.Drag(a, Right);
             Assert.True(board.Holds("slot01", a) && board.Holds("slot11", b));
-            AssertWon(game, level);
+            Won(game, level);
         }
 
         [Fact]
@@ -92,7 +92,7 @@ namespace Game.Tests.Puzzles
             Player.Run(6f);
             Assert.True(board.Holds("slot01", a) && board.Holds("slot11", b));
             Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
-            AssertWon(game, "puzzle15_circus");
+            Won(game, "puzzle15_circus");
         }
 
         [Fact]
@@ -109,7 +109,63 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(a, Right);
             Player.Run(3.6f);
             Assert.InRange(cam.localPosition.x, -10.1f, -10f);
-            AssertWon(game, "puzzle79_submarine");
+            Won(game, "puzzle79_submarine");
+        }
+
+        [Fact]
+        public void QuintiesIsWonWhenEveryTargetSlotShowsAMarkedBlock()
+        {
+            SlidingBlock c1 = null, c2 = null, plain = null;
+            GameManager game = PlayLevel("puzzle05_quinties", () =>
+            {
+                board = SlidingBoard.Grid(2, 3);
+                board.Handler.isQuinties = true;
+                c1 = board.Block("C1", "slot00");
+                c2 = board.Block("C2", "slot01");
+                plain = board.Block("W", "slot12");
+                c1.gameObject.AddComponent<SlidingBlockCorrectBlock>();
+                c2.gameObject.AddComponent<SlidingBlockCorrectBlock>();
+                board.Target("slot01", c1);
+                board.Target("slot02", c1);
+            });
+            SlidingBoard.Drag(plain, Up);
+            Player.Run(5f);
+            Assert.False(game._queuedVictory);
+            SlidingBoard.Drag(plain, Down);
+            SlidingBoard.Drag(c2, Right);
+            SlidingBoard.Drag(c1, Right);
+            Won(game, "puzzle05_quinties");
+        }
+
+        // Romeo (tag "1") on 00 and Juliet (tag "2") on 01 of a 2 x 2 board with no target slots.
+        private void RomeoAndJuliet()
+        {
+            board = SlidingBoard.Grid(2, 2);
+            board.Handler.isRomeoPuzzle = true;
+            a = board.Block("Romeo", "slot00");
+            b = board.Block("Juliet", "slot01");
+            a.gameObject.tag = "1";
+            b.gameObject.tag = "2";
+        }
+
+        [Fact]
+        public void RomeoAndJulietIsWonWithJulietBelowRomeo()
+        {
+            GameManager game = PlayLevel("puzzle20_romeojuliet", RomeoAndJuliet);
+            SlidingBoard.Drag(b, Down);
+            SlidingBoard.Drag(b, Left);
+            Won(game, "puzzle20_romeojuliet");
+        }
+
+        [Fact]
+        public void RomeoInTheBottomRowIsNotASolution()
+        {
+            GameManager game = PlayLevel("puzzle20_romeojuliet", RomeoAndJuliet);
+            SlidingBoard.Drag(a, Down);
+            Assert.True(board.Holds("slot10", a));
+            Player.Run(5f);
+            Assert.False(game._queuedVictory);
+            Assert.Empty(Player.Errors);
         }
     }
 }
