@@ -82,7 +82,8 @@ public class TrainOfThoughtPuzzlePlayer : PuzzlePlayer {
                         _input.executeAnimatedMove(block, SlidingBlockInputHandler.BlockMove.Left, NextMove);
                         _loopCount --;
                     } else {
-                        _index ++;
+                        _loopCount = 0;
+                        _slotIndex = -1;
                         NextMove();
                         return;
                     }
@@ -102,7 +103,8 @@ public class TrainOfThoughtPuzzlePlayer : PuzzlePlayer {
                         _input.executeAnimatedMove(block, SlidingBlockInputHandler.BlockMove.Right, NextMove);
                         _loopCount --;
                     } else {
-                        _index ++;
+                        _loopCount = 0;
+                        _slotIndex = -1;
                         NextMove();
                         return;
                     }
