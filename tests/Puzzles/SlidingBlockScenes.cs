@@ -87,7 +87,11 @@ namespace Game.Tests.Puzzles
         public static void Drag(Component block, Vector3 by, int steps = 8)
         {
             Vector3 from = Camera.main.WorldToScreenPoint(block.transform.position);
-            Vector3 to = Camera.main.WorldToScreenPoint(block.transform.position + by);
+            DragScreen(from, Camera.main.WorldToScreenPoint(block.transform.position + by), steps);
+        }
+
+        public static void DragScreen(Vector3 from, Vector3 to, int steps = 8)
+        {
             Player.PointerDown(from);
             Player.Frame();
             for (int i = 1; i <= steps; i++)

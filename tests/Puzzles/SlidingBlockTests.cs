@@ -2,6 +2,7 @@
 // layout; the level variants (circus hint, submarine, quinties, Romeo, ancient Greek, mine shaft,
 // train) and the hint replays that solve them.
 using System.Collections.Generic;
+using System.Linq;
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -166,6 +167,170 @@ namespace Game.Tests.Puzzles
             Player.Run(5f);
             Assert.False(game._queuedVictory);
             Assert.Empty(Player.Errors);
+        }
+
+        [Fact]
+        public void AncientGreekEventsAreDroppedOnTheirAgesOnAScrolledColumn()
+        {
+            SlidingBlock e1 = null, e2 = null;
+            GameManager game = PlayLevel("puzzle16_ancientgreek", () =>
+            {
+                board = SlidingBoard.Create(Screen.height / 2f, 100f);
+                for (int age = 1; age <= 6; age++)
+                {
+                    SlotScript slot = board.Slot("block00" + age, new Vector3(0f, 350f - 100f * age, 0f));
+                    slot.gameObject.AddComponent<AncientGreekAgeSlot>();
+                    PuzzleScene.Object("age", slot.transform.position, slot.gameObject).AddComponent<TextMesh>();
+                }
+                AncientGreekScroller scroller = board.Backdrop(Vector3.zero).AddComponent<AncientGreekScroller>();
+                scroller.scrollee = board.Root.transform;
+                scroller.max = 100f;
+                e1 = board.Block("E1", "block001");
+                e2 = board.Block("E2", "block004");
+                board.Target("block003", e1);
+                board.Target("block006", e2);
+            });
+            Assert.Equal("4", board.Slots["block004"].GetComponentInChildren<TextMesh>().text);
+            var empty = new Vector3(800f, 300f, 0f);
+            SlidingBoard.DragScreen(empty, empty + new Vector3(0f, 150f, 0f));
+            Assert.Equal(100f, board.Root.transform.position.y);
+            SlidingBoard.Drag(e1, new Vector3(0f, -200f, 0f));
+            Assert.True(board.Holds("block003", e1));
+            SlidingBoard.Drag(e2, new Vector3(0f, -200f, 0f));
+            Won(game, "puzzle16_ancientgreek");
+        }
+
+        // 4 x 2: the shaft block M on 00 and 10 must go down to 20 and 30, where X stands on 20.
+        private SlidingBlock shaft, cart;
+
+        private void MineShaft()
+        {
+            board = SlidingBoard.Grid(4, 2);
+            shaft = board.Block("M", "slot00", "slot10");
+            cart = board.Block("X", "slot20");
+            board.Target("slot20", shaft);
+            board.Target("slot30", shaft);
+        }
+
+        [Fact]
+        public void MineShaftIsWonByMovingTheLongBlockDownTheShaft()
+        {
+            GameManager game = PlayLevel("puzzle95_mineshaft", MineShaft);
+            SlidingBoard.Drag(shaft, Down);
+            Assert.True(board.Holds("slot00", shaft) && board.Holds("slot10", shaft));
+            SlidingBoard.Drag(cart, Right);
+            SlidingBoard.Drag(shaft, Down * 2f, 16);
+            Assert.True(board.Holds("slot20", shaft) && board.Holds("slot30", shaft) && board.Slots["slot10"].blockCurrent == null);
+            Won(game, "puzzle95_mineshaft");
+        }
+
+        [Fact]
+        public void MineShaftHintReplaySolvesTheLevel()
+        {
+            UIPuzzleHint hint = null;
+            GameManager game = PlayLevel("puzzle95_mineshaft", () =>
+            {
+                MineShaft();
+                var player = new GameObject("player").AddComponent<MineShaftPuzzlePlayer>();
+                player._input = board.Handler;
+                player._moves = new List<MineShaftPuzzlePlayer.MineShaftBlockMove>
+                {
+                    new MineShaftPuzzlePlayer.MineShaftBlockMove { block = cart, move = SlidingBlockInputHandler.BlockMove.Right },
+                    new MineShaftPuzzlePlayer.MineShaftBlockMove { block = shaft, moveCount = 2, move = SlidingBlockInputHandler.BlockMove.Down },
+                };
+                hint = SlidingBoard.Hint(player);
+            });
+            hint.Show();
+            hint.Hide();
+            Player.Run(8f);
+            Assert.True(board.Holds("slot20", shaft) && board.Holds("slot30", shaft) && board.Holds("slot21", cart));
+            Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
+            Won(game, "puzzle95_mineshaft");
+        }
+
+        // A row of four slots; the last two stand on the turntable, carts A on 02 and B on 03.
+        private Shunter shunter;
+        private GameObject button;
+
+        private void Train()
+        {
+            board = SlidingBoard.Grid(1, 4);
+            a = board.Block("A", "slot02");
+            b = board.Block("B", "slot03");
+            shunter = PuzzleScene.Object("turntable", new Vector3(2.5f, 0f, 0f)).AddComponent<Shunter>();
+            shunter.track = board.Root;
+            shunter.slots = new List<SlotScript> { board.Slots["slot02"], board.Slots["slot03"] };
+            button = PuzzleScene.Box("shunt", new Vector3(2.5f, -2f, 0f));
+            button.AddComponent<ShuntButton>().shunter = shunter;
+        }
+
+        [Fact]
+        public void TrainIsWonByTurningTheTurntableAndMovingACart()
+        {
+            GameManager game = PlayLevel("puzzle09_trainofthought", () =>
+            {
+                Train();
+                board.Target("slot01", b);
+                board.Target("slot03", a);
+            });
+            Tap(button);
+            SlidingBoard.Drag(b, Left);
+            Assert.True(board.Holds("slot03", b));
+            Player.Run(1.5f);
+            Assert.True(board.Holds("slot02", b) && board.Holds("slot03", a));
+            Assert.InRange(b.transform.position.x, 1.99f, 2.01f);
+            SlidingBoard.Drag(b, Left);
+            Won(game, "puzzle09_trainofthought");
+        }
+
+        [Fact]
+        public void TurntableRefusesToTurnWithACartHalfOnIt()
+        {
+            GameManager game = PlayLevel("puzzle09_trainofthought", () =>
+            {
+                Train();
+                Object.Destroy(a.gameObject);
+                a = board.Block("Long", "slot01", "slot02");
+            });
+            Tap(button);
+            Player.Run(1.5f);
+            Assert.True(board.Holds("slot01", a) && board.Holds("slot02", a) && board.Holds("slot03", b));
+            Assert.InRange(b.transform.position.x, 2.99f, 3.01f);
+            Assert.Empty(Player.Errors);
+        }
+
+        [Fact]
+        public void TrainHintReplayWithSweepsSolvesTheLevelAndFreesInput()
+        {
+            UIPuzzleHint hint = null;
+            GameManager game = PlayLevel("puzzle09_trainofthought", () =>
+            {
+                Train();
+                a.occupiedSlots = new List<SlotScript> { board.Slots["slot01"] };
+                b.occupiedSlots = new List<SlotScript> { board.Slots["slot02"] };
+                a.transform.position = new Vector3(1f, 0f, 0f);
+                b.transform.position = new Vector3(2f, 0f, 0f);
+                board.Target("slot00", a);
+                board.Target("slot02", b);
+                var player = new GameObject("player").AddComponent<TrainOfThoughtPuzzlePlayer>();
+                player._input = board.Handler;
+                player._shunter = shunter;
+                player._slots = new List<SlotScript>(new[] { "slot00", "slot01", "slot02", "slot03" }.Select(n => board.Slots[n]));
+                player._moves = new List<TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove>
+                {
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { allRight = true },
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { block = a, move = SlidingBlockInputHandler.BlockMove.Left },
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { allLeft = true },
+                };
+                hint = SlidingBoard.Hint(player);
+            });
+            hint.Show();
+            hint.Hide();
+            Player.Run(10f);
+            Assert.Empty(Player.Errors);
+            Assert.True(board.Holds("slot00", a) && board.Holds("slot02", b));
+            Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
+            Won(game, "puzzle09_trainofthought");
         }
     }
 }
