@@ -370,9 +370,10 @@ public class FarmState : PuzzleBase
 
 				foreach (int pick in list)
 				{
-					// Unpainted blocks (-1) take part here too, so an unpainted group counts as
-					// the colour -1.
-					if (foundID == -1)
+					// An unpainted block (-1) never matches; a foundID of -1 means no colour seen yet.
+					if (pick == -1)
+						match = false;
+					else if (foundID == -1)
 					{
 						bool foundDupe = false;
 						foreach (int found in foundColors)
