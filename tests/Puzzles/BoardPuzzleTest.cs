@@ -2,6 +2,7 @@
 // float time can leave the complete screen one frame short: Won gives it a tenth of a second more.
 using Game.Tests.Support;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests.Puzzles
 {
@@ -11,6 +12,14 @@ namespace Game.Tests.Puzzles
         {
             Player.Run(0.1f);
             AssertWon(game, levelId, reward, difficulty);
+        }
+
+        // Nothing was won: no chickens came and no complete screen shows after the longest delay.
+        protected static void NotWon(GameManager game)
+        {
+            Player.Run(4.1f);
+            Assert.Equal(50, game.ChickenTokens);
+            Assert.Null(CurrentMenu<UILevelComplete>(game));
         }
     }
 }

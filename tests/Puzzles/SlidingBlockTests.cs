@@ -52,8 +52,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(a, Down * 0.3f);
             Assert.True(board.Holds("slot10", a) && board.Slots["slot00"].blockCurrent == null);
             Assert.Equal(start + Down, a.transform.position);
-            Player.Run(5f);
-            Assert.False(game._queuedVictory);
+            NotWon(game);
             Assert.Empty(Player.Errors);
         }
 
@@ -130,8 +129,7 @@ namespace Game.Tests.Puzzles
                 board.Target("slot02", c1);
             });
             SlidingBoard.Drag(plain, Up);
-            Player.Run(5f);
-            Assert.False(game._queuedVictory);
+            NotWon(game);
             SlidingBoard.Drag(plain, Down);
             SlidingBoard.Drag(c2, Right);
             SlidingBoard.Drag(c1, Right);
@@ -164,8 +162,7 @@ namespace Game.Tests.Puzzles
             GameManager game = PlayLevel("puzzle20_romeojuliet", RomeoAndJuliet);
             SlidingBoard.Drag(a, Down);
             Assert.True(board.Holds("slot10", a));
-            Player.Run(5f);
-            Assert.False(game._queuedVictory);
+            NotWon(game);
             Assert.Empty(Player.Errors);
         }
 
