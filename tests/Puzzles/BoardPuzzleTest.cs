@@ -8,12 +8,6 @@ namespace Game.Tests.Puzzles
 {
     public abstract class BoardPuzzleTest : GameTest
     {
-        protected void Won(GameManager game, string levelId, int reward = 30, int difficulty = 0)
-        {
-            Player.Run(0.1f);
-            AssertWon(game, levelId, reward, difficulty);
-        }
-
         // Nothing was won: no chickens came and no complete screen shows after the longest delay.
         protected static void NotWon(GameManager game)
         {

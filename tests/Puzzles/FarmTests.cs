@@ -74,7 +74,7 @@ namespace Game.Tests.Puzzles
             Assert.Same(colours[0], squares["B"].renderer.material);
             Assert.True(corner.renderer.enabled);
             Paint(1, "C", "D");
-            Won(game, "puzzle80_dividedfarm");
+            AssertWon(game, "puzzle80_dividedfarm");
         }
 
         [Fact]
@@ -85,7 +85,7 @@ namespace Game.Tests.Puzzles
             Paint(1, "D");
             NotWon(game);
             Paint(1, "C");
-            Won(game, "puzzle80_dividedfarm");
+            AssertWon(game, "puzzle80_dividedfarm");
         }
 
         [Fact]
@@ -101,7 +101,7 @@ namespace Game.Tests.Puzzles
             Paint(0, "A", "B");
             NotWon(game);
             Paint(1, "B");
-            Won(game, "puzzle84_fouroaks");
+            AssertWon(game, "puzzle84_fouroaks");
         }
 
         [Fact]
@@ -119,7 +119,7 @@ namespace Game.Tests.Puzzles
             Assert.Equal(-1, squares["B"].currentGroup);
             Assert.False(squares["B"].renderer.enabled);
             Paint(1, "B");
-            Won(game, "puzzle97_japaneseprincess");
+            AssertWon(game, "puzzle97_japaneseprincess");
         }
 
         // Two rows of three touching squares (field 0 above, 1 below), each a fifth of its
@@ -152,7 +152,7 @@ namespace Game.Tests.Puzzles
             Stroke(0, "top0", "top2");
             Assert.All(new[] { "top0", "top1", "top2" }, n => Assert.Equal(0, squares[n].currentGroup));
             Stroke(1, "low0", "low2");
-            Won(game, "puzzle98_medieval");
+            AssertWon(game, "puzzle98_medieval");
         }
 
         [Fact]

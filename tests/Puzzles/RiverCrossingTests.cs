@@ -95,7 +95,7 @@ namespace Game.Tests.Puzzles
             Cross();
             Cross("goat");
             Tap("goat", "man");
-            Won(game, "puzzle75_wolfgoatcabbage");
+            AssertWon(game, "puzzle75_wolfgoatcabbage");
         }
 
         [Fact]
@@ -136,7 +136,7 @@ namespace Game.Tests.Puzzles
             Cross();
             Cross("c2");
             Tap("c2", "c3");
-            Won(game, "puzzle76_cannibals");
+            AssertWon(game, "puzzle76_cannibals");
         }
 
         [Fact]
@@ -168,7 +168,7 @@ namespace Game.Tests.Puzzles
             }
             Cross("n1", "n2");
             Tap("n1", "n2");
-            Won(game, "puzzle77_centaurs");
+            AssertWon(game, "puzzle77_centaurs");
         }
     }
 }

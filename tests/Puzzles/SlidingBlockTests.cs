@@ -36,7 +36,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(b, Down);
             SlidingBoard.Drag(a, Right);
             Assert.True(board.Holds("slot01", a) && board.Holds("slot11", b));
-            Won(game, level);
+            AssertWon(game, level);
         }
 
         [Fact]
@@ -92,7 +92,7 @@ namespace Game.Tests.Puzzles
             Player.Run(6f);
             Assert.True(board.Holds("slot01", a) && board.Holds("slot11", b));
             Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
-            Won(game, "puzzle15_circus");
+            AssertWon(game, "puzzle15_circus");
         }
 
         [Fact]
@@ -109,7 +109,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(a, Right);
             Player.Run(3.6f);
             Assert.InRange(cam.localPosition.x, -10.1f, -10f);
-            Won(game, "puzzle79_submarine");
+            AssertWon(game, "puzzle79_submarine");
         }
 
         [Fact]
@@ -133,7 +133,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(plain, Down);
             SlidingBoard.Drag(c2, Right);
             SlidingBoard.Drag(c1, Right);
-            Won(game, "puzzle05_quinties");
+            AssertWon(game, "puzzle05_quinties");
         }
 
         // Romeo (tag "1") on 00 and Juliet (tag "2") on 01 of a 2 x 2 board with no target slots.
@@ -153,7 +153,7 @@ namespace Game.Tests.Puzzles
             GameManager game = PlayLevel("puzzle20_romeojuliet", RomeoAndJuliet);
             SlidingBoard.Drag(b, Down);
             SlidingBoard.Drag(b, Left);
-            Won(game, "puzzle20_romeojuliet");
+            AssertWon(game, "puzzle20_romeojuliet");
         }
 
         [Fact]
@@ -194,7 +194,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(e1, new Vector3(0f, -200f, 0f));
             Assert.True(board.Holds("block003", e1));
             SlidingBoard.Drag(e2, new Vector3(0f, -200f, 0f));
-            Won(game, "puzzle16_ancientgreek");
+            AssertWon(game, "puzzle16_ancientgreek");
         }
 
         // 4 x 2: the shaft block M on 00 and 10 must go down to 20 and 30, where X stands on 20.
@@ -218,7 +218,7 @@ namespace Game.Tests.Puzzles
             SlidingBoard.Drag(cart, Right);
             SlidingBoard.Drag(shaft, Down * 2f, 16);
             Assert.True(board.Holds("slot20", shaft) && board.Holds("slot30", shaft) && board.Slots["slot10"].blockCurrent == null);
-            Won(game, "puzzle95_mineshaft");
+            AssertWon(game, "puzzle95_mineshaft");
         }
 
         [Fact]
@@ -242,7 +242,7 @@ namespace Game.Tests.Puzzles
             Player.Run(8f);
             Assert.True(board.Holds("slot20", shaft) && board.Holds("slot30", shaft) && board.Holds("slot21", cart));
             Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
-            Won(game, "puzzle95_mineshaft");
+            AssertWon(game, "puzzle95_mineshaft");
         }
 
         // A row of four slots; the last two stand on the turntable, carts A on 02 and B on 03.
@@ -277,7 +277,7 @@ namespace Game.Tests.Puzzles
             Assert.True(board.Holds("slot02", b) && board.Holds("slot03", a));
             Assert.InRange(b.transform.position.x, 1.99f, 2.01f);
             SlidingBoard.Drag(b, Left);
-            Won(game, "puzzle09_trainofthought");
+            AssertWon(game, "puzzle09_trainofthought");
         }
 
         [Fact]
@@ -327,7 +327,7 @@ namespace Game.Tests.Puzzles
             Assert.Empty(Player.Errors);
             Assert.True(board.Holds("slot00", a) && board.Holds("slot02", b));
             Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
-            Won(game, "puzzle09_trainofthought");
+            AssertWon(game, "puzzle09_trainofthought");
         }
     }
 }

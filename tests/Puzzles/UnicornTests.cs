@@ -155,7 +155,7 @@ namespace Game.Tests.Puzzles
             foreach (int m in Solve(Read()))
                 Slide(m);
             Assert.Equal(0, Read());
-            Won(game, "puzzle_unicorn", 40, 1);
+            AssertWon(game, "puzzle_unicorn", 40, 1);
         }
 
         [Fact]

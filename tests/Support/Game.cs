@@ -91,7 +91,7 @@ namespace Game.Tests.Support
         // The level was won: its reward reached the balance, the save and the complete screen.
         protected void AssertWon(GameManager game, string levelId, int reward = 30, int difficulty = 0)
         {
-            Player.Run(4f);
+            Player.Run(4.5f);
             Assert.NotNull(CurrentMenu<UILevelComplete>(game));
             Assert.Equal(50 + reward, game.ChickenTokens);
             Assert.Empty(Player.Errors);
@@ -103,7 +103,7 @@ namespace Game.Tests.Support
         // The level was lost: the failed screen shows and no chickens came.
         protected void AssertLost(GameManager game)
         {
-            Player.Run(4f);
+            Player.Run(4.5f);
             Assert.NotNull(CurrentMenu<UILevelFailed>(game));
             Assert.Equal(50, game.ChickenTokens);
         }
