@@ -18,7 +18,7 @@ namespace Host
             Player.Quit();
             GameManager game = GameManager.instance;
             Console.WriteLine("Ran " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s in scene " + Application.loadedLevelName
-                + ": " + game.ChickenTokens + " chickens, " + game.CompletedPuzzlesTotal + " puzzles completed, "
+                + " on menu " + game.navCtlr.GetCurrentMenu().name + ": " + game.ChickenTokens + " chickens, " + game.CompletedPuzzlesTotal + " puzzles completed, "
                 + game.levelData.Length + " levels; saved to " + Path.Combine(Application.persistentDataPath, "cbggmft"));
             return 0;
         }
