@@ -30,7 +30,7 @@ public class MousePuzzleSolver : PuzzleBase
 		if(Physics.Raycast(ray,out hit, 9001, layerMask))
 		{
 			MouseGridBox hitBox=hit.collider.gameObject.GetComponent<MouseGridBox>();
-			bool legalMove = !hitBox.isOccupied && !hitBox.isIllegalMove;
+			bool legalMove = hitBox && !hitBox.isOccupied && !hitBox.isIllegalMove;
 			if(legalMove)
 			{
 				// Walks each of the eight directions outward until a null connection ends the
@@ -118,7 +118,7 @@ public class MousePuzzleSolver : PuzzleBase
 		if(Physics.Raycast(ray,out hit, 9001, layerMask))
 		{	
 			MouseGridBox hitBox=hit.collider.gameObject.GetComponent<MouseGridBox>();
-			bool legalMove = !hitBox.isOccupied && !hitBox.isIllegalMove;
+			bool legalMove = hitBox && !hitBox.isOccupied && !hitBox.isIllegalMove;
 			if(legalMove)
 			{
 				for(int i=0; i<8; i++)
