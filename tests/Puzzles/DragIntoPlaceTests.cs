@@ -104,5 +104,165 @@ namespace Game.Tests.Puzzles
             AssertMouseHome(2);
             Assert.Empty(Player.Errors);
         }
+
+        // ---- Prison: the walls (600 x 600, scaled) round the tower, three prisoners in each of the eight
+        // yards and eight new prisoners waiting below.
+        private static void PrisonScene()
+        {
+            Camera(new Vector3(0f, 0f, -100f), Vector3.zero, Screen.height / 2f);
+            GameObject walls = PuzzleScene.Box("puzzle", Vector3.zero);
+            walls.transform.localScale = new Vector3(600f, 600f, 1f);
+            walls.AddComponent<AudioSource>();
+            PrisonPuzzlePrison prison = walls.AddComponent<PrisonPuzzlePrison>();
+            prison.tower = new GameObject("tower").transform;
+            prison.victoryFanfare = Particles("fanfare");
+            prison.grunts = new List<AudioClip> { new AudioClip("grunt1", 0.5f), new AudioClip("grunt2", 0.5f), new AudioClip("grunt3", 0.5f) };
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    for (int n = 0; n < 3 && !(i == 1 && j == 1); n++)
+                        Inmate("i" + i + j + "_" + n, Yard(i, j), false);
+            for (int k = 0; k < 8; k++)
+                Inmate("new" + k, new Vector3((k - 3.5f) * 60f, -340f, -1f), true);
+        }
+
+        private static void Inmate(string name, Vector3 position, bool isNew)
+        {
+            GameObject inmate = PuzzleScene.Box(name, position);
+            inmate.transform.localScale = new Vector3(20f, 20f, 1f);
+            inmate.AddComponent<PrisonPuzzleInmate>().isNewInmate = isNew;
+        }
+
+        private static Vector3 Yard(int row, int column)
+        {
+            return new Vector3((column - 1) * 190f, (row - 1) * 190f, -1f);
+        }
+
+        private static void MoveInmate(string name, Vector3 to)
+        {
+            Drag(GameObject.Find(name).transform.position, to);
+        }
+
+        [Fact]
+        public void Prison_OneInEachCornerAndSevenOnEachSideWins()
+        {
+            GameManager game = PlayLevel("puzzle_prison", PrisonScene);
+            int[,] corners = { { 0, 0 }, { 0, 2 }, { 2, 0 }, { 2, 2 } };
+            for (int c = 0; c < 4; c++)
+            {
+                int i = corners[c, 0], j = corners[c, 1];
+                MoveInmate("i" + i + j + "_0", Yard(i, 1));
+                MoveInmate("i" + i + j + "_1", Yard(1, j));
+            }
+            int[,] sides = { { 0, 1 }, { 1, 0 }, { 1, 2 }, { 2, 1 } };
+            for (int k = 0; k < 8; k++)
+                MoveInmate("new" + k, Yard(sides[k / 2, 0], sides[k / 2, 1]));
+            AssertWon(game, "puzzle_prison");
+        }
+
+        [Fact]
+        public void Prison_AnInmateDroppedOutsideTheWallsStaysOutUntilDroppedOnThem()
+        {
+            GameManager game = PlayLevel("puzzle_prison", PrisonScene);
+            Vector3 outside = new Vector3(420f, 340f, -1f);
+            MoveInmate("i22_0", outside);
+            Player.Run(0.5f);
+            Vector3 p = GameObject.Find("i22_0").transform.position;
+            Assert.True((new Vector2(p.x, p.y) - new Vector2(outside.x, outside.y)).magnitude < 1f);
+            MoveInmate("i22_0", new Vector3(250f, 250f, -1f));
+            Player.Run(0.5f);
+            p = GameObject.Find("i22_0").transform.position;
+            Assert.True((new Vector2(p.x, p.y) - new Vector2(190f, 190f)).magnitude < 60f);
+            Assert.Empty(Player.Errors);
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+        }
+
+        // ---- Seventeen horses: the father's paddock (one stall for the borrowed black horse) with the
+        // seventeen white horses standing in it, the sons' paddocks of 9, 6 and 2 stalls, the black horse
+        // waiting outside.
+        private static void HorsesScene()
+        {
+            Camera(new Vector3(0f, 0f, -10f), Vector3.zero, 5f);
+            SeventeenHorsesPuzzle puzzle = new GameObject("puzzle").AddComponent<SeventeenHorsesPuzzle>();
+            puzzle.victoryFanfare = Particles("fanfare");
+            puzzle.mainPaddock = Paddock("MainPaddock", new Vector3(-3.5f, 2f, 0f), 0, 0);
+            puzzle.otherPaddocks = new[]
+            {
+                Paddock("Paddock9", new Vector3(3.5f, 2f, 0f), 9, 9),
+                Paddock("Paddock6", new Vector3(3.5f, -2.2f, 0f), 6, 6),
+                Paddock("Paddock2", new Vector3(-3.5f, -2.2f, 0f), 2, 2),
+            };
+            GameObject stall = PuzzleScene.Object("BlackStall", new Vector3(-3.5f, 0.9f, -1f), puzzle.mainPaddock.gameObject);
+            stall.AddComponent<SeventeenHorsesSlot>().blackHorseOnly = true;
+            for (int k = 0; k < 17; k++)
+                Horse("white" + k, new Vector3(-5.5f + (k % 6) * 0.8f, 3.2f - (k / 6) * 0.8f, -1f), false);
+            Horse("black", new Vector3(0f, 4.3f, -1f), true);
+        }
+
+        private static SeventeenHorsesPaddock Paddock(string name, Vector3 position, int stalls, int solution)
+        {
+            GameObject go = PuzzleScene.Box(name, position);
+            go.GetComponent<BoxCollider>().size = new Vector3(5f, 3f, 0.2f);
+            SeventeenHorsesPaddock paddock = go.AddComponent<SeventeenHorsesPaddock>();
+            paddock.solutionHorseCount = solution;
+            for (int k = 0; k < stalls; k++)
+                PuzzleScene.Object(name + "_stall" + k, position + new Vector3((k % 5 - 2) * 0.9f, (k / 5 - 0.5f) * 1.2f, -1f), go)
+                    .AddComponent<SeventeenHorsesSlot>();
+            return paddock;
+        }
+
+        private static void Horse(string name, Vector3 position, bool black)
+        {
+            GameObject horse = PuzzleScene.Box(name, position);
+            horse.GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
+            horse.AddComponent<SeventeenHorsesHorse>().isBlack = black;
+        }
+
+        private static void MoveHorse(string horse, Vector3 to)
+        {
+            Drag(GameObject.Find(horse).transform.position, to);
+        }
+
+        private static int Count(string paddock)
+        {
+            return GameObject.Find(paddock).GetComponent<SeventeenHorsesPaddock>().horseCount();
+        }
+
+        [Fact]
+        public void SeventeenHorses_LendTheBlackHorseShareNineSixTwoAndTakeItBackWins()
+        {
+            GameManager game = PlayLevel("puzzle_17horses", HorsesScene);
+            MoveHorse("black", new Vector3(-3.5f, 1f, 0f));
+            Assert.Equal(1, Count("MainPaddock"));
+            string[] shares = { "Paddock9", "Paddock6", "Paddock2" };
+            int[] sizes = { 9, 6, 2 };
+            int next = 0;
+            for (int s = 0; s < 3; s++)
+                for (int k = 0; k < sizes[s]; k++)
+                    MoveHorse("white" + next++, GameObject.Find(shares[s]).transform.position);
+            Assert.Equal(new[] { 9, 6, 2 }, new[] { Count("Paddock9"), Count("Paddock6"), Count("Paddock2") });
+            MoveHorse("black", new Vector3(0f, -4.5f, 0f));
+            Assert.Equal(new Vector3(0f, 4.3f, -1f), GameObject.Find("black").transform.position);
+            AssertWon(game, "puzzle_17horses");
+        }
+
+        [Fact]
+        public void SeventeenHorses_AHorseWithNoFreeStallOfItsColourGoesBack()
+        {
+            GameManager game = PlayLevel("puzzle_17horses", HorsesScene);
+            MoveHorse("black", GameObject.Find("Paddock9").transform.position);
+            Assert.Equal(new Vector3(0f, 4.3f, -1f), GameObject.Find("black").transform.position);
+            Vector3 start = GameObject.Find("white0").transform.position;
+            MoveHorse("white0", new Vector3(-3.5f, 0.9f, 0f));
+            Assert.Equal(start, GameObject.Find("white0").transform.position);
+            MoveHorse("white0", GameObject.Find("Paddock2").transform.position);
+            MoveHorse("white1", GameObject.Find("Paddock2").transform.position);
+            start = GameObject.Find("white2").transform.position;
+            MoveHorse("white2", GameObject.Find("Paddock2").transform.position);
+            Assert.Equal(start, GameObject.Find("white2").transform.position);
+            Assert.Equal(2, Count("Paddock2"));
+            Assert.Equal(0, Count("MainPaddock"));
+            Assert.Empty(Player.Errors);
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+        }
     }
 }
