@@ -51,10 +51,5 @@ namespace Game.Tests.Puzzles
             Player.PointerUp();
             Player.Frame();
         }
-
-        public static void Tap(Vector3 world)
-        {
-            Player.Tap(At(world));
-        }
     }
 }
