@@ -175,11 +175,11 @@ public class PrimaryColourPuzzleSolver : PuzzleBase
 			{
 				Vector3 dragPoint = ray.origin + ray.direction * enter;
 
-				// The sign of the cross product's z gives the drag direction around the world
-				// origin, not around the picked circle's centre.
-				Vector3 perpendicular = Vector3.Cross(dragPoint, _lastDrag).normalized;
+				// The sign of the cross product's z gives the drag direction around the picked
+				// circle's centre.
+				Vector3 perpendicular = Vector3.Cross(dragPoint - _currentAxis, _lastDrag - _currentAxis).normalized;
 
-				float angleDelta = Vector3.Angle(_lastDrag, dragPoint);
+				float angleDelta = Vector3.Angle(_lastDrag - _currentAxis, dragPoint - _currentAxis);
 
 				float rotationAmount = angleDelta * -perpendicular.z;
 				
