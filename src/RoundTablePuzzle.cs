@@ -47,15 +47,13 @@ public class RoundTablePuzzle : PuzzleBase {
 	
 	public void onPieceMouseUp(RoundTablePiece piece) {
 		// No swap candidate means the piece returns to its own seat.
-		if(_swapSeat == null) {
+		if(_swapPiece == null) {
 			_currentPiece.transform.position = _currentPiece.seat.transform.position;	
 		} else {
 			// Moves onto the swapped piece's seat before the seats are exchanged below, while
 			// _swapPiece.seat still names that seat.
 			_currentPiece.transform.position = _swapPiece.seat.transform.position;
 			
-			// _swapPiece is only set when the target seat was occupied, so swapping onto an empty
-			// seat leaves it null here.
 			_swapPiece.seat = _currentPiece.seat;
 			_currentPiece.seat = _swapSeat;
 		}
@@ -106,7 +104,7 @@ public class RoundTablePuzzle : PuzzleBase {
 				GameObject nearestSeat = GetNearbySeat(_currentPiece.transform.position);
 				
 				//snap to the correct pre-position
-				if(nearestSeat != null) {
+				if(nearestSeat != null && nearestSeat != _currentPiece.seat && (_swapSeat == null || _swapSeat == nearestSeat)) {
 					//so is there an actual seat there, and is it the one we currently snapped to?
 					
 					if(nearestSeat != _currentPiece.seat && _swapSeat != nearestSeat) {

@@ -41,6 +41,14 @@ namespace Game.Tests.Puzzles
         {
             Player.PointerDown(At(from));
             Player.Frame();
+            MoveTo(from, to, steps, hold);
+            Player.PointerUp();
+            Player.Frame();
+        }
+
+        // Moves the held pointer from one point to another in steps, then holds it there.
+        public static void MoveTo(Vector3 from, Vector3 to, int steps, int hold)
+        {
             for (int i = 1; i <= steps; i++)
             {
                 Player.PointerMove(At(Vector3.Lerp(from, to, i / (float)steps)));
@@ -48,8 +56,6 @@ namespace Game.Tests.Puzzles
             }
             for (int i = 0; i < hold; i++)
                 Player.Frame();
-            Player.PointerUp();
-            Player.Frame();
         }
     }
 }
