@@ -137,6 +137,21 @@ namespace Game.Tests.Puzzles
             Assert.True((piece.transform.position - Seat(seat)).magnitude < 0.05f);
         }
 
+        // Holds the knight at one seat and carries it over the seats in turn (moving in so many frames,
+        // then holding so many), lets go and lets the knights settle.
+        private static void Carry(int from, params (int seat, int steps, int hold)[] legs)
+        {
+            Player.PointerDown(At(Seat(from)));
+            Player.Frame();
+            foreach ((int seat, int steps, int hold) in legs)
+            {
+                MoveTo(Seat(from), Seat(seat), steps, hold);
+                from = seat;
+            }
+            Player.PointerUp();
+            Player.Run(2f);
+        }
+
         private static void Submit()
         {
             Object.FindObjectOfType<RoundTablePuzzle>().checkSolution();
@@ -146,9 +161,8 @@ namespace Game.Tests.Puzzles
         public void RoundTable_KnightsInOrderFromTomAndTheCupBeforeHimWins()
         {
             GameManager game = PlayLevel("puzzle_roundtable", RoundTableScene);
-            Drag(Seat(2), Seat(1), 10, 15);
+            Carry(2, (1, 10, 15));
             Drag(Vector3.zero, Seat(0), 10, 15);
-            Player.Run(2f);
             AssertSeated(1, 1);
             AssertSeated(2, 2);
             Assert.Equal(0, Object.FindObjectOfType<RoundTableCup>().seatIndex);
@@ -170,38 +184,19 @@ namespace Game.Tests.Puzzles
         {
             GameManager game = PlayLevel("puzzle_roundtable", RoundTableScene);
             // Over seat 1 and back onto its own seat: no swap.
-            Player.PointerDown(At(Seat(2)));
-            Player.Frame();
-            MoveTo(Seat(2), Seat(1), 10, 15);
-            MoveTo(Seat(1), Seat(2), 10, 15);
-            Player.PointerUp();
-            Player.Run(2f);
+            Carry(2, (1, 10, 15), (2, 10, 15));
             AssertSeated(1, 2);
             AssertSeated(2, 1);
-
             // Back over seat 1 before its knight has got home from the preview: no swap.
-            Player.PointerDown(At(Seat(2)));
-            Player.Frame();
-            MoveTo(Seat(2), Seat(1), 10, 10);
-            MoveTo(Seat(1), Seat(2), 5, 8);
-            MoveTo(Seat(2), Seat(1), 3, 8);
-            Player.PointerUp();
-            Player.Run(2f);
+            Carry(2, (1, 10, 10), (2, 5, 8), (1, 3, 8));
             AssertSeated(1, 2);
             AssertSeated(2, 1);
-
             // Over seat 1 on to seat 0: the swap is with Tom, and knight 2 stays.
-            Player.PointerDown(At(Seat(2)));
-            Player.Frame();
-            MoveTo(Seat(2), Seat(1), 10, 15);
-            MoveTo(Seat(1), Seat(0), 10, 15);
-            Player.PointerUp();
-            Player.Run(2f);
+            Carry(2, (1, 10, 15), (0, 10, 15));
             AssertSeated(1, 0);
             AssertSeated(0, 2);
             AssertSeated(2, 1);
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            AssertStillPlaying(game);
         }
 
         // ---- Monkey and coconuts: the island (an ellipse of 300 x 200 round the origin, one pixel a unit)
@@ -257,16 +252,13 @@ namespace Game.Tests.Puzzles
         public void MonkeyAndCoconuts_EightFourTwoAndOneWins()
         {
             GameManager game = PlayLevel("puzzle_monkeyandcoconuts", CoconutsScene);
-            var spots = new List<Vector3>();
             for (int k = 0; k < 8; k++)
-                spots.Add(new Vector3(150f + 45f * (k % 3), 20f + 45f * (k / 3), 0f));
+                PickAndCarry(new Vector3(150f + 45f * (k % 3), 20f + 45f * (k / 3), 0f));
             for (int k = 0; k < 4; k++)
-                spots.Add(new Vector3(150f + 45f * (k % 2), -40f - 45f * (k / 2), 0f));
-            spots.Add(new Vector3(-150f, -40f, 0f));
-            spots.Add(new Vector3(-195f, -40f, 0f));
-            spots.Add(new Vector3(-200f, 50f, 0f));
-            foreach (Vector3 spot in spots)
-                PickAndCarry(spot);
+                PickAndCarry(new Vector3(150f + 45f * (k % 2), -40f - 45f * (k / 2), 0f));
+            PickAndCarry(new Vector3(-150f, -40f, 0f));
+            PickAndCarry(new Vector3(-195f, -40f, 0f));
+            PickAndCarry(new Vector3(-200f, 50f, 0f));
             Tap(GameObject.Find("Done"));
             AssertWon(game, "puzzle_monkeyandcoconuts");
         }

@@ -129,15 +129,8 @@ namespace Game.Tests.Puzzles
             Vector3 way = line < 3 ? new Vector3(dir, 0f, 0f) : Vector3.forward * dir;
             Player.PointerDown(At(from));
             Player.Frame();
-            Vector3 p = from + way * 0.3f;
-            Player.PointerMove(At(p));
-            Player.Frame();
-            for (int i = 0; i < 10; i++)
-            {
-                p += way * (Cell / 10f);
-                Player.PointerMove(At(p));
-                Player.Frame();
-            }
+            MoveTo(from, from + way * 0.3f, 1, 0);
+            MoveTo(from + way * 0.3f, from + way * (0.3f + Cell), 10, 0);
             Player.PointerUp();
             Player.Frame();
             Player.Run(0.6f);

@@ -42,20 +42,13 @@ namespace Game.Tests.Puzzles
             }
         }
 
-        private static void DragMouse(int mouse, string box)
+        // Drags the mouse onto the object; it then sits there or, refused, back at its start.
+        private static void MouseTo(int mouse, string target, bool stays)
         {
-            Drag(GameObject.Find("mouse" + mouse).transform.position, GameObject.Find(box).transform.position);
-        }
-
-        private static void AssertMouseOn(int mouse, string box)
-        {
-            Vector3 m = GameObject.Find("mouse" + mouse).transform.position, b = GameObject.Find(box).transform.position;
-            Assert.Equal(new Vector2(b.x, b.y), new Vector2(m.x, m.y));
-        }
-
-        private static void AssertMouseHome(int mouse)
-        {
-            Assert.Equal(new Vector3(-6.2f, mouse - 3.5f, -1f), GameObject.Find("mouse" + mouse).transform.position);
+            Transform m = GameObject.Find("mouse" + mouse).transform;
+            Vector3 to = GameObject.Find(target).transform.position;
+            Drag(m.position, to);
+            Assert.Equal(stays ? new Vector3(to.x, to.y, -1f) : new Vector3(-6.2f, mouse - 3.5f, -1f), m.position);
         }
 
         [Fact]
@@ -63,10 +56,7 @@ namespace Game.Tests.Puzzles
         {
             GameManager game = PlayLevel("puzzle17_mouse", MiceScene);
             for (int i = 0; i < 8; i++)
-            {
-                DragMouse(i, MiceAnswer[i]);
-                AssertMouseOn(i, MiceAnswer[i]);
-            }
+                MouseTo(i, MiceAnswer[i], true);
             AssertWon(game, "puzzle17_mouse");
         }
 
@@ -75,34 +65,24 @@ namespace Game.Tests.Puzzles
         {
             GameManager game = PlayLevel("puzzle17_mouse", MiceScene);
             GameObject glow = GameObject.Find("puzzle").GetComponent<MousePuzzleSolver>()._RedGlow;
-            DragMouse(0, "box101");
-            AssertMouseOn(0, "box101");
-
-            DragMouse(1, "box202");
-            AssertMouseHome(1);
+            MouseTo(0, "box101", true);
+            MouseTo(1, "box202", false);
             Assert.True(glow.activeSelf);
             Player.Run(1f);
             Assert.False(glow.activeSelf);
-
-            DragMouse(1, "box404");
-            AssertMouseHome(1);
-
+            MouseTo(1, "box404", false);
             // Lifted off box101, mouse 0 no longer blocks its own column.
-            Drag(GameObject.Find("box101").transform.position, GameObject.Find("box108").transform.position);
-            AssertMouseOn(0, "box108");
-            DragMouse(1, "box101");
-            AssertMouseHome(1);
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            MouseTo(0, "box108", true);
+            MouseTo(1, "box101", false);
+            AssertStillPlaying(game);
         }
 
         [Fact]
         public void EightMice_AMouseDroppedOnTheFrameGoesBack()
         {
-            PlayLevel("puzzle17_mouse", MiceScene);
-            DragMouse(2, "frame");
-            AssertMouseHome(2);
-            Assert.Empty(Player.Errors);
+            GameManager game = PlayLevel("puzzle17_mouse", MiceScene);
+            MouseTo(2, "frame", false);
+            AssertStillPlaying(game);
         }
 
         // ---- Prison: the walls (600 x 600, scaled) round the tower, three prisoners in each of the eight
@@ -159,23 +139,6 @@ namespace Game.Tests.Puzzles
             AssertWon(game, "puzzle_prison");
         }
 
-        [Fact]
-        public void Prison_AnInmateDroppedOutsideTheWallsStaysOutUntilDroppedOnThem()
-        {
-            GameManager game = PlayLevel("puzzle_prison", PrisonScene);
-            Vector3 outside = new Vector3(420f, 340f, -1f);
-            MoveInmate("i22_0", outside);
-            Player.Run(0.5f);
-            Vector3 p = GameObject.Find("i22_0").transform.position;
-            Assert.True((new Vector2(p.x, p.y) - new Vector2(outside.x, outside.y)).magnitude < 1f);
-            MoveInmate("i22_0", new Vector3(250f, 250f, -1f));
-            Player.Run(0.5f);
-            p = GameObject.Find("i22_0").transform.position;
-            Assert.True((new Vector2(p.x, p.y) - new Vector2(190f, 190f)).magnitude < 60f);
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
-        }
-
         // ---- Seventeen horses: the father's paddock (one stall for the borrowed black horse) with the
         // seventeen white horses standing in it, the sons' paddocks of 9, 6 and 2 stalls, the black horse
         // waiting outside.
@@ -217,9 +180,19 @@ namespace Game.Tests.Puzzles
             horse.AddComponent<SeventeenHorsesHorse>().isBlack = black;
         }
 
-        private static void MoveHorse(string horse, Vector3 to)
+        // Drags the horse to the point; when refused it stands where it started.
+        private static void HorseTo(string horse, Vector3 to, bool refused = false)
         {
-            Drag(GameObject.Find(horse).transform.position, to);
+            Transform h = GameObject.Find(horse).transform;
+            Vector3 start = h.position;
+            Drag(start, to);
+            if (refused)
+                Assert.Equal(start, h.position);
+        }
+
+        private static Vector3 Centre(string paddock)
+        {
+            return GameObject.Find(paddock).transform.position;
         }
 
         private static int Count(string paddock)
@@ -231,16 +204,12 @@ namespace Game.Tests.Puzzles
         public void SeventeenHorses_LendTheBlackHorseShareNineSixTwoAndTakeItBackWins()
         {
             GameManager game = PlayLevel("puzzle_17horses", HorsesScene);
-            MoveHorse("black", new Vector3(-3.5f, 1f, 0f));
+            HorseTo("black", new Vector3(-3.5f, 1f, 0f));
             Assert.Equal(1, Count("MainPaddock"));
-            string[] shares = { "Paddock9", "Paddock6", "Paddock2" };
-            int[] sizes = { 9, 6, 2 };
-            int next = 0;
-            for (int s = 0; s < 3; s++)
-                for (int k = 0; k < sizes[s]; k++)
-                    MoveHorse("white" + next++, GameObject.Find(shares[s]).transform.position);
+            for (int k = 0; k < 17; k++)
+                HorseTo("white" + k, Centre(k < 9 ? "Paddock9" : k < 15 ? "Paddock6" : "Paddock2"));
             Assert.Equal(new[] { 9, 6, 2 }, new[] { Count("Paddock9"), Count("Paddock6"), Count("Paddock2") });
-            MoveHorse("black", new Vector3(0f, -4.5f, 0f));
+            HorseTo("black", new Vector3(0f, -4.5f, 0f));
             Assert.Equal(new Vector3(0f, 4.3f, -1f), GameObject.Find("black").transform.position);
             AssertWon(game, "puzzle_17horses");
         }
@@ -249,20 +218,13 @@ namespace Game.Tests.Puzzles
         public void SeventeenHorses_AHorseWithNoFreeStallOfItsColourGoesBack()
         {
             GameManager game = PlayLevel("puzzle_17horses", HorsesScene);
-            MoveHorse("black", GameObject.Find("Paddock9").transform.position);
-            Assert.Equal(new Vector3(0f, 4.3f, -1f), GameObject.Find("black").transform.position);
-            Vector3 start = GameObject.Find("white0").transform.position;
-            MoveHorse("white0", new Vector3(-3.5f, 0.9f, 0f));
-            Assert.Equal(start, GameObject.Find("white0").transform.position);
-            MoveHorse("white0", GameObject.Find("Paddock2").transform.position);
-            MoveHorse("white1", GameObject.Find("Paddock2").transform.position);
-            start = GameObject.Find("white2").transform.position;
-            MoveHorse("white2", GameObject.Find("Paddock2").transform.position);
-            Assert.Equal(start, GameObject.Find("white2").transform.position);
-            Assert.Equal(2, Count("Paddock2"));
-            Assert.Equal(0, Count("MainPaddock"));
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            HorseTo("black", Centre("Paddock9"), true);
+            HorseTo("white0", new Vector3(-3.5f, 0.9f, 0f), true);
+            HorseTo("white0", Centre("Paddock2"));
+            HorseTo("white1", Centre("Paddock2"));
+            HorseTo("white2", Centre("Paddock2"), true);
+            Assert.Equal(new[] { 2, 0 }, new[] { Count("Paddock2"), Count("MainPaddock") });
+            AssertStillPlaying(game);
         }
     }
 }

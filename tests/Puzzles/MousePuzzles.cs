@@ -31,6 +31,13 @@ namespace Game.Tests.Puzzles
             return new GameObject(name).AddComponent<ParticleSystem>();
         }
 
+        // Nothing threw and the level is still being played (neither won nor lost).
+        public static void AssertStillPlaying(GameManager game)
+        {
+            Xunit.Assert.Empty(Player.Errors);
+            Xunit.Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+        }
+
         public static Vector2 At(Vector3 world)
         {
             return UnityEngine.Camera.main.WorldToScreenPoint(world);

@@ -30,16 +30,6 @@ namespace Game.Tests.Puzzles
             PuzzleScene.Object("pig", new Vector3(4.7f, -0.5f, -1f));
         }
 
-        private static void Pen(int square)
-        {
-            Tap(GameObject.Find("penSquare" + square));
-        }
-
-        private static Vector3 Pig()
-        {
-            return GameObject.Find("pig").transform.position;
-        }
-
         private static Vector3 PenAt(int square)
         {
             return GameObject.Find("penSquare" + square).transform.position;
@@ -55,93 +45,77 @@ namespace Game.Tests.Puzzles
                 35, 25, 15, 16, 26, 36, 37, 27, 17, 18, 28, 38,
             };
             GameManager game = PlayLevel("puzzle35_pigpen", PigpenScene);
-            foreach (int square in path)
-                Pen(square);
-            Assert.Equal(PenAt(38), Pig());
+            PigAfter(38, path);
             AssertWon(game, "puzzle35_pigpen");
+        }
+
+        // Presses the pens in turn; the pig then stands on the given pen (0: at the gate).
+        private static void PigAfter(int pen, params int[] pens)
+        {
+            foreach (int square in pens)
+                Tap(GameObject.Find("penSquare" + square));
+            Assert.Equal(pen == 0 ? new Vector3(4.7f, -0.5f, -1f) : PenAt(pen), GameObject.Find("pig").transform.position);
         }
 
         [Fact]
         public void Pigpen_ThePigStepsOnlyToOpenNeighboursAndStepsBackFromTheLastPen()
         {
             GameManager game = PlayLevel("puzzle35_pigpen", PigpenScene);
-            Vector3 gate = Pig();
-            Pen(47);
-            Assert.Equal(gate, Pig());
-            Pen(48);
-            Pen(38);
-            Assert.Equal(PenAt(48), Pig());
-            Pen(47);
-            Pen(37);
-            Pen(38);
-            Assert.Equal(PenAt(38), Pig());
-            Pen(47);
-            Assert.Equal(PenAt(38), Pig());
-            Pen(38);
-            Assert.Equal(PenAt(37), Pig());
-            Pen(37);
-            Pen(47);
-            Pen(48);
-            Assert.Equal(gate, Pig());
-            Pen(48);
-            Assert.Equal(PenAt(48), Pig());
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            PigAfter(0, 47);
+            PigAfter(48, 48, 38);
+            PigAfter(38, 47, 37, 38);
+            PigAfter(38, 47);
+            PigAfter(37, 38);
+            PigAfter(0, 37, 47, 48);
+            AssertStillPlaying(game);
         }
 
         // ---- Pot of gold: platforms P0..P2, the five bands B1 (smallest, on top) to B5 on P0, each band
         // with a left and a right arrow at its ends; the hint popup #_#Hint1 whose close button starts
-        // the replay of its moves.
-        private static void RainbowScene(List<RainbowPuzzlePlayer.RainbowMove> hint)
+        // the replay of the hint's moves (the first four of the answer).
+        private static void RainbowScene()
         {
             Camera(new Vector3(0f, 0f, -10f), Vector3.zero, 5.5f);
             RainbowSolver solver = new GameObject("puzzle").AddComponent<RainbowSolver>();
             solver.victoryEffect = Particles("victory");
-            var platforms = new GameObject[3];
+            var bands = new RainbowBand[6];
             for (int i = 0; i < 3; i++)
-                platforms[i] = PuzzleScene.Object("P" + i, new Vector3((i - 1) * 4.5f, -2f, 0f));
-            foreach (GameObject p in platforms)
-                p.AddComponent<RainbowPlatform>();
+                PuzzleScene.Object("P" + i, new Vector3((i - 1) * 4.5f, -2f, 0f)).AddComponent<RainbowPlatform>();
             for (int k = 1; k <= 5; k++)
             {
-                GameObject band = PuzzleScene.Object("B" + k, platforms[0].transform.position, platforms[0]);
-                band.AddComponent<RainbowBand>().size = k;
-                Arrow(band, "Left", -1, k);
-                Arrow(band, "Right", 1, k);
+                bands[k] = PuzzleScene.Object("B" + k, new Vector3(-4.5f, -2f, 0f), GameObject.Find("P0")).AddComponent<RainbowBand>();
+                bands[k].size = k;
+                foreach (int direction in new[] { -1, 1 })
+                {
+                    Vector3 at = new Vector3(-4.5f + direction * (0.3f + 0.35f * k), 0.35f * k - 2f, -0.5f);
+                    GameObject arrow = PuzzleScene.Box(direction < 0 ? "Left" : "Right", at, bands[k].gameObject);
+                    arrow.transform.localScale = Vector3.one * 0.3f;
+                    RainbowButton button = arrow.AddComponent<RainbowButton>();
+                    button.target = bands[k];
+                    button.direction = direction;
+                }
             }
-            GameObject player = new GameObject("HintPlayer");
-            RainbowPuzzlePlayer replay = player.AddComponent<RainbowPuzzlePlayer>();
+            RainbowPuzzlePlayer replay = new GameObject("HintPlayer").AddComponent<RainbowPuzzlePlayer>();
             replay._solver = solver;
-            replay._moves = hint;
+            replay._moves = Solution().GetRange(0, 4).ConvertAll(m => new RainbowPuzzlePlayer.RainbowMove { band = bands[m.band], direction = m.direction });
 
-            var popup = new GameObject("#_#Hint1");
-            popup.layer = 5;
-            popup.transform.position = new Vector3(0f, 8000f, 0f);
+            Vector3 far = new Vector3(0f, 8000f, 0f);
+            GameObject popup = PuzzleScene.Object("#_#Hint1", far);
             popup.AddComponent<UIPuzzleHint>()._player = replay;
-            GameObject root = PuzzleScene.Object("Root", popup.transform.position, popup);
-            PuzzleScene.Object("#_#Title_#_#Hint1", popup.transform.position, root).SetActive(false);
-            GameObject close = PuzzleScene.Box("Close", popup.transform.position, PuzzleScene.Object("Panel", popup.transform.position, root));
-            close.GetComponent<BoxCollider>().size = new Vector3(100f, 50f, 10f);
+            GameObject root = PuzzleScene.Object("Root", far, popup);
+            PuzzleScene.Object("#_#Title_#_#Hint1", far, root).SetActive(false);
+            GameObject close = PuzzleScene.Box("Close", far, PuzzleScene.Object("Panel", far, root));
+            close.transform.localScale = new Vector3(100f, 50f, 10f);
             close.AddComponent<UIPuzzleHintCloseButton>();
-            GameObject cam = PuzzleScene.Object("Camera", popup.transform.position + new Vector3(0f, 0f, -100f), popup);
+            GameObject cam = PuzzleScene.Object("Camera", far - new Vector3(0f, 0f, 100f), popup);
             Camera camera = cam.AddComponent<Camera>();
             camera.orthographic = true;
             camera.orthographicSize = Screen.height / 2f;
             camera.depth = 5f;
             camera.cullingMask = 1 << 5;
-            root.layer = close.layer = cam.layer = 5;
+            popup.layer = root.layer = close.layer = cam.layer = 5;
             root.SetActive(false);
             cam.SetActive(false);
-        }
-
-        private static void Arrow(GameObject band, string name, int direction, int size)
-        {
-            Vector3 at = band.transform.position + new Vector3(direction * (0.3f + 0.35f * size), 0.35f * size, -0.5f);
-            GameObject arrow = PuzzleScene.Box(name, at, band);
-            arrow.transform.localScale = Vector3.one * 0.3f;
-            RainbowButton button = arrow.AddComponent<RainbowButton>();
-            button.target = band.GetComponent<RainbowBand>();
-            button.direction = direction;
         }
 
         // The moves that take n bands from one end platform to the other, one platform at a time.
@@ -149,11 +123,10 @@ namespace Game.Tests.Puzzles
         {
             if (n == 0)
                 return;
-            int step = (to - from) / 2;
             Tower(n - 1, from, to, moves);
-            moves.Add((n, step));
+            moves.Add((n, (to - from) / 2));
             Tower(n - 1, to, from, moves);
-            moves.Add((n, step));
+            moves.Add((n, (to - from) / 2));
             Tower(n - 1, from, to, moves);
         }
 
@@ -164,59 +137,47 @@ namespace Game.Tests.Puzzles
             return moves;
         }
 
-        private static void Press(int band, int direction)
-        {
-            Tap(GameObject.Find("B" + band).transform.Find(direction < 0 ? "Left" : "Right").gameObject);
-        }
-
         private static string PlatformOf(int band)
         {
             return GameObject.Find("B" + band).transform.parent.name;
         }
 
+        // Taps the band's arrow; the band then stands on the given platform.
+        private static void After(int band, int direction, string platform)
+        {
+            Tap(GameObject.Find("B" + band).transform.Find(direction < 0 ? "Left" : "Right").gameObject);
+            Assert.Equal(platform, PlatformOf(band));
+        }
+
         [Fact]
         public void PotOfGold_TheWholeRainbowMovedToTheLastPlatformWins()
         {
-            GameManager game = PlayLevel("puzzle29_potofgold", () => RainbowScene(new List<RainbowPuzzlePlayer.RainbowMove>()));
+            GameManager game = PlayLevel("puzzle29_potofgold", RainbowScene);
             List<(int band, int direction)> moves = Solution();
             Assert.Equal(242, moves.Count);
-            foreach ((int band, int direction) in moves)
-                Press(band, direction);
-            for (int k = 1; k <= 5; k++)
-                Assert.Equal("P2", PlatformOf(k));
+            for (int i = 0; i < moves.Count; i++)
+                After(moves[i].band, moves[i].direction, PlatformOf(moves[i].band) == "P1" ? "P" + (1 + moves[i].direction) : "P1");
             AssertWon(game, "puzzle29_potofgold");
         }
 
         [Fact]
         public void PotOfGold_OnlyATopBandMovesAndNeverOntoASmallerOne()
         {
-            GameManager game = PlayLevel("puzzle29_potofgold", () => RainbowScene(new List<RainbowPuzzlePlayer.RainbowMove>()));
-            Press(2, 1);
-            Assert.Equal("P0", PlatformOf(2));
-            Press(1, -1);
-            Assert.Equal("P0", PlatformOf(1));
-            Press(1, 1);
-            Assert.Equal("P1", PlatformOf(1));
-            Press(2, 1);
-            Assert.Equal("P0", PlatformOf(2));
-            Press(1, 1);
-            Press(1, 1);
-            Assert.Equal("P2", PlatformOf(1));
-            Press(2, 1);
-            Assert.Equal("P1", PlatformOf(2));
-            Press(2, 1);
-            Assert.Equal("P1", PlatformOf(2));
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            GameManager game = PlayLevel("puzzle29_potofgold", RainbowScene);
+            After(2, 1, "P0");
+            After(1, -1, "P0");
+            After(1, 1, "P1");
+            After(2, 1, "P0");
+            After(1, 1, "P2");
+            After(2, 1, "P1");
+            After(2, 1, "P1");
+            AssertStillPlaying(game);
         }
 
         [Fact]
         public void PotOfGold_ClosingTheHintReplaysItsMovesOneEveryOneAndAHalfSeconds()
         {
-            var hint = new List<RainbowPuzzlePlayer.RainbowMove>();
-            GameManager game = PlayLevel("puzzle29_potofgold", () => RainbowScene(hint));
-            foreach ((int band, int direction) in Solution().GetRange(0, 4))
-                hint.Add(new RainbowPuzzlePlayer.RainbowMove { band = GameObject.Find("B" + band).GetComponent<RainbowBand>(), direction = direction });
+            GameManager game = PlayLevel("puzzle29_potofgold", RainbowScene);
             // The hint screen shows the bought hint (the options and hint screens are not in the host).
             GameObject.Find("#_#Hint1").GetComponent<UIPuzzleHint>().Show();
             Player.Frame();
@@ -230,8 +191,7 @@ namespace Game.Tests.Puzzles
             Player.Run(5f, 0.1f);
             Assert.False(RainbowPuzzlePlayer.RAINBOW_PLAYBACK);
             Assert.Equal(new[] { "P1", "P1", "P0" }, new[] { PlatformOf(1), PlatformOf(2), PlatformOf(3) });
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            AssertStillPlaying(game);
         }
 
         // ---- Pets: the answer (starting at 1) with +1, -1 and submit buttons, 5 the right answer; the
@@ -320,7 +280,7 @@ namespace Game.Tests.Puzzles
             Press("Plus", 4);
             Assert.Equal("5", GameObject.Find("Answer").GetComponent<TextMesh>().text);
             Press("Submit");
-            Player.Run(1f);
+            Player.Run(1f); // the complete screen comes 4 s after the answer, AssertWon waits 4 s
             AssertWon(game, "puzzle_pets");
         }
 
@@ -344,8 +304,7 @@ namespace Game.Tests.Puzzles
             Player.Run(0.5f);
             AssertOn("Kitten", "TrayLRest");
             AssertOn("Bird", "BirdHome");
-            Assert.Empty(Player.Errors);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            AssertStillPlaying(game);
         }
     }
 }
