@@ -29,7 +29,7 @@ namespace Game.Tests.Puzzles
             SelectDifficulty select = Object.FindObjectOfType<SelectDifficulty>();
             select.resetPuzzle(0);
             select.resetTimer(seconds);
-            Object.FindObjectOfType<PuzzleBase>().SendMessage("randomiseBoard", 1);
+            GameObject.Find("puzzle").SendMessage("randomiseBoard", 1);
         }
 
         // ---- New 14/15: 3 rows x 5 columns of numbered pieces on the y = 0 plane, with the wrap-round
