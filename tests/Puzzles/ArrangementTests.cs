@@ -56,6 +56,7 @@ namespace Game.Tests.Puzzles
             return piece;
         }
 
+        // Drops the piece a little off the point, as a hand does (within an anchor's snap radius).
         private static void Place(string piece, Vector3 to)
         {
             Drag(GameObject.Find(piece).transform.position, to + new Vector3(0.3f, 0f, -0.2f));
@@ -92,8 +93,7 @@ namespace Game.Tests.Puzzles
             Place("Short", GameObject.Find("Anchor2").transform.position);
             Tap(GameObject.Find("Lady0"));
             Player.Run(3f);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
-            Assert.Empty(Player.Errors);
+            AssertStillPlaying(game);
         }
 
         // ---- Round table: eight seats round the table (list order clockwise from the top), a knight on
