@@ -159,6 +159,33 @@ namespace Game.Tests
             Assert.Empty(Player.Errors);
         }
 
+        [Fact]
+        public void HomeAfterAWinComesBackToTheNextCard()
+        {
+            Player.AddScene("puzzle08_elephant", () =>
+            {
+                LevelSelectScene.Level();
+                GameObject.Find("puzzle").AddComponent<PuzzleBase>();
+            });
+            GameManager game = ToLevelSelect();
+            Tap(Centre(game).transform.FindChild("PlayButton").gameObject);
+            Player.Run(0.5f);
+            Tap(GameObject.Find("#_#Aim/Root/PlayButton"));
+            Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
+            Player.Run(2f);
+            Assert.NotNull(CurrentMenu<UILevelComplete>(game));
+            Assert.Equal(1, game._queuedNextPuzzleIndex);
+
+            // Back in level select, the card the win made affordable is revealed first, then the
+            // carousel turns to the puzzle after the one just played.
+            Tap(Ui("UILevelComplete/Root/HomeButton"));
+            Player.Run(10f);
+            Assert.NotNull(Menu(game));
+            Assert.True(game.levelData[40].cardUnlocked);
+            Assert.Equal(1, Centre(game).GetIndex());
+            Assert.False(game.VictoryParticles.activeSelf);
+        }
+
         // Reveal and unlock: the cards the balance now reaches are flown to, flipped and saved open, once.
         [Fact]
         public void CardsTheBalanceReachesAreRevealedOnceAndSaved()

@@ -55,21 +55,5 @@ namespace Game.Tests
             Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
             Assert.False(game._queuedFailure);
         }
-
-        [Fact]
-        public void HomeAfterAWinGoesToLevelSelectWithTheNextCardQueued()
-        {
-            GameManager game = PlayLevel("puzzle08_elephant", () => EmptyPuzzle());
-            game.navCtlr.levelWasSelected("puzzle08_elephant", 0);
-            Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
-            Player.Run(3f);
-            Assert.Equal(1, game._queuedNextPuzzleIndex);
-
-            Press(game, "Root/HomeButton");
-            Player.Run(0.5f);
-            Assert.Equal("EmptyScene", Application.loadedLevelName);
-            Assert.NotNull(CurrentMenu<UILevelSelect>(game));
-            Assert.False(game.VictoryParticles.activeSelf);
-        }
     }
 }
