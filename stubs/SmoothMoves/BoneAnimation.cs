@@ -1,6 +1,5 @@
 // Stand-in for SmoothMoves' BoneAnimation: clips that play, advance and fire user triggers.
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace SmoothMoves
@@ -11,9 +10,6 @@ namespace SmoothMoves
     {
         public Animation mAnimation;
         public AnimationStateSM[] mAnimationStates = new AnimationStateSM[0];
-
-        // Scene data: play the first clip when the object starts.
-        public bool playAutomatically;
 
         private UserTriggerDelegate _userTriggers;
         // Bumped by every Play and Stop, so a trigger handler that changes clips ends the step.
@@ -125,14 +121,6 @@ namespace SmoothMoves
             if (mAnimation == null)
             {
                 mAnimation = gameObject.AddComponent<Animation>();
-            }
-        }
-
-        private void Start()
-        {
-            if (playAutomatically && !mAnimationStates.Any(s => s.playing))
-            {
-                Play();
             }
         }
 

@@ -95,12 +95,11 @@ namespace TouchScript.Gestures
 
         private void SetState(GestureState next)
         {
-            GestureState previous = state;
             state = next;
             EventHandler<GestureStateChangeEventArgs> handler = StateChanged;
             if (handler != null)
             {
-                handler(this, new GestureStateChangeEventArgs(next, previous));
+                handler(this, new GestureStateChangeEventArgs(next));
             }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for TouchScript's GestureStateChangeEventArgs: the state a gesture moved to, and from.
+// Stand-in for TouchScript's GestureStateChangeEventArgs: the state a gesture moved to.
 using System;
 using TouchScript.Gestures;
 
@@ -6,14 +6,11 @@ namespace TouchScript.Events
 {
     public class GestureStateChangeEventArgs : EventArgs
     {
-        internal GestureStateChangeEventArgs(Gesture.GestureState state, Gesture.GestureState previousState)
+        internal GestureStateChangeEventArgs(Gesture.GestureState state)
         {
             State = state;
-            PreviousState = previousState;
         }
 
         public Gesture.GestureState State { get; private set; }
-
-        public Gesture.GestureState PreviousState { get; private set; }
     }
 }

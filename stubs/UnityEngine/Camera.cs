@@ -14,7 +14,7 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public float fieldOfView { get; set; } = 60f;
+        internal float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
