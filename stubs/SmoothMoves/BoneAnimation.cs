@@ -1,5 +1,6 @@
 // Stand-in for SmoothMoves' BoneAnimation: clips that play, advance and fire user triggers.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace SmoothMoves
