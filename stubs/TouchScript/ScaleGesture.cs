@@ -11,12 +11,7 @@ namespace TouchScript.Gestures
 
         internal override void Track(Dictionary<int, Vector2> previous, Dictionary<int, Vector2> current)
         {
-            if (current.Count < 2)
-            {
-                End();
-                return;
-            }
-            if (current.Count > 2 || !SameFingers(previous, current))
+            if (!SameTwoFingers(previous, current))
             {
                 return;
             }

@@ -20,6 +20,18 @@ namespace TouchScript.Gestures
             WorldTransformCenter = ToWorld(currentScreen);
         }
 
+        // For the two-finger gestures: ends the gesture when fewer than two fingers are down, and
+        // answers whether the same two fingers were down last frame and now.
+        internal bool SameTwoFingers(Dictionary<int, Vector2> previous, Dictionary<int, Vector2> current)
+        {
+            if (current.Count < 2)
+            {
+                End();
+                return false;
+            }
+            return current.Count == 2 && SameFingers(previous, current);
+        }
+
         internal static Vector2 Centroid(Dictionary<int, Vector2> fingers)
         {
             Vector2 sum = Vector2.zero;
