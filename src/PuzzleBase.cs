@@ -2,6 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Victory and failure are exclusive and reported once: whichever is queued first blocks the other.
+/// A failure is also blocked by a victory that another puzzle part has queued with the GameManager.
 /// </summary>
 public class PuzzleBase : MonoBehaviour
 {
@@ -24,7 +25,7 @@ public class PuzzleBase : MonoBehaviour
 
 	public void queueLevelFailed(float seconds, bool repeatable = true)
 	{
-		if (!queuedFailure && !queuedVictory) {
+		if (!queuedFailure && !queuedVictory && !GameManager.instance._queuedVictory) {
 			GameManager.instance.sfxSource.PlayOneShot(GameManager.instance.failedPuzzleClip);
 			queuedFailure = true;
 			GameManager.instance._queuedFailure = true;

@@ -110,6 +110,7 @@ public class Shunter : MonoBehaviour
 				
 				this._shunting = false;
 				_puzzle.isTrainPuzzle_Shunting = false;
+				_puzzle.checkSolution();
 			}
 			
 			Quaternion rot = this.transform.rotation;

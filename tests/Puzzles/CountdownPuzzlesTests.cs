@@ -223,15 +223,18 @@ namespace Game.Tests.Puzzles
             Player.Run(0.5f);
         }
 
+        // The last circle is turned back with under a second left: the win stays won.
         [Fact]
         public void PrimaryColours_TurningEachShuffledCircleBackWins()
         {
             GameManager game = PlayLevel("puzzle_primarycolours", PrimaryColoursScene);
-            PressEasy(120);
+            PressEasy(5);
             for (int j = 0; j < 3; j++)
                 Assert.Equal(60f, Mathf.Abs(Turned(j)), 2);
             for (int j = 0; j < 3; j++)
             {
+                while (j == 2 && Object.FindObjectOfType<SelectDifficulty>()._timerText.text != "0:01")
+                    Player.Frame();
                 float back = -Turned(j);
                 Turn(j, back + Mathf.Sign(back) * 10f);
                 Assert.Equal(0f, Turned(j), 2);

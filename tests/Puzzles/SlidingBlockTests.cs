@@ -262,12 +262,12 @@ namespace Game.Tests.Puzzles
         }
 
         [Fact]
-        public void TrainIsWonByTurningTheTurntableAndMovingACart()
+        public void TrainIsWonByTheTurnThatCompletesTheLayout()
         {
             GameManager game = PlayLevel("puzzle09_trainofthought", () =>
             {
                 Train();
-                board.Target("slot01", b);
+                board.Target("slot02", b);
                 board.Target("slot03", a);
             });
             Tap(button);
@@ -276,7 +276,6 @@ namespace Game.Tests.Puzzles
             Player.Run(1.5f);
             Assert.True(board.Holds("slot02", b) && board.Holds("slot03", a));
             Assert.InRange(b.transform.position.x, 1.99f, 2.01f);
-            SlidingBoard.Drag(b, Left);
             AssertWon(game, "puzzle09_trainofthought");
         }
 
