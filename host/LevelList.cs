@@ -1,5 +1,6 @@
 // The level list that the GameInit scene's GameManager held: one LevelData per level ID, in
-// LevelDataManager's case order, with its chicken reward per difficulty and the first three cards open.
+// LevelDataManager's case order, with its chicken reward per difficulty, its hint prices and the first
+// three cards open.
 using System.Collections.Generic;
 
 namespace Host
@@ -40,6 +41,8 @@ namespace Host
                 data.currentLevelID = Ids[i];
                 data.levelNumber = i + 1;
                 data.levelChickens = ThreeDifficulties.Contains(Ids[i]) ? new List<int> { 30, 40, 70 } : new List<int> { 30 };
+                // Hint1 to Hint3 and the answer; a level's scene decides which of them it shows.
+                data.hintsCost = new List<int> { 20, 40, 60, 80 };
                 data.description = data.descriptionCompleted = data.aim = data.failure = data.success = string.Empty;
                 data.cardUnlocked = data.cardRevealed = i < 3;
                 levels[i] = data;

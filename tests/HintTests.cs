@@ -14,44 +14,61 @@ namespace Game.Tests
             public override void StartPlayback() { started = true; }
         }
 
-        // The level's puzzle with one hint popup, as a level scene holds it.
-        private static void SceneWithHint()
+        // The level's puzzle with two hint popups, as a level scene holds them; closing the first
+        // starts its replay.
+        private static void SceneWithHints()
         {
             ScreensTests.EmptyPuzzle();
-            GameObject hint = PuzzleScene.Popup<UIPuzzleHint>("#_#Hint1", 6000f, out GameObject root);
-            hint.GetComponent<UIPuzzleHint>()._player = new GameObject("Replay").AddComponent<ReplayProbe>();
-            Host.Ui.Child(root, "#_#Title_#_#Hint1");
+            Hint("#_#Hint1", 6000f).GetComponent<UIPuzzleHint>()._player = new GameObject("Replay").AddComponent<ReplayProbe>();
+            Hint("#_#Hint2", 6500f);
+        }
+
+        private static GameObject Hint(string name, float y)
+        {
+            GameObject hint = PuzzleScene.Popup<UIPuzzleHint>(name, y, out GameObject root);
+            Host.Ui.Child(root, "#_#Title_" + name);
             Host.Ui.Child(root, "baffles").AddComponent<BoneAnimation>();
             GameObject close = Host.Ui.Child(Host.Ui.Child(root, "Panel"), "CloseButton");
             close.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 10f);
             close.AddComponent<UIPuzzleHintCloseButton>();
-        }
-
-        private GameManager PauseWithHintCost(int cost)
-        {
-            GameManager game = PlayLevel("puzzle08_elephant", SceneWithHint, g => g.levelData[0].hintsCost.Add(cost));
-            Tap(GameObject.Find("GameManager/PauseButton"));
-            Player.Run(1f);
-            return game;
+            return hint;
         }
 
         private static Transform Options(GameManager game, string path)
         {
-            return CurrentMenu<UIOptions>(game).transform.FindChild(path);
+            return CurrentMenu<UIOptions>(game).transform.FindChild("Root/" + path);
         }
 
+        private static string Price(GameManager game, string hint)
+        {
+            return Options(game, hint + "/Locked/chickenCost").GetComponent<TMPro.TextMeshPro>().text;
+        }
+
+        private static void Pause()
+        {
+            Tap(GameObject.Find("GameManager/PauseButton"));
+            Player.Run(1f);
+        }
+
+        // Job: buy a hint with chickens at the level list's prices, read it, and close it to watch the
+        // replay.
         [Fact]
         public void BuyingAHintTakesItsPriceShowsItAndClosingItStartsTheReplay()
         {
-            GameManager game = PauseWithHintCost(20);
-            Assert.True(Options(game, "Root/Hint1/Locked").gameObject.activeSelf);
-            Assert.Equal("20", Options(game, "Root/Hint1/Locked/chickenCost").GetComponent<TMPro.TextMeshPro>().text);
+            GameManager game = PlayLevel("puzzle08_elephant", SceneWithHints);
+            Pause();
+            Assert.True(Options(game, "Hint1/Locked").gameObject.activeSelf);
+            Assert.Equal("20", Price(game, "Hint1"));
+            Assert.False(Options(game, "AnswerButton").gameObject.activeSelf);
 
-            Tap(Options(game, "Root/Hint1/Locked/BG").gameObject);
+            Tap(Options(game, "Hint1/Locked/BG").gameObject);
             UIOptions options = CurrentMenu<UIOptions>(game);
             Assert.Contains("20 chickens", options._speechBubbleQuestion.GetText());
+            GameObject buy = Options(game, "Hint1/Locked/Buy").gameObject;
+            Assert.True(buy.activeSelf);
             Player.Run(0.5f);
             Tap(options._speechBubbleQuestion._yesButton.gameObject);
+            Assert.False(buy.activeSelf);
             Assert.Equal(30, game.ChickenTokens);
             Assert.Equal(20, game.levelData[0].hintsSpent[0]);
 
@@ -61,21 +78,22 @@ namespace Game.Tests
             Tap(GameObject.Find("#_#Hint1/Root/Panel/CloseButton"));
             Assert.True(Object.FindObjectOfType<ReplayProbe>().started);
 
-            game = Reboot(g => g.levelData[0].hintsCost.Add(20));
-            Assert.Equal(30, game.ChickenTokens);
-            Assert.Equal(20, game.levelData[0].hintsSpent[0]);
-        }
-
-        [Fact]
-        public void AHintCostingMoreThanTheBalanceIsRefused()
-        {
-            GameManager game = PauseWithHintCost(60);
-            Tap(Options(game, "Root/Hint1/Locked/BG").gameObject);
-            UIOptions options = CurrentMenu<UIOptions>(game);
+            // The back key leaves the hint and the pause menu; paused again, Hint2 costs more than is left.
+            Player.PressKey(KeyCode.Escape);
+            Player.Run(1f);
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            Pause();
+            Assert.True(Options(game, "Hint1/Unlocked").gameObject.activeSelf);
+            Assert.Equal("40", Price(game, "Hint2"));
+            Tap(Options(game, "Hint2/Locked/BG").gameObject);
             Assert.Contains("Not enough Chickens!", options._speechBubble.GetText());
             Assert.False(options._speechBubbleQuestion.gameObject.activeSelf);
-            Assert.Equal(50, game.ChickenTokens);
-            Assert.Equal(0, game.levelData[0].hintsSpent[0]);
+            Assert.Equal(30, game.ChickenTokens);
+            Assert.Empty(Player.Errors);
+
+            game = Reboot();
+            Assert.Equal(30, game.ChickenTokens);
+            Assert.Equal(new[] { 20, 0, 0, 0 }, game.levelData[0].hintsSpent);
         }
     }
 }

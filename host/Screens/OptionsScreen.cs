@@ -40,8 +40,8 @@ namespace Host
             return menu.gameObject;
         }
 
-        // A hint button: Locked (its price, and a press that asks to buy it), Unlocked (a press that
-        // shows it) and Buy (shown while the purchase is asked).
+        // A hint button: Locked (its price, a press that asks to buy it, and Buy beside the press,
+        // shown while the purchase is asked) and Unlocked (a press that shows it).
         private static void HintButton(UIOptions menu, GameObject root, string name, string hintName, int index, float y)
         {
             GameObject button = Ui.Child(root, name, 200f, y);
@@ -49,10 +49,10 @@ namespace Host
             HintPress(menu, locked, "onPressedButtonUnlockHint", hintName, index);
             Ui.Text(locked, "chickenCost");
             Ui.Child(locked, "Text").AddComponent<MeshRenderer>();
+            Ui.Child(locked, "Buy").SetActive(false);
             GameObject unlocked = Ui.Child(button, "Unlocked");
             HintPress(menu, unlocked, "startSlideOutHint", hintName, index);
             Ui.Child(unlocked, "Text").AddComponent<MeshRenderer>();
-            Ui.Child(button, "Buy").SetActive(false);
         }
 
         private static void HintPress(UIOptions menu, GameObject parent, string functionName, string hintName, int index)
