@@ -29,7 +29,7 @@ namespace Host
         // The levels whose aim offers 30, 40 and 70 chickens for easy, medium and hard.
         private static readonly HashSet<string> ThreeDifficulties = new HashSet<string>
         {
-            "puzzle_new1415", "puzzle_cogwheel", "puzzle_unicorn", "puzzle_primarycolours",
+            "puzzle_new1415", "puzzle_cogwheel", "puzzle_unicorn", "puzzle_primarycolours", "puzzle_flamingo", "puzzle_vortex",
         };
 
         public static GameManager.LevelData[] Build()

@@ -173,20 +173,20 @@ namespace Game.Tests.Puzzles
         }
 
         // The OnGUI difficulty buttons along the bottom of the screen (screen y from the bottom).
-        private static readonly Vector2 EasyButton = new Vector2(Screen.width / 2f - 257.5f, 52f);
+        private static readonly Vector2 MediumButton = new Vector2(Screen.width / 2f - 85f, 52f);
         private static readonly Vector2 HardButton = new Vector2(Screen.width / 2f + 87.5f, 52f);
 
         [Fact]
-        public void VortexRollsEveryBallIntoTheEndZoneOnEasy()
+        public void VortexRollsEveryBallIntoTheEndZoneOnMedium()
         {
             GameManager game = PlayLevel("puzzle_vortex", VortexScene);
             Player.Tilt(Right);
             Player.Run(1f);
             AssertNear(new Vector3(-3f, 0.5f, -1.5f), balls[0].transform.position, 0.01f);
-            Player.Tap(EasyButton);
+            Player.Tap(MediumButton);
             Player.Run(3f);
             Assert.All(balls, b => Assert.True(b.GetComponent<VortexBall>().InZone));
-            AssertWon(game, "puzzle_vortex");
+            AssertWon(game, "puzzle_vortex", 40, 1);
         }
 
         [Fact]
