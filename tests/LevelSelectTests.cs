@@ -118,6 +118,25 @@ namespace Game.Tests
             Assert.Empty(Player.Errors);
         }
 
+        // Job: the shop from level select. A tap on the chicken counter opens it over the cards, and Back
+        // returns to them.
+        [Fact]
+        public void TheChickenCounterOpensTheShop()
+        {
+            GameManager game = ToLevelSelect();
+            Player.Run(1f);
+            Tap(Ui("UILevelSelect/ChickenShopButton"));
+            Player.Run(1f);
+            Assert.NotNull(CurrentMenu<UIShop>(game));
+            Assert.True(game.levelSelectCamera.gameObject.activeSelf);
+
+            Tap(Ui("UIShop/Root/BackButton"));
+            Player.Run(1f);
+            Assert.NotNull(Menu(game));
+            Assert.Equal("50", Menu(game).chickenCount.text);
+            Assert.Empty(Player.Errors);
+        }
+
         [Fact]
         public void PlayOnAnUnlockedCardBriefsAndStartsItsLevel()
         {

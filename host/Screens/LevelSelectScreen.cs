@@ -1,6 +1,7 @@
 // The level select screen (UILevelSelect) and its card carousel (LevelSelectManager under the level-select camera).
-// The menu holds the fox and its bubbles on the left, the chicken count, the settings fan-out (music, help)
-// and the slider; the carousel's cards are on their own layer, seen only by the level-select camera.
+// The menu holds the fox and its bubbles on the left, the chicken counter (the shop's button), the settings
+// fan-out (music, help) and the slider; the carousel's cards are on their own layer, seen only by the
+// level-select camera.
 using SmoothMoves;
 using TMPro;
 using UnityEngine;
@@ -27,7 +28,8 @@ namespace Host
             menu._speechBubbleQuestion = Bubble(go, "SpeechBubbleQuestion");
             menu.levelNumberTab = Ui.Child(go, "LevelNumberTab", -480f, 170f);
             menu.levelNumberText = Ui.Text(menu.levelNumberTab, "Text");
-            menu.chickenCount = Ui.Text(go, "ChickenCount", -440f, 340f);
+            menu._chickenShopButton = ChickenShopButton(go, menu);
+            menu.chickenCount = menu._chickenShopButton._chickenCount;
             menu._ShopHighlight = Ui.Child(go, "ShopHighlight", -440f, 340f);
             menu._BlackOut = Ui.Child(go, "BlackOut");
             menu._BlackOut.AddComponent<MeshRenderer>();
@@ -56,6 +58,18 @@ namespace Host
             fox.AddClip("Fox_Idle", 2f, true, (2f, "Fox_Idle"));
             fox.transform.localPosition = new Vector3(-400f, -150f, 0f);
             return fox;
+        }
+
+        // The chicken counter is the shop's button: it shows the count under "your chickens", or now
+        // and then a message to tap it.
+        private static ChickenShopButton ChickenShopButton(GameObject parent, UILevelSelect menu)
+        {
+            GameObject go = Ui.Button(parent, "ChickenShopButton", -440f, 340f, "onPressedButtonShop", menu).gameObject;
+            var button = go.AddComponent<ChickenShopButton>();
+            button._chickenCount = Ui.Text(go, "ChickenCount");
+            button._yourChickens = Ui.Child(go, "YourChickens", 0f, 30f);
+            button._text = Ui.Text(go, "Text");
+            return button;
         }
 
         private static UIPuzzleSpeechBubblePro Bubble(GameObject parent, string name)
