@@ -1,6 +1,6 @@
 // The level list that the GameInit scene's GameManager held: one LevelData per level ID, in
-// LevelDataManager's case order, with its chicken reward per difficulty, its hint prices and the first
-// three cards open.
+// LevelDataManager's case order, with its chicken reward per difficulty, its hint prices, whether a
+// failed try may be repeated, and the first three cards open.
 using System.Collections.Generic;
 
 namespace Host
@@ -32,6 +32,16 @@ namespace Host
             "puzzle_new1415", "puzzle_cogwheel", "puzzle_unicorn", "puzzle_primarycolours", "puzzle_flamingo", "puzzle_vortex",
         };
 
+        // The levels that a wrong answer ends: their puzzles fail them without a retry (failedLevel with
+        // repeatable false), so the failed screen may explain them.
+        private static readonly HashSet<string> NotRepeatable = new HashSet<string>
+        {
+            "puzzle_ironring", "puzzle_thebee", "puzzle_bus", "puzzle_moonhammer", "puzzle_theballoon", "puzzle_paris",
+            "puzzle_theaeroplane", "puzzle_icecube", "puzzle_thewaterjet", "puzzle_climbingmonkey", "puzzle_dinnerparty",
+            "puzzle68_threedoor", "puzzle69_fourdoor", "puzzle_fourpubs", "puzzle_monkeyandcoconuts", "puzzle_pets",
+            "puzzle_roundtable", "puzzle_theredhead", "puzzle_threecards",
+        };
+
         public static GameManager.LevelData[] Build()
         {
             var levels = new GameManager.LevelData[Ids.Length];
@@ -43,6 +53,7 @@ namespace Host
                 data.levelChickens = ThreeDifficulties.Contains(Ids[i]) ? new List<int> { 30, 40, 70 } : new List<int> { 30 };
                 // Hint1 to Hint3 and the answer; a level's scene decides which of them it shows.
                 data.hintsCost = new List<int> { 20, 40, 60, 80 };
+                data.repeatable = !NotRepeatable.Contains(Ids[i]);
                 data.description = data.descriptionCompleted = data.aim = data.failure = data.success = string.Empty;
                 data.cardUnlocked = data.cardRevealed = i < 3;
                 levels[i] = data;
