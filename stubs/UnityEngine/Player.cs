@@ -110,7 +110,11 @@ namespace UnityEngine
         }
 
         public static void Tilt(Vector3 acceleration) { Input.acceleration = acceleration; }
-        public static void TurnDevice(DeviceOrientation orientation) { Input.deviceOrientation = orientation; }
+        public static void TurnDevice(DeviceOrientation orientation)
+        {
+            Input.deviceOrientation = orientation;
+            Screen.Follow();
+        }
         public static void PressKey(KeyCode key) { Input.PressKey(key); }
 
         // Sends OnApplicationQuit, as the engine does when the game closes.

@@ -1,5 +1,6 @@
 // The spy phone (puzzle_spyphone): six different keys adding to 21 open it. This keypad has no 6, so
-// the 9 must be read as a 6, with the phone turned over while the screen stays locked in landscape.
+// the 9 must be read as a 6, with the phone turned over while the screen stays in landscape (level
+// select leaves it auto-rotating among the landscape sides only).
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -55,17 +56,46 @@ namespace Game.Tests.Puzzles
             Player.Tilt(new Vector3(0.1f, y, -0.3f));
         }
 
+        // From the title to level select, the spy phone's card (opened in this game's data)
+        // brought to the centre, then its PLAY and the aim screen's.
+        private GameManager PlayFromLevelSelect()
+        {
+            Player.AddScene("puzzle_spyphone", () =>
+            {
+                Phone();
+                LevelSelectScene.AimPopup();
+                LevelSelectScene.HistoryPopup();
+            });
+            GameManager game = Boot();
+            int index = System.Array.FindIndex(game.levelData, d => d.currentLevelID == "puzzle_spyphone");
+            game.levelData[index].cardUnlocked = game.levelData[index].cardRevealed = true;
+            game.Tutorial_BafflesThirdIntro = true;
+            Player.Run(2.5f);
+            Tap(GameObject.Find("GameManager/RootMenu/UIIntro/PlayButton"));
+            Player.Run(2f);
+            UILevelSelect select = CurrentMenu<UILevelSelect>(game);
+            select.onSliderChanged((float)index / game.levelData.Length);
+            Player.Run(3f);
+            LevelSelectCard card = select._levelSelectManager.GetCurrentCard();
+            Assert.Equal(index, card.GetIndex());
+            Tap(card.transform.FindChild("PlayButton").gameObject);
+            Player.Run(0.5f);
+            Tap(GameObject.Find("#_#Aim/Root/PlayButton"));
+            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
+            return game;
+        }
+
         [Fact]
         public void TheNineReadAsSixOpensThePhone()
         {
-            GameManager game = PlayLevel("puzzle_spyphone", Phone);
+            GameManager game = PlayFromLevelSelect();
             Press(1, 2, 3, 4, 5);
             Assert.Equal("15", Total());
             TurnOver(0.9f);
+            Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
             Press(9);
             Assert.Equal("21", Total());
             Assert.True(Lit("Granted"));
-            Assert.Equal(ScreenOrientation.AutoRotation, Screen.orientation);
             AssertWon(game, "puzzle_spyphone");
         }
 
