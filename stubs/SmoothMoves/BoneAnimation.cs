@@ -1,6 +1,5 @@
 // Stand-in for SmoothMoves' BoneAnimation: clips that play, advance and fire user triggers.
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace SmoothMoves
@@ -19,17 +18,9 @@ namespace SmoothMoves
         // Scene data: adds a clip (its index is the order added) with user triggers at given times.
         public void AddClip(string name, float length, bool loop, params (float time, string tag)[] userTriggers)
         {
-            AnimationStateSM state = new AnimationStateSM();
-            state.name = name;
-            state.length = Mathf.Max(0f, length);
-            state.loop = loop;
-            foreach (var trigger in userTriggers.OrderBy(t => t.time))
-            {
-                float at = Mathf.Clamp(trigger.time, 0f, state.length);
-                state.userTriggers.Add(new KeyValuePair<float, string>(at, trigger.tag));
-            }
+            AnimationStateSM state = new AnimationStateSM(new Clip(name, length, loop, userTriggers));
             List<AnimationStateSM> states = new List<AnimationStateSM>(mAnimationStates);
-            int index = states.FindIndex(s => s.name == name);
+            int index = states.FindIndex(s => s.clip.name == name);
             if (index >= 0)
             {
                 states[index] = state;
@@ -54,7 +45,7 @@ namespace SmoothMoves
                 Debug.Log("BoneAnimation " + name + ": no clips to play");
                 return false;
             }
-            return Play(mAnimationStates[0].name);
+            return Play(mAnimationStates[0].clip.name);
         }
 
         // Starts the named clip from time 0 and stops the others.
@@ -68,11 +59,10 @@ namespace SmoothMoves
             }
             foreach (AnimationStateSM other in mAnimationStates)
             {
-                other.playing = false;
+                other.clip.playing = false;
             }
-            state.time = 0f;
-            state.atStart = true;
-            state.playing = true;
+            state.clip.Rewind();
+            state.clip.playing = true;
             _generation++;
             return true;
         }
@@ -80,12 +70,12 @@ namespace SmoothMoves
         public bool IsPlaying(string animationName)
         {
             AnimationStateSM state = Find(animationName);
-            return state != null && state.playing;
+            return state != null && state.clip.playing;
         }
 
         public bool IsPlaying(int clipIndex)
         {
-            return clipIndex >= 0 && clipIndex < mAnimationStates.Length && mAnimationStates[clipIndex].playing;
+            return clipIndex >= 0 && clipIndex < mAnimationStates.Length && mAnimationStates[clipIndex].clip.playing;
         }
 
         // Stops every clip where it is (Rewind takes them back to the start).
@@ -93,7 +83,7 @@ namespace SmoothMoves
         {
             foreach (AnimationStateSM state in mAnimationStates)
             {
-                state.playing = false;
+                state.clip.playing = false;
             }
             _generation++;
         }
@@ -102,7 +92,7 @@ namespace SmoothMoves
         {
             if (clipIndex >= 0 && clipIndex < mAnimationStates.Length)
             {
-                mAnimationStates[clipIndex].playing = false;
+                mAnimationStates[clipIndex].clip.playing = false;
                 _generation++;
             }
         }
@@ -111,8 +101,7 @@ namespace SmoothMoves
         {
             foreach (AnimationStateSM state in mAnimationStates)
             {
-                state.time = 0f;
-                state.atStart = true;
+                state.clip.Rewind();
             }
         }
 
@@ -130,13 +119,13 @@ namespace SmoothMoves
             int generation = _generation;
             foreach (AnimationStateSM state in mAnimationStates)
             {
-                if (!state.playing)
+                if (!state.clip.playing)
                 {
                     continue;
                 }
-                foreach (string tag in ClipStepper.Step(state, Time.deltaTime))
+                foreach (string tag in state.clip.Step(Time.deltaTime))
                 {
-                    Fire(state.name, tag);
+                    Fire(state.clip.name, tag);
                     if (_generation != generation)
                     {
                         return;
@@ -162,7 +151,7 @@ namespace SmoothMoves
         {
             foreach (AnimationStateSM state in mAnimationStates)
             {
-                if (state.name == animationName)
+                if (state.clip.name == animationName)
                 {
                     return state;
                 }

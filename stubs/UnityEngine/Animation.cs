@@ -1,6 +1,5 @@
-// Stand-ins for the engine's Animation and Animator: no clips run; the state the scripts set is kept.
+// Stand-ins for the engine's Animation (no clips run) and ParticleSystem (the state the scripts set is kept).
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -12,16 +11,6 @@ namespace UnityEngine
         public IEnumerator GetEnumerator()
         {
             return new object[0].GetEnumerator();
-        }
-    }
-
-    public sealed class Animator : Behaviour
-    {
-        internal readonly List<string> triggers = new List<string>();
-
-        public void SetTrigger(string name)
-        {
-            triggers.Add(name);
         }
     }
 

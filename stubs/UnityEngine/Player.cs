@@ -1,6 +1,6 @@
 // Not Unity's API: the host's side of the engine stand-in. It registers and loads scenes, runs frames
-// (lifecycle, fixed steps, pointer, Update, Invokes, coroutines, LateUpdate, OnGUI, end of frame,
-// scene loads, deferred destroys) and feeds the pointer, tilt, device and keys.
+// (lifecycle, fixed steps, pointer, Update, Invokes, coroutines, animators, LateUpdate, OnGUI, end of
+// frame, scene loads, deferred destroys) and feeds the pointer, tilt, device and keys.
 using System;
 using System.Collections.Generic;
 
@@ -75,6 +75,7 @@ namespace UnityEngine
             Lifecycle.Broadcast("Update");
             Scheduler.RunInvokes();
             Scheduler.RunRoutines(false);
+            Animator.Advance(dt);
             Lifecycle.Broadcast("LateUpdate");
             AudioSource.Advance(dt);
             Lifecycle.Broadcast("OnGUI");

@@ -67,6 +67,8 @@ namespace Game.Tests.Puzzles
 
         // Sharks in a row along x, each with its own lists (as the inspector keeps them) of the empty
         // nodes and of all the sharks; eaten ones become copies of an empty peg kept off the board.
+        // Each shark's model holds the clips' animation events: a jump eats the victim halfway and
+        // dives at its end; the victim's die clip ends by clearing it away.
         public static List<GameObject> Sharks(LevelEvaluator evaluator, List<GameObject> emptyNodes, params float[] xs)
         {
             evaluator.emptyPegPrototype = Node("emptyPeg", 0f, -50f);
@@ -77,6 +79,12 @@ namespace Game.Tests.Puzzles
                 shark.isShark = true;
                 shark.evaluator = evaluator;
                 sharks.Add(shark.gameObject);
+                GameObject model = PuzzleScene.Object("model", shark.transform.position, shark.gameObject);
+                model.AddComponent<SharkAnimations>();
+                Animator animator = model.AddComponent<Animator>();
+                foreach (string jump in new[] { "east", "west", "northeast", "northwest", "southeast", "southwest" })
+                    animator.AddClip(jump, 1f, (0.5f, "EatShark"), (0.9f, "StartDive"));
+                animator.AddClip("die", 0.5f, (0.5f, "CleanUp"));
             }
             foreach (GameObject shark in sharks)
                 shark.GetComponent<NodeJumpScript>().sharks = new List<GameObject>(sharks);

@@ -44,6 +44,9 @@ namespace Game.Tests.Puzzles
                 Goal(evaluator, 2f, 0f);
                 goat = Piece("goat", 0f, 0f, empty);
                 goat.isGoat = true;
+                GameObject model = PuzzleScene.Object("model", Vector3.zero, goat.gameObject);
+                model.AddComponent<MountainGoatAnimations>();
+                model.AddComponent<Animator>().AddClip("jump", 1f, (0f, "PlayJump"), (0.9f, "PlayLand"));
                 PuzzleScene.Box("rock", new Vector3(1f, 0f, 0f));
                 PuzzleScene.Box("rock", new Vector3(0f, 1f, 0f));
             });
@@ -90,24 +93,52 @@ namespace Game.Tests.Puzzles
             return frog;
         }
 
+        // Sharks at 1, 2 and 4 on a row of five: the shark at 1 eating the one at 2 leaves a jump for
+        // the last two; the one at 2 eating the one at 1 leaves two sharks apart.
+        private static List<GameObject> SharkRow()
+        {
+            LevelEvaluator evaluator = Evaluator(LevelEvaluator.EvalType.Standard, 1);
+            var empty = new List<GameObject>();
+            Node("water", 0f, 0f, empty);
+            Node("water", 3f, 0f, empty);
+            return Sharks(evaluator, empty, 1f, 2f, 4f);
+        }
+
         [Fact]
-        public void SharkEatsTheSharkItJumpsAndOneLeftWins()
+        public void SharksEatEachOtherDownToTheLastOneOnTheRightLine()
         {
             List<GameObject> sharks = null;
-            GameManager game = PlayLevel("puzzle_shark", () =>
-            {
-                LevelEvaluator evaluator = Evaluator(LevelEvaluator.EvalType.Standard, 1);
-                var empty = new List<GameObject>();
-                Node("water", 2f, 0f, empty);
-                sharks = Sharks(evaluator, empty, 0f, 1f);
-            });
+            GameManager game = PlayLevel("puzzle_shark", () => sharks = SharkRow());
             Tap(sharks[0]);
-            NodeJumpScript jumper = sharks[0].GetComponent<NodeJumpScript>();
-            Assert.Equal(new[] { sharks[0] }, jumper.sharks);
-            Assert.Contains(jumper.emptyNodes, n => n.name.StartsWith("emptyPeg") && n.transform.position == new Vector3(1f, 0f, 0f));
+            Player.Run(0.7f);
+            Assert.False(sharks[1].collider.enabled);
+            Player.Run(0.8f);
+            Assert.True(sharks[1] == null);
+            Assert.Equal(new Vector3(3f, 0f, 0f), sharks[0].transform.position);
+            Assert.False(game._queuedVictory);
+            Tap(sharks[2]);
             Player.Run(1.5f);
-            Assert.Equal(new Vector3(2f, 0f, 0f), sharks[0].transform.position);
+            Assert.True(sharks[0] == null);
+            Assert.Equal(new Vector3(2f, 0f, 0f), sharks[2].transform.position);
             AssertWon(game, "puzzle_shark");
+        }
+
+        [Fact]
+        public void OnTheWrongLineTheLastTwoSharksAreStuck()
+        {
+            List<GameObject> sharks = null;
+            GameManager game = PlayLevel("puzzle_shark", () => sharks = SharkRow());
+            Tap(sharks[1]);
+            Player.Run(1.5f);
+            Assert.True(sharks[0] == null);
+            Assert.Equal(new Vector3(0f, 0f, 0f), sharks[1].transform.position);
+            Tap(sharks[1]);
+            Tap(sharks[2]);
+            Player.Run(1.5f);
+            Assert.Equal(new Vector3(0f, 0f, 0f), sharks[1].transform.position);
+            Assert.Equal(new Vector3(4f, 0f, 0f), sharks[2].transform.position);
+            Assert.False(game._queuedVictory);
+            Assert.Empty(Player.Errors);
         }
 
         // Of the lit choices only those over a shark are offered, and the chosen one eats the shark
