@@ -61,8 +61,9 @@ namespace UnityEngine
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         // Gravity and forces move the non-kinematic bodies; drag slows them. A ball (a sphere on such
-        // a body) is pushed out of the solid colliders of static and kinematic objects and keeps only
-        // the velocity along them. Then trigger contacts raise OnTriggerEnter/Stay/Exit on both objects.
+        // a body) is pushed out of the solid colliders of every other object, static, kinematic or
+        // moving (such as a turning cog's cup or another ball), the other not pushed back, and keeps
+        // only the velocity along them. Then trigger contacts raise OnTriggerEnter/Stay/Exit on both objects.
         internal static void Step(float dt)
         {
             foreach (GameObject go in Player.Objects())
@@ -81,8 +82,7 @@ namespace UnityEngine
         {
             foreach (Collider c in Colliders(-1))
             {
-                Rigidbody other = c.attachedRigidbody;
-                if (c.isTrigger || other == body || (other != null && !other.isKinematic))
+                if (c.isTrigger || c.attachedRigidbody == body)
                     continue;
                 if (!c.Push(ball.worldCentre, ball.worldRadius, out Vector3 normal, out float depth))
                     continue;

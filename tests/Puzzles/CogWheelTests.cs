@@ -1,6 +1,7 @@
-// Cog wheel: tilting spins the cog; gold and white balls alternating in its pockets (triggers that
-// report to an Alternating LevelEvaluator) win; the countdown's end fails. The plain physics does
-// not carry a ball round a cog, so the tests put the balls where the turning cog leaves them.
+// Cog wheel: tilting turns the cog; gold and white balls alternating in its pockets (triggers that
+// report to an Alternating LevelEvaluator) win; the countdown's end fails. The balls wait in a tube
+// over the cog, as the starting positions put them; each cell of the cog that passes under the tube
+// takes the next ball and carries it round inside a guard.
 using System.Collections.Generic;
 using Game.Tests.Support;
 using UnityEngine;
@@ -12,11 +13,11 @@ namespace Game.Tests.Puzzles
     public class CogWheelTests : GameTest
     {
         private readonly List<GameObject> balls = new List<GameObject>();
-        private readonly List<Transform> pockets = new List<Transform>();
         private SelectDifficulty selector;
-        private GameObject cog;
 
-        private GameManager PlayCogWheel()
+        // Gold and white balls (in that order, twice), each started at the spot of the tube (counted
+        // from the bottom) that its starting position names.
+        private GameManager PlayCogWheel(params int[] spots)
         {
             GameManager game = PlayLevel("puzzle_cogwheel", () =>
             {
@@ -24,62 +25,74 @@ namespace Game.Tests.Puzzles
                 CogWheelPuzzle puzzle = new GameObject("puzzle").AddComponent<CogWheelPuzzle>();
                 puzzle._selectDifficulty = selector = Selector();
                 LevelEvaluator evaluator = Evaluator("evaluator", LevelEvaluator.EvalType.Alternating);
-                cog = PuzzleScene.Object("cog", new Vector3(0f, 3f, 0f));
+                GameObject cog = PuzzleScene.Object("cog", Vector3.zero);
                 cog.AddComponent<Rigidbody>().useGravity = false;
-                cog.AddComponent<CogScript>().puzzle = puzzle;
-                for (int i = 0; i < 4; i++)
+                CogScript script = cog.AddComponent<CogScript>();
+                script.puzzle = puzzle;
+                script.maxAngularVelocity = 0.5f;
+                PuzzleScene.Object("hub", Vector3.zero, cog).AddComponent<SphereCollider>().radius = 1.5f;
+                // Eight teeth make eight cells a ball wide; the four first under the tube have pockets.
+                for (int i = 0; i < 8; i++)
                 {
-                    float a = i * Mathf.PI / 2f;
-                    GameObject pocket = PuzzleScene.Object("pocket" + i, cog.transform.position + new Vector3(Mathf.Cos(a), Mathf.Sin(a), 0f) * 1.5f, cog);
-                    BoxCollider box = pocket.AddComponent<BoxCollider>();
-                    box.size = Vector3.one * 0.8f;
-                    box.isTrigger = true;
-                    PegJumpScenes.Watch(pocket, evaluator);
-                    pockets.Add(pocket.transform);
+                    Piece(cog, "tooth", 2f, 90f - 45f * i, new Vector3(1f, 0.2f, 1f));
+                    if (i < 4)
+                    {
+                        GameObject pocket = Piece(cog, "pocket", 1.8f, 67.5f - 45f * i, Vector3.one * 0.2f);
+                        pocket.GetComponent<BoxCollider>().isTrigger = true;
+                        PegJumpScenes.Watch(pocket, evaluator);
+                    }
                 }
-                PuzzleScene.Box("tray", new Vector3(0f, -1f, 0f)).transform.localScale = new Vector3(10f, 1f, 2f);
+                // The guard rings the cells round but for the top, where the tube stands.
+                for (float a = 112.5f; a < 430f; a += 15f)
+                    Piece(null, "guard", 2.7f, a, new Vector3(0.3f, 0.75f, 1f));
+                PuzzleScene.Box("tube", new Vector3(-0.7f, 5.6f, 0f)).transform.localScale = new Vector3(0.3f, 6f, 1f);
+                PuzzleScene.Box("tube", new Vector3(0.7f, 5.6f, 0f)).transform.localScale = new Vector3(0.3f, 6f, 1f);
                 puzzle.balls = balls;
                 puzzle.startingPositions = new List<Transform>();
                 for (int i = 0; i < 4; i++)
                 {
-                    GameObject ball = Ball(i % 2 == 0 ? "gold" : "white", -3f + 2f * i, 0f);
+                    GameObject ball = Ball(i % 2 == 0 ? "gold" : "white", 0f, 0f);
                     if (i % 2 == 0)
                         ball.tag = "Gold";
                     balls.Add(ball);
-                    puzzle.startingPositions.Add(Spot("start", ball));
+                    puzzle.startingPositions.Add(PuzzleScene.Object("start", new Vector3(0f, 3f + spots[i], 0f)).transform);
                 }
             });
             selector.resetPuzzle(0);
             selector.resetTimer(60);
+            for (int i = 0; i < 4; i++)
+                Assert.Equal(new Vector3(0f, 3f + spots[i], 0f), balls[i].transform.position);
             return game;
         }
 
-        // Tilting spins the cog; levelled again, it leaves the balls in its pockets in this order.
-        private void SpinAndFill(params int[] ballInPocket)
+        // A box at a distance from the cog's axis and an angle round it, turned to face the axis.
+        private static GameObject Piece(GameObject parent, string name, float r, float degrees, Vector3 size)
         {
-            Player.Tilt(Right);
-            Player.Run(1f);
-            Assert.True(Vector3.Angle(new Vector3(1f, 0f, 0f), pockets[0].position - cog.transform.position) > 60f);
-            Player.Tilt(Flat);
-            for (int i = 0; i < 4; i++)
-                balls[ballInPocket[i]].transform.position = pockets[i].position;
-            Player.Frame();
+            Quaternion turn = Quaternion.Euler(0f, 0f, degrees);
+            GameObject go = PuzzleScene.Object(name, turn * new Vector3(r, 0f, 0f), parent);
+            go.transform.rotation = turn;
+            go.AddComponent<BoxCollider>().size = size;
+            return go;
         }
 
         [Fact]
         public void GoldAndWhiteBallsAlternatingRoundTheCogWin()
         {
-            GameManager game = PlayCogWheel();
-            SpinAndFill(0, 1, 2, 3);
+            GameManager game = PlayCogWheel(0, 1, 2, 3);
+            Player.Tilt(Right);
+            Player.Run(8f);
+            Assert.All(balls, b => Assert.True(b.transform.position.magnitude < 2.2f));
+            Assert.True(balls[0].transform.position.y < -1.5f);
             AssertWon(game, "puzzle_cogwheel");
         }
 
-        // The pause button's press (GameManager.pauseGame) stops the falling balls.
+        // The pause button's press (GameManager.pauseGame) stops the cog and the ball it carries.
         [Fact]
         public void TheBallsStayStillWhilePaused()
         {
-            GameManager game = PlayCogWheel();
-            Player.Run(0.2f);
+            GameManager game = PlayCogWheel(0, 1, 2, 3);
+            Player.Tilt(Right);
+            Player.Run(2f);
             game.pauseGame();
             Player.Frame();
             Vector3 paused = balls[0].transform.position;
@@ -90,10 +103,12 @@ namespace Game.Tests.Puzzles
         [Fact]
         public void SameColoursSideBySideDoNotWinAndTheCountdownsEndFails()
         {
-            GameManager game = PlayCogWheel();
-            SpinAndFill(0, 2, 1, 3);
+            GameManager game = PlayCogWheel(0, 2, 1, 3);
+            Player.Tilt(Right);
+            Player.Run(8f);
+            Assert.All(balls, b => Assert.True(b.transform.position.magnitude < 2.2f));
             Assert.False(game._queuedVictory);
-            Player.Run(60f, 0.05f);
+            Player.Run(53f, 0.05f);
             AssertLost(game);
         }
     }
