@@ -22,7 +22,7 @@ namespace UnityEngine
             this.name = name;
             this.length = Mathf.Max(0f, length);
             this.loop = loop;
-            foreach (var e in events.OrderBy(e => e.time))
+            foreach (var e in events.OrderBy(x => x.time))
                 this.events.Add(new KeyValuePair<float, string>(Mathf.Clamp(e.time, 0f, this.length), e.name));
         }
 

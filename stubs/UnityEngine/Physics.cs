@@ -63,7 +63,8 @@ namespace UnityEngine
         // Gravity and forces move the non-kinematic bodies; drag slows them. A ball (a sphere on such
         // a body) is pushed out of the solid colliders of every other object, static, kinematic or
         // moving (such as a turning cog's cup or another ball), the other not pushed back, and keeps
-        // only the velocity along them. Then trigger contacts raise OnTriggerEnter/Stay/Exit on both objects.
+        // only the velocity along them. Then trigger contacts raise OnTriggerEnter/Stay/Exit on both
+        // objects.
         internal static void Step(float dt)
         {
             foreach (GameObject go in Player.Objects())
