@@ -78,11 +78,11 @@ namespace Game.Tests
             Tap(GameObject.Find("#_#Hint1/Root/Panel/CloseButton"));
             Assert.True(Object.FindObjectOfType<ReplayProbe>().started);
 
-            // The back key leaves the hint and the pause menu; paused again, Hint2 costs more than is left.
+            // The back key leaves the hint for the pause menu, where Hint2 costs more than is left.
             Player.PressKey(KeyCode.Escape);
             Player.Run(1f);
-            Assert.Equal(GameManager.GameState.GameState_Level, game.gameState);
-            Pause();
+            Assert.Same(options, CurrentMenu<UIOptions>(game));
+            Assert.Equal(GameManager.GameState.GameState_Menu, game.gameState);
             Assert.True(Options(game, "Hint1/Unlocked").gameObject.activeSelf);
             Assert.Equal("40", Price(game, "Hint2"));
             Tap(Options(game, "Hint2/Locked/BG").gameObject);

@@ -178,6 +178,30 @@ namespace Game.Tests
             Assert.Empty(Player.Errors);
         }
 
+        // Job: the device's back key during play, after a pause and Resume, goes home to level select.
+        [Fact]
+        public void TheBackKeyAfterAPauseAndResumeGoesHomeToLevelSelect()
+        {
+            Player.AddScene("puzzle08_elephant", LevelSelectScene.Level);
+            GameManager game = ToLevelSelect();
+            Tap(Centre(game).transform.FindChild("PlayButton").gameObject);
+            Player.Run(0.5f);
+            Tap(GameObject.Find("#_#Aim/Root/PlayButton"));
+            Tap(GameObject.Find("GameManager/PauseButton"));
+            Player.Run(1f);
+            Tap(CurrentMenu<UIOptions>(game).transform.FindChild("Root/ResumeButton").gameObject);
+            Player.Run(1.5f);
+
+            Player.PressKey(KeyCode.Escape);
+            Player.Run(1f);
+            Assert.NotNull(Menu(game));
+            Assert.Equal(GameManager.GameState.GameState_Menu, game.gameState);
+            Assert.True(game.rootMenu.activeSelf);
+            Assert.True(Menu(game)._levelSelectManager.gameObject.activeInHierarchy);
+            Assert.True(Centre(game).gameObject.activeInHierarchy);
+            Assert.Empty(Player.Errors);
+        }
+
         [Fact]
         public void HomeAfterAWinComesBackToTheNextCard()
         {

@@ -120,12 +120,19 @@ namespace UnityEngine
             }
         }
 
-        // Sends a message to every running script (with all, also to those not started yet).
+        // Sends a message to every script running when the pass begins (with all, also to those not started yet):
+        // one turned on during the pass gets it from the next pass on; one turned off, disabled or destroyed
+        // during the pass gets nothing more.
         internal static void Broadcast(string message, bool all = false)
         {
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if ((mb.started || all && mb.awoken) && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy)
+            foreach (MonoBehaviour mb in behaviours.FindAll(b => Running(b, all)))
+                if (Running(mb, all))
                     Messages.Send(mb, message);
+        }
+
+        private static bool Running(MonoBehaviour mb, bool all)
+        {
+            return (mb.started || all && mb.awoken) && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
         }
 
         internal static void Destroyed(Component c)
