@@ -34,9 +34,9 @@ public class LevelDataManager : MonoBehaviour
                 levelData.requiredPuzzlesCompleted = 0;
                 break;
             case "puzzle26_thequery":
-                // Creature thresholds are written as a base count times 10. Here 189 * 10 = 1890
+                // Creature thresholds are written as a base count times 10. Here 0 * 10 = 0
                 // creatures with no puzzles needed.
-                levelData.requiredChickens = 189 * 10;
+                levelData.requiredChickens = 0 * 10;
                 levelData.requiredPuzzlesCompleted = 0;
                 break;
             case "puzzle_kangaroo":
@@ -193,8 +193,8 @@ public class LevelDataManager : MonoBehaviour
                 levelData.requiredPuzzlesCompleted = 53;
                 break;
             case "puzzle28_trenchfootball":
-                // 0 * 10 = 0, so only the 38-puzzle requirement gates this level.
-                levelData.requiredChickens = 0 * 10;
+                // 189 * 10 = 1890 creatures, plus 38 puzzles.
+                levelData.requiredChickens = 189 * 10;
                 levelData.requiredPuzzlesCompleted = 38;
                 break;
             case "puzzle_theaeroplane":

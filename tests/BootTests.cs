@@ -27,7 +27,7 @@ namespace Game.Tests
             GameManager.LevelData elephant = game.levelData[0];
             Assert.Equal("ELEPHANT", elephant.currentLevelName);
             Assert.Equal("Just make the elephant run!", elephant.aim);
-            Assert.Equal(1890, game.levelData[2].requiredChickens);
+            Assert.Equal(0, game.levelData[2].requiredChickens);
             Assert.True(game.levelData[2].cardUnlocked);
             Assert.False(game.levelData[3].cardUnlocked);
             Assert.Empty(Player.Errors);

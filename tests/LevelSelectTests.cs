@@ -211,6 +211,7 @@ namespace Game.Tests
                 GameObject.Find("puzzle").AddComponent<PuzzleBase>();
             });
             GameManager game = ToLevelSelect();
+            game.ChickenTokens = 80;
             Tap(Centre(game).transform.FindChild("PlayButton").gameObject);
             Player.Run(0.5f);
             Tap(GameObject.Find("#_#Aim/Root/PlayButton"));
@@ -219,14 +220,16 @@ namespace Game.Tests
             Assert.NotNull(CurrentMenu<UILevelComplete>(game));
             Assert.Equal(1, game._queuedNextPuzzleIndex);
 
-            // Back in level select, the card the win made affordable is revealed first, then the
+            // Back in level select, the cards the win made affordable are revealed first, then the
             // carousel turns to the puzzle after the one just played.
             Tap(Ui("UILevelComplete/Root/HomeButton"));
             Player.Run(10f);
             Assert.NotNull(Menu(game));
-            Assert.True(game.levelData[40].cardUnlocked);
+            Assert.True(game.levelData[3].cardUnlocked);
+            Assert.False(game.levelData[40].cardUnlocked);
             Assert.Equal(1, Centre(game).GetIndex());
             Assert.False(game.VictoryParticles.activeSelf);
+            Assert.Empty(Player.Errors);
         }
 
         // Reveal and unlock: the cards the balance now reaches are flown to, flipped and saved open, once.

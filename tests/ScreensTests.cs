@@ -22,13 +22,15 @@ namespace Game.Tests
         public void WinningPaysTheLevelsChickensOnceAndRevealsAffordableCards()
         {
             GameManager game = PlayLevel("puzzle08_elephant", () => EmptyPuzzle());
+            game.ChickenTokens = 80;
             Object.FindObjectOfType<PuzzleBase>().queueLevelComplete(1f);
             Player.Run(2f);
             Assert.NotNull(CurrentMenu<UILevelComplete>(game));
-            Assert.Equal(80, game.ChickenTokens);
+            Assert.Equal(110, game.ChickenTokens);
             Assert.Equal(1, game.CompletedPuzzlesTotal);
-            // Trench football asks for no chickens, so the first win makes its card ready to reveal.
-            Assert.True(System.Array.Find(game.levelData, d => d.currentLevelID == "puzzle28_trenchfootball").cardPendingReveal);
+            // The win reaches the kangaroo's 110 chickens, not trench football's 1890.
+            Assert.True(game.levelData[3].cardPendingReveal);
+            Assert.False(System.Array.Find(game.levelData, d => d.currentLevelID == "puzzle28_trenchfootball").cardPendingReveal);
 
             // Retry reloads the level straight into play; a second win pays nothing.
             Player.Run(1f);
@@ -39,8 +41,9 @@ namespace Game.Tests
             Player.Run(2f);
             Assert.NotNull(CurrentMenu<UILevelComplete>(game));
             Assert.True(game._queuedPuzzleAlreadyCompleted);
-            Assert.Equal(80, game.ChickenTokens);
+            Assert.Equal(110, game.ChickenTokens);
             Assert.Equal(1, game.CompletedPuzzlesTotal);
+            Assert.Empty(Player.Errors);
         }
 
         [Fact]
