@@ -63,7 +63,7 @@ public class UIOptions : UIBase {
 	
 	// Update is called once per frame
 	void Update () {
-		InputHelper.ProcessBackButton(()=>{onPanelOutResume();});
+		InputHelper.ProcessBackButton(()=>{onPressedButtonResume();});
 	}
 
 	/// <summary>
@@ -99,9 +99,9 @@ public class UIOptions : UIBase {
 							cost = GameManager.instance.GetCurrentLevelData().hintsCost[(hintIndex_B -1)]; 
 						}
 
-						// hintsSpent is read only when it is at least as long as hintsCost, so an
-						// unset spent list leaves every hint locked.
-						if (GameManager.instance.GetCurrentLevelData().hintsSpent.Count >= GameManager.instance.GetCurrentLevelData().hintsCost.Count) { // check if spent array index is ok
+						// hintsSpent is read only when it has an entry for this hint, so an unset
+						// spent list leaves every hint locked.
+						if (hintIndex_B <= GameManager.instance.GetCurrentLevelData().hintsSpent.Count) { // check if spent array index is ok
 							unlocked =  ((GameManager.instance.GetCurrentLevelData().hintsSpent[hintIndex_B - 1] >= cost) );
 						}
 
@@ -145,7 +145,7 @@ public class UIOptions : UIBase {
 						cost = GameManager.instance.GetCurrentLevelData().hintsCost[(hintIndex)]; 
 					}
 					
-					if (GameManager.instance.GetCurrentLevelData().hintsSpent.Count >= GameManager.instance.GetCurrentLevelData().hintsCost.Count) { // check if spent array index is ok
+					if (hintIndex < GameManager.instance.GetCurrentLevelData().hintsSpent.Count) { // check if spent array index is ok
 						unlocked = ((GameManager.instance.GetCurrentLevelData().hintsSpent[hintIndex] >= cost) );
 					}
 					
