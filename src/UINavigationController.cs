@@ -196,9 +196,10 @@ public class UINavigationController : MonoBehaviour
 	{
 		if(_pendingClearLevel)
 		{
-			// previousMenuIndex must still be valid here; navigateTo sets it before requesting the
-			// empty scene.
-			doTransition(navMenus[previousMenuIndex], navMenus[currentIndex]);
+			// navigateTo sets previousMenuIndex before requesting the empty scene; startUnloadingLevel
+			// may have none, and then the current menu stays as it is.
+			if(previousMenuIndex != NO_ID)
+				doTransition(navMenus[previousMenuIndex], navMenus[currentIndex]);
 			_pendingClearLevel = false;
 			Debug.Log("finished!");
 		}
