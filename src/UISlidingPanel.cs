@@ -21,7 +21,8 @@ public class UISlidingPanel : MonoBehaviour
 
 	void Awake()
 	{
-		// Also created lazily in StartAnimationIn in case it is called before Awake.
+		// Also created lazily in StartAnimationIn and StartAnimationOut in case either is called
+		// before Awake.
 		if(_slidingAnimation == null)
 		{
 			_slidingAnimation = gameObject.AddComponent<UITweens>();
@@ -69,6 +70,10 @@ public class UISlidingPanel : MonoBehaviour
 	public void StartAnimationOut(SlideOutCallback callback = null)
 	{
 		animState = SlidingAnimationState.Out;
+		if(_slidingAnimation == null)
+		{
+			_slidingAnimation = gameObject.AddComponent<UITweens>();
+		}
 
 		// Starts from the current x, so a slide-out begun mid-slide-in does not jump.
 		_slidingAnimation.SetAnimation(UITweens.AnimationEaseType.BackEaseOut,
