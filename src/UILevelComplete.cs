@@ -189,6 +189,7 @@ public class UILevelComplete : UIBase
                 
 				if (_ChickensCounterText)
 				{
+					_ChickensCounterText.text = "0";
 					_ChickensCounterText.color = _CompeletedColor;
 				}
 				
