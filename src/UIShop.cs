@@ -420,7 +420,8 @@ public class UIShop : UIBase
 		_ShopHighlight.SetActive(false);
 
 		// Coming from level select, its camera is re-enabled; from any screen other than the
-		// first-time screen, this screen's listener and background are turned off.
+		// first-time screen, this screen's listener and background are turned off, and from the
+		// first-time screen they are turned on.
 		if (navCtlr.IsPrevious(typeof(UILevelSelect)))
 		{
 			GameManager.instance.levelSelectCamera.gameObject.SetActive(true);
@@ -438,6 +439,7 @@ public class UIShop : UIBase
 		else
 		{
 			GetComponent<AudioListener>().enabled = true;
+			transform.FindChild("Background").gameObject.SetActive(true);
 		}
 
 		if(GameManager.instance && !GameManager.instance.Tutorial_SeenTheShop)
