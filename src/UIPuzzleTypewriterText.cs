@@ -39,7 +39,10 @@ public class UIPuzzleTypewriterText : MonoBehaviour {
 	private void OnDisable()
 	{
 		// The full text is put back when the object is disabled, so it never stays half-revealed.
-		textMesh.text = originalString;
+		if (originalString != null)
+		{
+			textMesh.text = originalString;
+		}
 		CancelInvoke();
 	}
 

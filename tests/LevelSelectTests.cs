@@ -178,6 +178,32 @@ namespace Game.Tests
             Assert.Empty(Player.Errors);
         }
 
+        // An aim popup with only the plain bubble, whose typing is never started: the aim shows it with its text.
+        [Fact]
+        public void ThePlainAimBubbleKeepsItsText()
+        {
+            Player.AddScene("puzzle08_elephant", () =>
+            {
+                PuzzleScene.MainCamera();
+                new GameObject("puzzle");
+                GameObject bubble = Host.Ui.Child(PuzzleScene.AimPopup().transform.FindChild("Root").gameObject, "SpeechBubble");
+                var frame = bubble.AddComponent<UIPuzzleSpeechBubble>();
+                frame._top = Host.Ui.Child(bubble, "Top").transform;
+                frame._middle = Host.Ui.Child(bubble, "Middle").transform;
+                frame._bottom = Host.Ui.Child(bubble, "Bottom").transform;
+                GameObject text = Host.Ui.Child(bubble, "Text");
+                text.AddComponent<MeshRenderer>();
+                text.AddComponent<TextMesh>().text = "Put the rings in order.";
+                text.AddComponent<UIPuzzleTypewriterText>().playOnEnable = false;
+            });
+            GameManager game = ToLevelSelect();
+            Tap(Centre(game).transform.FindChild("PlayButton").gameObject);
+            Player.Run(1f);
+            Assert.True(GameObject.Find("#_#Aim/Root/SpeechBubble"));
+            Assert.Equal("Put the rings in order.", GameObject.Find("#_#Aim/Root/SpeechBubble/Text").GetComponent<TextMesh>().text);
+            Assert.Empty(Player.Errors);
+        }
+
         // Job: the device's back key during play, after a pause and Resume, goes home to level select.
         [Fact]
         public void TheBackKeyAfterAPauseAndResumeGoesHomeToLevelSelect()
