@@ -131,7 +131,11 @@ public class UIPuzzleTypewriterTextProUGUI : MonoBehaviour {
 		_callBack = callback;
 		CancelInvoke();
 		
-		originalString = textMesh.text;
+		// While a reveal runs, the text shows its colour tag, so the original is kept then.
+		if (_charaterIndex == 0 || textMesh.text != (originalString + "</color>").Insert(_charaterIndex - 1, "<" + colorString + ">"))
+		{
+			originalString = textMesh.text;
+		}
 		originalColor = textMesh.color;
 		
 		colorString = "#";

@@ -178,6 +178,23 @@ namespace Game.Tests
             Assert.Empty(Player.Errors);
         }
 
+        // The aim bubble's typing restarts as the bubble shows (the typewriter's default): it ends on the aim.
+        [Fact]
+        public void TheAimBubbleTypingAsItShowsEndsOnTheAim()
+        {
+            Player.AddScene("puzzle08_elephant", () =>
+            {
+                LevelSelectScene.Level();
+                GameObject.Find("#_#Aim").transform.FindChild("Root/SpeechBubbleProUGUI/Text")
+                    .GetComponent<UIPuzzleTypewriterTextProUGUI>().playOnEnable = true;
+            });
+            GameManager game = ToLevelSelect();
+            Tap(Centre(game).transform.FindChild("PlayButton").gameObject);
+            Player.Run(3f);
+            Assert.Equal(game.levelData[0].aim, GameObject.Find("#_#Aim/Root/SpeechBubbleProUGUI/Text").GetComponent<TextMeshProUGUI>().text);
+            Assert.Empty(Player.Errors);
+        }
+
         // An aim popup with only the plain bubble, whose typing is never started: the aim shows it with its text.
         [Fact]
         public void ThePlainAimBubbleKeepsItsText()
