@@ -404,9 +404,8 @@ public class UIPuzzleSpeechBubblePro : MonoBehaviour
 
     public void SetSize(float width, float height)
     {
-        // As in the plain bubble, the top and bottom heights are removed from the height passed
-        // in.
-        _fixedSize = new Vector2(width, height - (_top.localScale.y + _bottom.localScale.y));
+        // The full height is stored: the layout takes the top and bottom heights off _fixedSize.y.
+        _fixedSize = new Vector2(width, height);
     }
 
     public void SetText(string text, UIPuzzleTypewriterTextPro.UIPuzzleTypewriterTextCallBack callback = null)

@@ -134,8 +134,7 @@ public class UIPuzzleSpeechBubbleProUGUI : MonoBehaviour
 		// Width is doubled from the far edge, so text that is off centre still fits. For example,
 		// extents 50 and centre -10 give a width of 120.
 		size.x = (_text.bounds.extents.x + Mathf.Abs(_text.bounds.center.x)) * 2.0f;
-		// Centre y is signed here, so text placed below the pivot shrinks the height.
-		size.y = (_text.bounds.extents.y + _text.bounds.center.y) * 2.0f;
+		size.y = (_text.bounds.extents.y + Mathf.Abs(_text.bounds.center.y)) * 2.0f;
 
 		
 		if (_maintainSize)
@@ -436,9 +435,8 @@ public class UIPuzzleSpeechBubbleProUGUI : MonoBehaviour
 	
 	public void SetSize(float width, float height)
 	{
-		// Height is stored without the top and bottom rows, but _fixedSize.y is used as if it were
-		// the full height.
-		_fixedSize = new Vector2(width, height - (_top.localScale.y + _bottom.localScale.y));
+		// The full height is stored: the layout takes the top and bottom rows off _fixedSize.y.
+		_fixedSize = new Vector2(width, height);
 	}
 	
 	public void SetText(string text, UIPuzzleTypewriterTextProUGUI.UIPuzzleTypewriterTextCallBack callback = null)
