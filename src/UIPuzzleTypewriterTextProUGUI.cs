@@ -94,6 +94,11 @@ public class UIPuzzleTypewriterTextProUGUI : MonoBehaviour {
 	
 	private void MoveIndex()
 	{
+		// A tag in the text is passed over whole, so the colour tag never lands inside it.
+		while (_charaterIndex < _maxChars && originalString[_charaterIndex] == '<' && originalString.IndexOf('>', _charaterIndex) > _charaterIndex)
+		{
+			_charaterIndex = originalString.IndexOf('>', _charaterIndex) + 1;
+		}
 		if (_charaterIndex == _maxChars)
 		{
 			CancelInvoke();
@@ -112,8 +117,6 @@ public class UIPuzzleTypewriterTextProUGUI : MonoBehaviour {
 		// change char
 		string temp = originalString; // the string
 		temp += "</color>";
-		// The tag is inserted at the raw character index, so markup inside the text can be split
-		// by it.
 		temp = temp.Insert(_charaterIndex, "<" + colorString + ">");
 		
 		textMesh.text = temp;
