@@ -59,7 +59,7 @@ public abstract class UIPuzzlePopups : MonoBehaviour
 	public static void UpdatePuzzleName(Transform puzzle, string name)
 	{
 		float baseFontSize = 70.0f;
-		if (puzzle)
+		if (puzzle && puzzle.gameObject.GetComponent<TextMesh>())
 		{
 			TextMesh text = puzzle.gameObject.GetComponent<TextMesh>();
 			if (text)

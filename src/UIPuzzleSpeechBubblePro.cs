@@ -121,8 +121,8 @@ public class UIPuzzleSpeechBubblePro : MonoBehaviour
     }
 
     /// <summary>
-    /// Relayouts only when the text string changes; typewriter reveal that does not change text
-    /// does not trigger it.
+    /// Relayouts only when the text string changes or SetFontSize asks for it; typewriter reveal
+    /// that does not change text does not trigger it.
     /// </summary>
     public void UpdateBox()
     {
@@ -456,6 +456,7 @@ public class UIPuzzleSpeechBubblePro : MonoBehaviour
         if (_text)
         {
             _text.fontSize = size;
+            previousString = null;
         }
     }
 
