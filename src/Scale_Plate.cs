@@ -60,13 +60,13 @@ public class Scale_Plate : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider other) {
-		if(_dragging) {
+		if(_dragging && other.GetComponent<Scale_Tray>()) {
 	  	_tray = other.GetComponent<Scale_Tray>();
 		}
 	}
 	
 	void OnTriggerExit(Collider other) {
-		if(_dragging) {
+		if(_dragging && other.GetComponent<Scale_Tray>() == _tray) {
 	  	_tray = null;
 		}
 	}

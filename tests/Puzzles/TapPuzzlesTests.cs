@@ -306,5 +306,22 @@ namespace Game.Tests.Puzzles
             AssertOn("Bird", "BirdHome");
             AssertStillPlaying(game);
         }
+
+        // A plate resting on the tray whose trigger reaches forward too: the lifted plate touches it
+        // after the tray's and still takes the tray.
+        [Fact]
+        public void Pets_APlateTouchingTheRestingPlatesTriggerStillTakesTheTray()
+        {
+            GameManager game = PlayLevel("puzzle_pets", PetsScene);
+            PutOnTray("Bird", "TrayL");
+            BoxCollider reach = GameObject.Find("Bird").AddComponent<BoxCollider>();
+            reach.isTrigger = true;
+            reach.center = new Vector3(0f, 0f, -3.75f);
+            Drag(GameObject.Find("Kitten").transform.position, GameObject.Find("TrayL").transform.position + new Vector3(0f, 0.6f, 0f));
+            Player.Run(0.5f);
+            AssertOn("Kitten", "TrayLRest");
+            AssertOn("Bird", "BirdHome");
+            AssertStillPlaying(game);
+        }
     }
 }
