@@ -36,6 +36,7 @@ public class MineShaftPuzzlePlayer : PuzzlePlayer {
 			 /// until the list runs out.
 			 /// </summary>
 			 void  NextMove (){
+				if (!_playing) return;
 				// Only advance to the next entry once the current one has used up its moveCount
 				// repeats.
 				if (_loopCount == 0) {

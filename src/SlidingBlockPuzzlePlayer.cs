@@ -34,6 +34,7 @@ public class SlidingBlockPuzzlePlayer : PuzzlePlayer {
     }
 
     private void NextMove() {
+        if(!_playing) return;
         _index ++;
         Debug.Log("NextMove: _index: " + _index);
         if (_index < _moves.Count) {

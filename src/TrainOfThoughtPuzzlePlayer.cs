@@ -54,6 +54,7 @@ public class TrainOfThoughtPuzzlePlayer : PuzzlePlayer {
     }
 
     private void NextMove() {
+        if(!_playing) return;
         // Moves to the next recorded step only when no repeat is pending and no sweep is mid-way.
         if(_loopCount == 0 && _slotIndex == -1) {
             _index ++;

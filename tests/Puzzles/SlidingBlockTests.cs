@@ -328,5 +328,47 @@ namespace Game.Tests.Puzzles
             Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
             AssertWon(game, "puzzle09_trainofthought");
         }
+
+        private TrainOfThoughtPuzzlePlayer TrainReplay(params TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove[] moves)
+        {
+            var player = new GameObject("player").AddComponent<TrainOfThoughtPuzzlePlayer>();
+            player._input = board.Handler;
+            player._shunter = shunter;
+            player._slots = new List<SlotScript>(new[] { "slot00", "slot01", "slot02", "slot03" }.Select(n => board.Slots[n]));
+            player._moves = moves.ToList();
+            return player;
+        }
+
+        // The second hint is closed while the first one's replay is moving cart A: the first replay
+        // stops where it is, and the second (a turn, then cart B left) plays to the win.
+        [Fact]
+        public void TrainHintReplayStartedDuringAnotherOneStopsTheFirst()
+        {
+            UIPuzzleHint first = null, second = null;
+            GameManager game = PlayLevel("puzzle09_trainofthought", () =>
+            {
+                Train();
+                a.occupiedSlots = new List<SlotScript> { board.Slots["slot01"] };
+                a.transform.position = new Vector3(1f, 0f, 0f);
+                board.Target("slot00", a);
+                board.Target("slot01", b);
+                first = SlidingBoard.Hint(TrainReplay(
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { block = a, move = SlidingBlockInputHandler.BlockMove.Left },
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { shunt = true }));
+                second = SlidingBoard.Hint(TrainReplay(
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { shunt = true },
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { block = b, move = SlidingBlockInputHandler.BlockMove.Left }));
+            });
+            first.Show();
+            first.Hide();
+            Player.Run(0.2f);
+            second.Show();
+            second.Hide();
+            Player.Run(6f);
+            Assert.Empty(Player.Errors);
+            Assert.True(board.Holds("slot00", a) && board.Holds("slot01", b));
+            Assert.False(SlidingBlockPuzzlePlayer.SLIDING_BLOCK_PLAYBACK);
+            AssertWon(game, "puzzle09_trainofthought");
+        }
     }
 }
