@@ -58,7 +58,7 @@ public class UnicornPuzzle : PuzzleBase {
 
 	public void onPieceMouseUp(UnicornPiece piece)
 	{
-		if(_selectDifficulty != null && _selectDifficulty.PuzzleTimer() <= 0)
+		if(_selectDifficulty != null && _selectDifficulty.PuzzleTimer() <= 0 && _currentPiece == null)
 		{
 			return;
 		}

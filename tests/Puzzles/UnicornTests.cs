@@ -121,9 +121,9 @@ namespace Game.Tests.Puzzles
             return moves;
         }
 
-        // Slides a row from its second tile (or a column from its middle tile) most of a cell;
-        // the release snaps it into place.
-        private static void Slide(int m)
+        // Slides a row from its second tile (or a column from its middle tile) most of a cell, holds
+        // it so many seconds; the release snaps it into place.
+        private static void Slide(int m, float hold = 0f)
         {
             bool row = m < 6;
             int line = row ? m / 2 : (m - 6) / 2;
@@ -137,6 +137,7 @@ namespace Game.Tests.Puzzles
                 Player.PointerMove(Camera.main.WorldToScreenPoint(from + step * k));
                 Player.Frame();
             }
+            Player.Run(hold);
             Player.PointerUp();
             Player.Run(0.5f);
         }
@@ -169,6 +170,18 @@ namespace Game.Tests.Puzzles
             int board = Read();
             Slide(0);
             Assert.Equal(board, Read());
+            AssertLost(game);
+        }
+
+        [Fact]
+        public void ARowHeldWhenTheCountdownEndsSnapsIntoPlaceOnRelease()
+        {
+            GameManager game = PlayLevel("puzzle_unicorn", Board);
+            difficulty.resetPuzzle(0);
+            difficulty.resetTimer(1);
+            Slide(0, 1f);
+            Assert.Empty(Player.Errors);
+            Assert.Equal(Apply(0, 0), Read());
             AssertLost(game);
         }
     }
