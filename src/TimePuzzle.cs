@@ -191,8 +191,7 @@ public class TimePuzzle : PuzzleBase
 		{
 			for(int j = -2; j <= 2; j++)
 			{
-				// Unlike the other lookups this raycast has no frameLayer mask, and an empty cell
-				// reads as 0.
+				// An empty cell reads as 0.
 				if(GetNumberAt(_clocks[0], i, j) != wantedNumber)
 				{
 					solved = false;
@@ -288,7 +287,7 @@ public class TimePuzzle : PuzzleBase
 	{
 		Vector3 rayVec =  piece.transform.TransformPoint(new Vector3(((column * 2.25f) - piece.transform.localPosition.x), 5, (row * 2.25f) - piece.transform.localPosition.z));
 		RaycastHit hit;
-		if (Physics.Raycast (rayVec, Vector3.down, out hit, 6.0f)) 
+		if (Physics.Raycast (rayVec, Vector3.down, out hit, 6.0f, ~frameLayer)) 
 		{
 			if (hit.collider.gameObject.GetComponent<TimeClock>())
 			{

@@ -45,11 +45,22 @@ namespace Game.Tests.Puzzles
             return button;
         }
 
-        private GameManager Load()
+        // The frame (layer 8, the puzzle's frame layer) lies over the clocks, under the puzzle's rays.
+        private static void Frame()
+        {
+            GameObject frame = PuzzleScene.Object("frame", new Vector3(0f, 1f, 0f));
+            frame.layer = 8;
+            frame.AddComponent<BoxCollider>().size = new Vector3(11f, 0.2f, 6.5f);
+            Object.FindObjectOfType<TimePuzzle>().frameLayer = 1 << 8;
+        }
+
+        private GameManager Load(bool frame = false)
         {
             Player.AddScene("clocks", () =>
             {
                 Clocks();
+                if (frame)
+                    Frame();
                 PuzzleScene.AimPopup();
             });
             GameManager game = Boot();
@@ -80,6 +91,26 @@ namespace Game.Tests.Puzzles
             string before = Hours();
             Player.Tap(new Vector2(100f, Screen.height - 350f));
             Assert.NotEqual(before, Hours());
+            SetAllToTwelve();
+            Assert.True(game._queuedVictory);
+            Player.Run(2.1f);
+            Assert.NotNull(CurrentMenu<UILevelComplete>(game));
+            Assert.Empty(Player.Errors);
+        }
+
+        [Fact]
+        public void AFrameOverTheClocksIsNotReadAsTwelve()
+        {
+            GameManager game = Load(true);
+            Tap(columns[0]);
+            Assert.False(game._queuedVictory);
+            SetAllToTwelve();
+            Assert.True(game._queuedVictory);
+            Assert.Empty(Player.Errors);
+        }
+
+        private void SetAllToTwelve()
+        {
             for (int c = 0; c < 5; c++)
                 Press(columns[c], -clocks[0, c].GetNumber());
             for (int r = 1; r < 3; r++)
@@ -89,10 +120,6 @@ namespace Game.Tests.Puzzles
                 Press(rows[r], -clocks[r, 0].GetNumber());
             }
             Assert.Equal(new string('0', 15).Replace("0", "0 "), Hours());
-            Assert.True(game._queuedVictory);
-            Player.Run(2.1f);
-            Assert.NotNull(CurrentMenu<UILevelComplete>(game));
-            Assert.Empty(Player.Errors);
         }
     }
 }
