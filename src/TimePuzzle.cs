@@ -20,9 +20,9 @@ public class TimePuzzle : PuzzleBase
 	{
 		_currentButton = button;
 		
-		// Exact float comparison: a button turned 0 or 180 degrees drives a column, anything else
+		// A button turned 0 or 180 degrees (to the nearest degree) drives a column, anything else
 		// drives a row.
-		if(_currentButton.transform.localEulerAngles.y == 0 || _currentButton.transform.localEulerAngles.y == 180)
+		if(Mathf.RoundToInt(_currentButton.transform.localEulerAngles.y) % 180 == 0)
 		{
 			getColumn();
 		}
