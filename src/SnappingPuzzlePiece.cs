@@ -52,6 +52,7 @@ public class SnappingPuzzlePiece : MonoBehaviour
 	{
 		_touching = false;
 		_dragging = false;
+		_inSolutionPosition = false;
 		foreach(GameObject snapPointAnchor in snapPointAnchors){
 			Vector3 distance= snapPoint.transform.position - (snapPointAnchor.transform.position);
 			// The snap radius is the sum of both points' x scales, for example 0.5 + 0.5 gives 1.0
