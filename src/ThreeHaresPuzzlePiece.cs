@@ -69,7 +69,7 @@ public class ThreeHaresPuzzlePiece : MonoBehaviour
 			// turn direction around world up.
 			if (Mathf.Abs(rot.LocalDeltaRotation) > 0.01) targetRotation -= rot.LocalDeltaRotation;
 			break;
-		case Gesture.GestureState.Ended:
+		case Gesture.GestureState.Ended: case Gesture.GestureState.Cancelled: case Gesture.GestureState.Failed:
 			// Resets the pan target to where the piece now is, so the next pan starts from here
 			// rather than an old target.
 			targetPosition = transform.position;
