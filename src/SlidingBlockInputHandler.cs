@@ -299,7 +299,7 @@ public class SlidingBlockInputHandler : PuzzleBase {
                 bool isOccupied = !slot.isSlotOccupied();
                 bool occupiedByBlock = block.occupiedSlots.Find(o => o == slot);
                 bool isInpassable = block.inpassableSlots.Find(o => o == slot);
-                bool b = isOccupied || (occupiedByBlock && !isInpassable);
+                bool b = (isOccupied || occupiedByBlock) && !isInpassable;
                 isValid = isValid && b;
 
                 if (!isValid) {

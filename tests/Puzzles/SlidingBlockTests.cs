@@ -56,6 +56,20 @@ namespace Game.Tests.Puzzles
             Assert.Empty(Player.Errors);
         }
 
+        // A's impassable slot (a wall for it, such as an exit only the target block may take) below it.
+        [Fact]
+        public void ABlockDoesNotEnterASlotThatIsImpassableForIt()
+        {
+            GameManager game = PlayLevel("puzzle30_monkeyandbananas", () =>
+            {
+                TwoBlocks();
+                a.inpassableSlots.Add(board.Slots["slot10"]);
+            });
+            SlidingBoard.Drag(a, Down);
+            Assert.True(board.Holds("slot00", a) && board.Slots["slot10"].blockCurrent == null);
+            Assert.Empty(Player.Errors);
+        }
+
         [Fact]
         public void CircusShowsBlockIdsWhileTheHintIsUpAndItsReplaySolvesTheLevel()
         {
