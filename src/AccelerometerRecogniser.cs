@@ -26,13 +26,13 @@ public class AccelerometerRecogniser : MonoBehaviour
 		float maxAngleThisFrame = Time.fixedDeltaTime * maxTiltAngle;
 
 		// Grab the acceleration
-		float z = Input.acceleration.x * -maxAngleThisFrame;
-		float x = Input.acceleration.y * maxAngleThisFrame;
+		float z = Input.acceleration.x * -maxTiltAngle;
+		float x = Input.acceleration.y * maxTiltAngle;
 
 		// Create that tilt
 		Quaternion targetRotation = Quaternion.Euler(x, 0f, z);
 
 		// Tilt towards that
-		rigidbody.MoveRotation(targetRotation);
+		rigidbody.MoveRotation(Quaternion.RotateTowards(transform.rotation, targetRotation, maxAngleThisFrame));
 	}
 }

@@ -248,6 +248,21 @@ namespace Game.Tests.Puzzles
             Assert.True(game._queuedVictory);
         }
 
+        // Tipped 45°, the board turns toward 14° (0.7 of its 20°) at 20° a second and stays there.
+        [Fact]
+        public void TheBoardFollowsTheTiltUpToItsMaximumAngle()
+        {
+            PlayLevel("puzzle_spotthedog", SpotScene);
+            Transform board = GameObject.Find("board").transform;
+            Player.Tilt(Right);
+            Player.Run(0.25f);
+            Assert.InRange(Vector3.Angle(board.up, Vector3.up), 4f, 6f);
+            Player.Run(1.5f);
+            Assert.InRange(Vector3.Angle(board.up, Vector3.up), 13.9f, 14.1f);
+            Assert.True(board.right.y < 0f);
+            Assert.Empty(Player.Errors);
+        }
+
         [Fact]
         public void SpotTheDogHoldsTheBallsUntilADifficultyIsChosenAndFailsWhenTheCountdownEnds()
         {
@@ -256,6 +271,7 @@ namespace Game.Tests.Puzzles
             Player.Run(2f);
             AssertNear(new Vector3(-3f, 0.5f, 1.5f), balls[1].transform.position, 0.01f);
             Player.Tilt(Flat);
+            Player.Run(1f);
             selector.resetPuzzle(0);
             selector.resetTimer(30);
             RunOut(30f);

@@ -18,8 +18,8 @@ namespace Game.Tests.Puzzles
             PuzzleScene.MainCamera();
             GameObject board = PuzzleScene.Object("board", Vector3.zero);
             board.AddComponent<Rigidbody>().isKinematic = true;
-            // 20° at full tilt: the inspector's angle is taken per fixed step (0.02 s).
-            board.AddComponent<AccelerometerRecogniser>().maxTiltAngle = 1000f;
+            // Up to 20° at full tilt, turned toward at 20° a second.
+            board.AddComponent<AccelerometerRecogniser>().maxTiltAngle = 20f;
             // Thick, so that a ball the turning board lifts into it leaves through the top.
             Solid(board, "floor", new Vector3(0f, -2f, 0f), new Vector3(2f * halfX, 4f, 2f * halfZ));
             Solid(board, "wallE", new Vector3(halfX + 0.5f, 0.5f, 0f), new Vector3(1f, 2f, 2f * halfZ + 2f));

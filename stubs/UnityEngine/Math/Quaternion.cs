@@ -90,6 +90,13 @@ namespace UnityEngine
                 from.z * u + to.z * v, from.w * u + to.w * v).Normalized();
         }
 
+        // Turns from toward to by at most maxDegreesDelta degrees.
+        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+        {
+            float angle = (float)(2.0 * Math.Acos(Math.Min(1.0, Math.Abs(Dot(from, to))))) * Mathf.Rad2Deg;
+            return angle == 0f ? to : Slerp(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
+        }
+
         // lhs * rhs rotates by rhs first, then by lhs.
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
         {
