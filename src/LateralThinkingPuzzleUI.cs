@@ -31,8 +31,8 @@ public class LateralThinkingPuzzleUI : UIBase
             _answer = GUI.TextField(new Rect(0, 0, 200, 100), _answer);
             if (GUI.Button(new Rect(0, 100, 200, 50), "done"))
             {
-                // _answerText is never assigned here, so this line needs it to be set elsewhere.
-                _answerText.text = _answer;
+                // _answerText is never assigned here, so it shows the answer only once set elsewhere.
+                if (_answerText != null) _answerText.text = _answer;
                 puzzle.submitAnswer(_answer);
                 _answering = false;
 
