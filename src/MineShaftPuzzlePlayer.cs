@@ -36,6 +36,11 @@ public class MineShaftPuzzlePlayer : PuzzlePlayer {
 			 /// until the list runs out.
 			 /// </summary>
 			 void  NextMove (){
+				// A move that ends after its playback was stopped goes no further.
+				if (!_playing) {
+					return;
+				}
+				
 				// Only advance to the next entry once the current one has used up its moveCount
 				// repeats.
 				if (_loopCount == 0) {
