@@ -148,9 +148,9 @@ public class KlondikePuzzle : PuzzleBase {
     // Update is called once per frame
     public void Update () {
 
-        // Runs once when the game leaves the menu, or every frame while there is no GameManager,
-        // re-adding the gesture handlers each time.
-        if ((!_startedPuzzle && GameManager.instance && GameManager.instance.gameState != GameManager.GameState.GameState_Menu) || !GameManager.instance)
+        // Runs once: when the game leaves the menu, or on the first frame when there is no
+        // GameManager.
+        if (!_startedPuzzle && (!GameManager.instance || GameManager.instance.gameState != GameManager.GameState.GameState_Menu))
         {
             GetAvailableTrees();
             _vertExtent = Camera.main.camera.orthographicSize;
