@@ -67,8 +67,8 @@ public class MonkeyAndCoconutsPuzzle : PuzzleBase
         var toCoconut = cp - _swipeStart;
         var dot = Vector2.Dot(toCoconut, swipe.normalized);
         // Only coconuts whose projection falls between the swipe's start and end count, and then
-        // only within 60 pixels of the line.
-        if (dot >= 0 && dot <= swipe.magnitude)
+        // only within 60 pixels of the line; a tap with no movement is no swipe.
+        if (swipe.magnitude > 0 && dot >= 0 && dot <= swipe.magnitude)
         {
           var line = _swipeStart + swipe.normalized * dot;
           var fromLine = cp - line;
@@ -132,7 +132,7 @@ public class MonkeyAndCoconutsPuzzle : PuzzleBase
     if (isCorrect)
       queueLevelComplete(2.0f);
     else
-      GameManager.instance.failedLevel(false, 2.0f);
+      queueLevelFailed(2.0f, false);
   }
 
   public void landCoconut(MonkeyAndCoconutsCoconut coconut)

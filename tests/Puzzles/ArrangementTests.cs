@@ -248,10 +248,9 @@ namespace Game.Tests.Puzzles
             Assert.True((new Vector2(spot.x, spot.y) - new Vector2(fallen.transform.position.x, fallen.transform.position.y)).magnitude < 0.01f);
         }
 
-        [Fact]
-        public void MonkeyAndCoconuts_EightFourTwoAndOneWins()
+        // Eight coconuts top right, four bottom right, two bottom left, one top left at (-200, 50).
+        private void CarryTheWinningShare()
         {
-            GameManager game = PlayLevel("puzzle_monkeyandcoconuts", CoconutsScene);
             for (int k = 0; k < 8; k++)
                 PickAndCarry(new Vector3(150f + 45f * (k % 3), 20f + 45f * (k / 3), 0f));
             for (int k = 0; k < 4; k++)
@@ -259,8 +258,37 @@ namespace Game.Tests.Puzzles
             PickAndCarry(new Vector3(-150f, -40f, 0f));
             PickAndCarry(new Vector3(-195f, -40f, 0f));
             PickAndCarry(new Vector3(-200f, 50f, 0f));
+        }
+
+        [Fact]
+        public void MonkeyAndCoconuts_EightFourTwoAndOneWins()
+        {
+            GameManager game = PlayLevel("puzzle_monkeyandcoconuts", CoconutsScene);
+            CarryTheWinningShare();
             Tap(GameObject.Find("Done"));
             AssertWon(game, "puzzle_monkeyandcoconuts");
+        }
+
+        // Done again, after a coconut is moved in the two seconds before the win shows, fails nothing.
+        [Fact]
+        public void MonkeyAndCoconuts_AWinStaysWonWhenDoneIsPressedAgain()
+        {
+            GameManager game = PlayLevel("puzzle_monkeyandcoconuts", CoconutsScene);
+            CarryTheWinningShare();
+            Tap(GameObject.Find("Done"));
+            Drag(new Vector3(-200f, 50f, 0f), new Vector3(100f, 100f, 0f));
+            Tap(GameObject.Find("Done"));
+            AssertWon(game, "puzzle_monkeyandcoconuts");
+        }
+
+        [Fact]
+        public void MonkeyAndCoconuts_ATapOnTheIslandBesideACoconutLeavesItWhole()
+        {
+            GameManager game = PlayLevel("puzzle_monkeyandcoconuts", CoconutsScene);
+            PickAndCarry(new Vector3(-200f, 50f, 0f));
+            Player.Tap(At(new Vector3(-160f, 50f, 0f)));
+            Assert.False(Coconuts().Single().isHalfcoconut);
+            AssertStillPlaying(game);
         }
 
         [Fact]
