@@ -152,7 +152,7 @@ public class CrackTheSafeSolver : PuzzleBase
 	
 	}
 	
-	private void resetPuzzle()
+	public override void resetPuzzle()
 	{
 		_showGUI = true;
 		victoryEffect.enableEmission = false;

@@ -81,7 +81,7 @@ public class PonyPuzzleSolver : PuzzleBase {
 		return _solved;
 	}
 
-	private void resetPuzzle()
+	public override void resetPuzzle()
 	{
 		victoryEffect.enableEmission = false;
 		_solved = false;

@@ -121,7 +121,7 @@ public class ThreeHaresPuzzleSolver : PuzzleBase
 		return _solved;
 	}
 	
-	private void resetPuzzle()
+	public override void resetPuzzle()
 	{
 		victoryEffect.enableEmission = false;
 		_solved = false;
