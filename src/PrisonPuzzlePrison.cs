@@ -47,12 +47,12 @@ public class PrisonPuzzlePrison : PuzzleBase
 		Vector3 origin = tower.position - transform.localScale * innerSquareEffect / 2f;
 		for (int i = 0; i < 3; i++)
 		{
-			Vector3 rowPosition = new Vector3(0f, i * _prisonCellWidth + 0.5f * _prisonCellHeight, 0f);
+			Vector3 rowPosition = new Vector3(0f, i * _prisonCellHeight + 0.5f * _prisonCellHeight, 0f);
 			for (int j = 0; j < 3; j++)
 			{
 				bool isMidCell = i == 1 && j == 1;
 				if (isMidCell) continue;
-				Vector3 columnPosition = new Vector3(j * _prisonCellWidth + 0.5f * _prisonCellHeight, 0f, 0f);
+				Vector3 columnPosition = new Vector3(j * _prisonCellWidth + 0.5f * _prisonCellWidth, 0f, 0f);
 				Vector3 cellPosition = origin + rowPosition + columnPosition;
 				int cellNumber = i * 3 + j;
 				// Corner cells (even numbers 0, 2, 6, 8) must hold 1 prisoner and edge cells 7, so
@@ -123,11 +123,11 @@ public class PrisonPuzzlePrison : PuzzleBase
 	}
 
 	/// <summary>
-	/// Rerolls until the grunt differs from the last one; with a single clip this never ends.
+	/// Rerolls until the grunt differs from the last one, when there is more than one clip.
 	/// </summary>
 	public void PlayGrunt()
 	{
-		if (audio)
+		if (audio && grunts.Count > 0)
 		{
 			audio.Stop();
 			int gruntIndex;
@@ -135,7 +135,7 @@ public class PrisonPuzzlePrison : PuzzleBase
 			{
 				gruntIndex	= Random.Range(0, grunts.Count);
 			}
-			while (gruntIndex == _lastGruntIndex);
+			while (gruntIndex == _lastGruntIndex && grunts.Count > 1);
 			audio.PlayOneShot(grunts[gruntIndex]);
 			_lastGruntIndex = gruntIndex;
 		}

@@ -1,6 +1,7 @@
 // Puzzles where pieces are dragged into places: eight mice (puzzle17_mouse), prison (puzzle_prison)
 // and seventeen horses (puzzle_17horses).
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -137,6 +138,24 @@ namespace Game.Tests.Puzzles
             for (int k = 0; k < 8; k++)
                 MoveInmate("new" + k, Yard(sides[k / 2, 0], sides[k / 2, 1]));
             AssertWon(game, "puzzle_prison");
+        }
+
+        // A prisoner picked up grunts: with a single clip, or none, the pick-up still ends and the drop counts.
+        [Theory]
+        [InlineData(1)]
+        [InlineData(0)]
+        public void Prison_APrisonerIsMovedWithOneGruntClipOrNone(int grunts)
+        {
+            GameManager game = PlayLevel("puzzle_prison", () =>
+            {
+                PrisonScene();
+                Object.FindObjectOfType<PrisonPuzzlePrison>().grunts.RemoveRange(grunts, 3 - grunts);
+            });
+            Assert.True(Task.Run(() => MoveInmate("new0", Yard(0, 1))).Wait(20000), "the grunt never ended");
+            Player.Frame();
+            Vector3 at = GameObject.Find("new0").transform.position;
+            Assert.True(Mathf.Abs(at.x) < 95f && Mathf.Abs(at.y + 190f) < 95f, "new0 at " + at);
+            AssertStillPlaying(game);
         }
 
         // ---- Seventeen horses: the father's paddock (one stall for the borrowed black horse) with the
