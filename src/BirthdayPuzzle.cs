@@ -176,6 +176,7 @@ public class BirthdayPuzzle : PuzzleBase
 		
 		if(_solved)
 		{
+		    victoryEffect.enableEmission = true;
 		    queueLevelComplete(2.0f);
 		}
 		else

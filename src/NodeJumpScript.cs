@@ -264,6 +264,7 @@ public class NodeJumpScript : MonoBehaviour {
 		possibleJumps.Clear();
 		bJumpPending = false;
 		bIsJumping = true;
+		t = 0;
 		
 		Animator animator = GetComponentInChildren<Animator>();
 		

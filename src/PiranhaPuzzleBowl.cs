@@ -111,9 +111,8 @@ public class PiranhaPuzzleBowl : MonoBehaviour
 
     if (open.Count > 0)
     {
-      // Random.Range with int bounds excludes the maximum, so the last open slot is never picked
-      // unless it is the only one.
-      Slot s = open[Random.Range(0, open.Count - 1)];
+      // Random.Range with int bounds excludes the maximum, so the count gives every open slot a chance.
+      Slot s = open[Random.Range(0, open.Count)];
       s.fill(fish.gameObject);
       // Queue 4000 draws fish above bowls at 3000; while a bowl is dragged, it and its fish are
       // raised to 4001 and 4002 so they stay on top.
