@@ -1,7 +1,7 @@
 // Puzzles where pieces are dragged into places: eight mice (puzzle17_mouse), prison (puzzle_prison)
 // and seventeen horses (puzzle_17horses).
 using System.Collections.Generic;
-using System.Threading.Tasks;
+using System.Threading;
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -151,7 +151,9 @@ namespace Game.Tests.Puzzles
                 PrisonScene();
                 Object.FindObjectOfType<PrisonPuzzlePrison>().grunts.RemoveRange(grunts, 3 - grunts);
             });
-            Assert.True(Task.Run(() => MoveInmate("new0", Yard(0, 1))).Wait(20000), "the grunt never ended");
+            var move = new Thread(() => MoveInmate("new0", Yard(0, 1))) { IsBackground = true };
+            move.Start();
+            Assert.True(move.Join(20000), "the grunt never ended");
             Player.Frame();
             Vector3 at = GameObject.Find("new0").transform.position;
             Assert.True(Mathf.Abs(at.x) < 95f && Mathf.Abs(at.y + 190f) < 95f, "new0 at " + at);
