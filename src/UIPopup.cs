@@ -89,7 +89,7 @@ public class UIPopup : UIBase {
 	}
 
 	public void onPressedButtonAskAFriend() {
-		// Capture runs only once the panel has fully slid in.
+		// Capture runs only while the panel is not sliding (slid in, or slid out on its way to the capture).
 		if (_panel && _panel.GetState() != UISlidingPanel.SlidingAnimationState.Idle) {
 			return;
 		}
