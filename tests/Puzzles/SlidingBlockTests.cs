@@ -322,17 +322,10 @@ namespace Game.Tests.Puzzles
                 b.transform.position = new Vector3(2f, 0f, 0f);
                 board.Target("slot00", a);
                 board.Target("slot02", b);
-                var player = new GameObject("player").AddComponent<TrainOfThoughtPuzzlePlayer>();
-                player._input = board.Handler;
-                player._shunter = shunter;
-                player._slots = new List<SlotScript>(new[] { "slot00", "slot01", "slot02", "slot03" }.Select(n => board.Slots[n]));
-                player._moves = new List<TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove>
-                {
+                hint = SlidingBoard.Hint(TrainReplay(
                     new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { allRight = true },
                     new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { block = a, move = SlidingBlockInputHandler.BlockMove.Left },
-                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { allLeft = true },
-                };
-                hint = SlidingBoard.Hint(player);
+                    new TrainOfThoughtPuzzlePlayer.TrainOfThoughtBlockMove { allLeft = true }));
             });
             hint.Show();
             hint.Hide();
