@@ -252,7 +252,7 @@ public class UIPuzzleSpeechBubblePro : MonoBehaviour
             textsize.x += 40.0f;
             textsize.y += 40.0f;
             float middleMove = 0.0f;
-            float middleMove2 = 0.0f;
+            float leftOffset = 0.0f;
             if (_maintainTop)
             {
                 if (scrollRequired)
@@ -296,7 +296,7 @@ public class UIPuzzleSpeechBubblePro : MonoBehaviour
             if (_leftAnchor)
             {
                 localPosition = _middle.localPosition;
-                middleMove2 = _middleLeft.localScale.x + _middleRight.localScale.x;
+                leftOffset = _middleLeft.localScale.x + _middleRight.localScale.x;
                 // Left-anchored text extends right from its position, so the middle centre moves
                 // half the padded width right of the text.
                 localPosition.x = _text.transform.localPosition.x + (textsize.x / 2) - (_middleLeft.localScale.x / 2);
@@ -305,15 +305,15 @@ public class UIPuzzleSpeechBubblePro : MonoBehaviour
 
             localScale = _middle.localScale;
             localScale.x = textsize.x - _middleLeft.localScale.x - _middleRight.localScale.x;
-            float reducedY2 = textsize.y - _topLeft.localScale.y - _bottomRight.localScale.y;
-            localScale.y = Mathf.Clamp(reducedY2, 0.0f, reducedY2);
+            float reducedY = textsize.y - _topLeft.localScale.y - _bottomRight.localScale.y;
+            localScale.y = Mathf.Clamp(reducedY, 0.0f, reducedY);
             _middle.localScale = localScale;
 
             localScale = _middleLeft.localScale;
-            localScale.y = reducedY2;
+            localScale.y = reducedY;
             _middleLeft.localScale = localScale;
             localScale = _middleRight.localScale;
-            localScale.y = reducedY2;
+            localScale.y = reducedY;
             _middleRight.localScale = localScale;
 
             localPosition = _middleLeft.localPosition;
