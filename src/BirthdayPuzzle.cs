@@ -103,7 +103,7 @@ public class BirthdayPuzzle : PuzzleBase
 			rot.y = 180;
 			// Each guest is raised by 0.002 per earlier guest so later planes do not z-fight;
 			// guest 10 sits at y 0.02.
-			pos.y = (float)(_numberOfGuests*2)/1000f;
+			pos.y = (_numberOfGuests*2)/1000f;
 			
 			tex.transform.localEulerAngles = rot;
 			
