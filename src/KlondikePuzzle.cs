@@ -157,8 +157,8 @@ public class KlondikePuzzle : PuzzleBase {
             _horzExtent = _vertExtent * Screen.width / Screen.height;
             _originalCameraPosition = Camera.main.transform.position;
 
-           (Camera.main.GetComponent<TouchScript.Gestures.PanGesture>() as TouchScript.Gestures.Gesture).StateChanged += OnStateChanged;
-           (Camera.main.GetComponent<TouchScript.Gestures.ScaleGesture>() as TouchScript.Gestures.Gesture).StateChanged += OnScaleStateChanged;
+           Camera.main.GetComponent<TouchScript.Gestures.PanGesture>().StateChanged += OnStateChanged;
+           Camera.main.GetComponent<TouchScript.Gestures.ScaleGesture>().StateChanged += OnScaleStateChanged;
         
             _startedPuzzle = true;
         }
