@@ -45,8 +45,7 @@ public class LateralThinkingPuzzleUI : UIBase
 
     private UISprite addPuzzleSprite(string filename)
     {
-        UISprite sprite = puzzleAssets.addSprite(filename, 0, 0);
-        return sprite;
+        return puzzleAssets.addSprite(filename, 0, 0);
     }
 
     private void pressedAnswer(UIButton button)
