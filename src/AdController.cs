@@ -98,9 +98,7 @@ public class AdController : MonoBehaviour {
 		     
 		    var cr = actObj.Call<AndroidJavaObject>("getContentResolver"); 
 		    var secure = new AndroidJavaObject("android.provider.Settings$Secure"); 
-		    var id = secure.CallStatic<string>("getString", cr, "android_id"); 
-		     
-		    return id;
+		    return secure.CallStatic<string>("getString", cr, "android_id"); 
 		}
 	}
 
