@@ -126,21 +126,21 @@ public class LevelEvaluator : PuzzleBase {
 					return result;
 				
 				case EvalType.Tag:
-					bool result2 = true;
+					bool tagsMatch = true;
 					for (int i = 0; i < triggers.Length; i++) {
 						if (triggers[i].tag == "Untagged") {
 							continue;
 						}
 						GameObject obj = triggers[i].getEnteredObj();
 						if (obj == null) {
-							result2 = false;
+							tagsMatch = false;
 							break;
 						}
 						if (triggers[i].tag.CompareTo(obj.tag) != 0) {
-							result2 = false;
+							tagsMatch = false;
 						}
 					}
-					return result2;
+					return tagsMatch;
 				
 				default:
 					break;
