@@ -49,10 +49,10 @@ public class RainbowSolver : PuzzleBase
 	public void Start()
 	{
 		_platforms = new List<RainbowPlatform>(FindObjectsOfType(typeof(RainbowPlatform)) as RainbowPlatform[]);
-		_platforms.Sort((l, r) => string.Compare((l as RainbowPlatform).name, (r as RainbowPlatform).name));
+		_platforms.Sort((l, r) => string.Compare(l.name, r.name));
 
 		List<RainbowBand> bands = new List<RainbowBand>(FindObjectsOfType(typeof(RainbowBand)) as RainbowBand[]);
-		bands.Sort((l, r) => string.Compare((l as RainbowBand).name, (r as RainbowBand).name));
+		bands.Sort((l, r) => string.Compare(l.name, r.name));
 		bands.Reverse();
 		foreach (RainbowBand band in bands)
 		{
