@@ -44,12 +44,12 @@ public class SlidingBlockInputHandler : PuzzleBase {
                 Vector3 currSlotCenter = Vector3.zero;
                 foreach (SlotScript s in _blockBeingDragged.occupiedSlots)
                     currSlotCenter += s.transform.position;
-                currSlotCenter /= (float)_blockBeingDragged.occupiedSlots.Count;
+                currSlotCenter /= _blockBeingDragged.occupiedSlots.Count;
                 Vector3 nextSlotCenter = Vector3.zero;
                 List<SlotScript> nextSlots = getConnectingSlotsForMove(_blockBeingDragged, _currentMove);
                 foreach (SlotScript s in nextSlots)
                     nextSlotCenter += s.transform.position;
-                nextSlotCenter /= (float)nextSlots.Count;
+                nextSlotCenter /= nextSlots.Count;
                 // Offset from the slot centre to the block's pivot, so movement is measured from
                 // the slot centre rather than the pivot.
                 Vector3 blockCenter = _blockStartPosition - currSlotCenter;
@@ -205,12 +205,12 @@ public class SlidingBlockInputHandler : PuzzleBase {
                 Vector3 currSlotCenter = Vector3.zero;
                 foreach (SlotScript s in _blockBeingDragged.occupiedSlots)
                     currSlotCenter += s.transform.position;
-                currSlotCenter /= (float)_blockBeingDragged.occupiedSlots.Count;
+                currSlotCenter /= _blockBeingDragged.occupiedSlots.Count;
                 Vector3 nextSlotCenter = Vector3.zero;
                 List<SlotScript> nextSlots = getConnectingSlotsForMove(_blockBeingDragged, _currentMove);
                 foreach (SlotScript s in nextSlots)
                     nextSlotCenter += s.transform.position;
-                nextSlotCenter /= (float)nextSlots.Count;
+                nextSlotCenter /= nextSlots.Count;
                 Vector3 blockCenter = _blockStartPosition - currSlotCenter;
                 Vector3 currentMovement = _blockBeingDragged.transform.position - blockCenter - currSlotCenter;
                 Vector3 intendedMovement = nextSlotCenter - currSlotCenter;
@@ -295,11 +295,10 @@ public class SlidingBlockInputHandler : PuzzleBase {
         if (isValid) {
             foreach (SlotScript s in connectingSlots) {
                 SlotScript slot = s;
-                // Despite the name, this is true when the slot is free.
-                bool isOccupied = !slot.isSlotOccupied();
+                bool isFree = !slot.isSlotOccupied();
                 bool occupiedByBlock = block.occupiedSlots.Find(o => o == slot);
                 bool isInpassable = block.inpassableSlots.Find(o => o == slot);
-                bool b = (isOccupied || occupiedByBlock) && !isInpassable;
+                bool b = (isFree || occupiedByBlock) && !isInpassable;
                 isValid = isValid && b;
 
                 if (!isValid) {
