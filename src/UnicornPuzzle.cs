@@ -189,10 +189,10 @@ public class UnicornPuzzle : PuzzleBase {
 		List<List<int>> _boardNumbers = new List<List<int>>(); 
 
 		// Instantiate the lists 
-		for(int columName = 0; columName < 3; columName++)
+		for(int rowIndex = 0; rowIndex < 3; rowIndex++)
 		{
 			List<int> tempArray = new List<int>(); 
-			for(int rowName = 0; rowName < 4; rowName++)
+			for(int columnIndex = 0; columnIndex < 4; columnIndex++)
 			{
 				tempArray.Add(0); 
 			}
@@ -206,8 +206,8 @@ public class UnicornPuzzle : PuzzleBase {
 			{
 				// Row shifts go from -2 to 2 and column shifts from -3 to 3, since Random.Range on
 				// ints excludes the upper bound.
-				shiftRow(_boardNumbers[(int)UnityEngine.Random.Range (0, 3)], (int)UnityEngine.Random.Range(-2,3)); 
-				shiftColumn(_boardNumbers, (int)UnityEngine.Random.Range(0,4), (int)UnityEngine.Random.Range(-3,4)); 
+				shiftRow(_boardNumbers[UnityEngine.Random.Range (0, 3)], UnityEngine.Random.Range(-2,3)); 
+				shiftColumn(_boardNumbers, UnityEngine.Random.Range(0,4), UnityEngine.Random.Range(-3,4)); 
 			}
 		}while(IsValidBoard(_boardNumbers) == false);
 
