@@ -139,7 +139,7 @@ public class SaveDataManager
         tutorialByte |= 1 << 4;
       if (GameManager.instance.Tutorial_RewardExplained)
         tutorialByte |= 1 << 5;
-      writer.Write((byte)tutorialByte);
+      writer.Write(tutorialByte);
 
       // Tutorial information
       byte tutorialHelpByte = 0x00;
@@ -149,7 +149,7 @@ public class SaveDataManager
         if (GameManager.instance.TutorialHelp[i])
           tutorialHelpByte |= (byte)(1 << i);
       }
-      writer.Write((byte)tutorialHelpByte);
+      writer.Write(tutorialHelpByte);
 
 
       // Rainbow tutorial
@@ -192,8 +192,7 @@ public class SaveDataManager
 
       writer.Write(GameManager.instance.musicEnabled);
     }
-    byte[] data = highScoresStream.ToArray();
-    return data;
+    return highScoresStream.ToArray();
   }
 
   private bool DeserialiseData(byte[] data)
@@ -251,13 +250,13 @@ public class SaveDataManager
           // with its final lengths before Load.
           for (int j = 0; j < GameManager.instance.levelData[i].currentChickens.Count; ++j)
           {
-            GameManager.instance.levelData[i].currentChickens[j] = (int)reader.ReadByte();
+            GameManager.instance.levelData[i].currentChickens[j] = reader.ReadByte();
             totalSize += sizeof(byte);
           }
 
           for (int j = 0; j < GameManager.instance.levelData[i].hintsSpent.Count; ++j)
           {
-            GameManager.instance.levelData[i].hintsSpent[j] = (int)reader.ReadByte();
+            GameManager.instance.levelData[i].hintsSpent[j] = reader.ReadByte();
             totalSize += sizeof(byte);
           }
 
