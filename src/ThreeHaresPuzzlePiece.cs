@@ -49,11 +49,11 @@ public class ThreeHaresPuzzlePiece : MonoBehaviour
 		{
 		case Gesture.GestureState.Began: case Gesture.GestureState.Changed:
 			var pan = sender as PanGesture;
-			var dnt = new Vector3();
-			dnt = pan.WorldDeltaPosition;
+			var panDelta = new Vector3();
+			panDelta = pan.WorldDeltaPosition;
 			// Drops the vertical part so pieces stay on the board plane.
-			dnt.y = 0;
-			targetPosition = targetPosition + dnt; //get new target position
+			panDelta.y = 0;
+			targetPosition = targetPosition + panDelta; //get new target position
 			break;
 		}
 	}
