@@ -74,7 +74,7 @@ public class TimeClock : MonoBehaviour
 
 			// 30 degrees per hour, plus 180 so that hour 0 points the hand at twelve on this
 			// model.
-			eulerAngles.y = (float)(_hour % 12) * 30.0f;
+			eulerAngles.y = (_hour % 12) * 30.0f;
 			eulerAngles.y+= 180.0f;
 			_hand.transform.localEulerAngles = eulerAngles;
 		}
