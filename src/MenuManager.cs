@@ -47,7 +47,7 @@ public class MenuManager : MonoBehaviour
     // The menu being covered is hidden, not destroyed, so popping back to it later is possible.
     if (menuStack.Count > 0)
     {
-      t = transform.FindChild((string)menuStack[(int)menuStack.Count - 1]);
+      t = transform.FindChild((string)menuStack[menuStack.Count - 1]);
       if (t)
         t.gameObject.SetActive(false);
       else
