@@ -25,8 +25,7 @@ public class MultipleChoicePuzzleUI : UIBase
 
 	private UISprite addPuzzleSprite(string filename)
 	{
-		UISprite sprite = puzzleAssets.addSprite(filename, 0, 0); 
-		return sprite; 
+		return puzzleAssets.addSprite(filename, 0, 0); 
 	}
 
 	/// <summary>
