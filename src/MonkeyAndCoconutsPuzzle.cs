@@ -76,7 +76,7 @@ public class MonkeyAndCoconutsPuzzle : PuzzleBase
           if (fromLine.magnitude <= 60 && !coconut.isHalfcoconut)
           {
             coconut.split();
-            var child = spawnCoconut(coconut.transform.position + new Vector3(65, 0, 0), true);
+            spawnCoconut(coconut.transform.position + new Vector3(65, 0, 0), true);
             break;
           }
         }
@@ -150,11 +150,11 @@ public class MonkeyAndCoconutsPuzzle : PuzzleBase
       // Perpendicular to the position vector. A section matches when its start is on one side of
       // that line and its end is on the other.
       var norm = new Vector2(-p.y, p.x);
-      foreach (IslandSection is_ in _island)
+      foreach (IslandSection section in _island)
       {
-        if (Vector2.Dot(is_.start, norm) >= 0 && Vector2.Dot(is_.end, norm) < 0)
+        if (Vector2.Dot(section.start, norm) >= 0 && Vector2.Dot(section.end, norm) < 0)
         {
-          coconut.landInSection(is_);
+          coconut.landInSection(section);
           break;
         }
       }
