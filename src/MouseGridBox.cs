@@ -28,14 +28,14 @@ public class MouseGridBox : MonoBehaviour
 	public void Start()
 	{
 		string name = base.name;
-		string hexCode = name.Substring(name.Length - 3);
-		int code = int.Parse(hexCode);
+		string digits = name.Substring(name.Length - 3);
+		int code = int.Parse(digits);
 		int column = code / 100;
 		int row = code % 100;
 		int[] columns = { column + 1, column + 1, column, column - 1, column - 1, column - 1, column, column + 1 };
 		int[] rows = { row, row + 1, row + 1, row + 1, row, row - 1, row - 1, row - 1 };
 
-		_connections = new MouseGridBox[8];
+		_connections = new MouseGridBox[(int)Connections.COUNT];
 		for (int i = 0; i < _connections.Length; i++)
 		{
 			int newColumn = columns[i];
