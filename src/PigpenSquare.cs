@@ -25,8 +25,8 @@ public class PigpenSquare : MonoBehaviour
 	{
 		_solver = FindObjectOfType(typeof(PigpenSolver)) as PigpenSolver;
 		string name = base.name;
-		string hexCode = name.Substring(name.Length - 2);
-		int code = int.Parse(hexCode);
+		string digits = name.Substring(name.Length - 2);
+		int code = int.Parse(digits);
 		int column = code / 10;
 		int row = code % 10;
 		string upName = "penSquare" + (column + 1) + "" + row;
