@@ -36,7 +36,7 @@ public class MousePuzzleSolver : PuzzleBase
 				// Walks each of the eight directions outward until a null connection ends the
 				// line; the first occupied box found anywhere makes the drop illegal and gets the
 				// red glow.
-				for(int i=0; i<8; i++)
+				for(int i=0; i<(int)MouseGridBox.Connections.COUNT; i++)
 				{
 					MouseGridBox nextConnection = hitBox._connections[i];
 					while(nextConnection)
@@ -44,9 +44,9 @@ public class MousePuzzleSolver : PuzzleBase
 						if(nextConnection.isOccupied)
 						{
 							legalMove = false;
-							Vector3 offset2 = nextConnection.transform.localPosition;
-							offset2.z = _RedGlow.transform.localPosition.z;
-							_RedGlow.transform.localPosition = offset2;
+							Vector3 glowPosition = nextConnection.transform.localPosition;
+							glowPosition.z = _RedGlow.transform.localPosition.z;
+							_RedGlow.transform.localPosition = glowPosition;
 							_RedGlow.SetActive(true);
 							// Cancelling first restarts the 0.75 second timer, so repeated illegal
 							// drops keep the glow up for 0.75 seconds after the latest one.
@@ -121,7 +121,7 @@ public class MousePuzzleSolver : PuzzleBase
 			bool legalMove = hitBox && !hitBox.isOccupied && !hitBox.isIllegalMove;
 			if(legalMove)
 			{
-				for(int i=0; i<8; i++)
+				for(int i=0; i<(int)MouseGridBox.Connections.COUNT; i++)
 				{
 					MouseGridBox nextConnection = hitBox._connections[i];
 					while(nextConnection)
@@ -129,9 +129,9 @@ public class MousePuzzleSolver : PuzzleBase
 						if(nextConnection.isOccupied)
 						{
 							legalMove = false;
-							Vector3 offset2 = nextConnection.transform.localPosition;
-							offset2.z = _RedGlow.transform.localPosition.z;
-							_RedGlow.transform.localPosition = offset2;
+							Vector3 glowPosition = nextConnection.transform.localPosition;
+							glowPosition.z = _RedGlow.transform.localPosition.z;
+							_RedGlow.transform.localPosition = glowPosition;
 							_RedGlow.SetActive(true);
 							break;
 						}
