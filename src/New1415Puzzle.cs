@@ -108,24 +108,24 @@ public class New1415Puzzle : PuzzleBase {
 					}
 				}
 			} else {
-				float drag2 = 0;
+				float dragStep = 0;
 				foreach (New1415Piece p in _currentPieces) {
 					if (p != null) {
 						Vector3 pos = p.transform.localPosition;
 						if (_verticalDragging) {
 							// Per-frame movement is clamped (0.35 on Z, 0.4 on X) so a fast swipe
 							// cannot jump pieces far in one frame.
-							drag2 = Mathf.Clamp(dragDelta.z, -0.35f, 0.35f);
-							pos.z += drag2;
+							dragStep = Mathf.Clamp(dragDelta.z, -0.35f, 0.35f);
+							pos.z += dragStep;
 							p.transform.localPosition = pos;
 						} else if (_horizontalDragging) {
-							drag2 = Mathf.Clamp(dragDelta.x, -0.4f, 0.4f);
-							pos.x += drag2;
+							dragStep = Mathf.Clamp(dragDelta.x, -0.4f, 0.4f);
+							pos.x += dragStep;
 							p.transform.localPosition = pos;
 						}							
 					}
 				}
-				_dragDistance += drag2;
+				_dragDistance += dragStep;
 				// Counts whole piece widths dragged; under one width the index becomes plus or
 				// minus 10 by direction, so crossing the first width still changes it and clicks.
 				int dragIndex = (int)(_dragDistance / _currentPiece._size);
@@ -293,8 +293,6 @@ public class New1415Puzzle : PuzzleBase {
 
 		_currentPieces.Clear ();
 
-		Vector3 pieceOffset = _currentPiece.transform.localPosition;
-
 		//variegated raycasts
 		for (int r = -4; r <= 4; r++) {
 			// Rays are cast 2.95 units apart (one cell) along the piece's local Z, from 5 up,
@@ -320,8 +318,6 @@ public class New1415Puzzle : PuzzleBase {
 			return;
 
 		_currentPieces.Clear ();
-
-		Vector3 pieceOffset = _currentPiece.transform.localPosition;
 
 		//variegated raycasts
 		for (int r = -6; r < 6; r++) {
