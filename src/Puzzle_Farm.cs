@@ -27,7 +27,7 @@ public class BlockGroupSelector : MonoBehaviour
 
 	void Update()
 	{
-		float newPivotTime = 0.45f;
+		float smoothTime = 0.45f;
 		if (_farmState.currentBlockGroup() == group)
 		{
 			// Disable collider
@@ -41,11 +41,11 @@ public class BlockGroupSelector : MonoBehaviour
 			// Scale up
 			if (isGrowing)
 			{
-				transform.localScale = Vector3.SmoothDamp(transform.localScale, _originalScale * _maxSize, ref velocity, newPivotTime);
+				transform.localScale = Vector3.SmoothDamp(transform.localScale, _originalScale * _maxSize, ref velocity, smoothTime);
 			}
 			else
 			{
-				transform.localScale = Vector3.SmoothDamp(transform.localScale, _originalScale, ref velocity, newPivotTime);
+				transform.localScale = Vector3.SmoothDamp(transform.localScale, _originalScale, ref velocity, smoothTime);
 			}
 		}
 		else
@@ -57,7 +57,7 @@ public class BlockGroupSelector : MonoBehaviour
 			isGrowing = false;
 			if (transform.localScale != _originalScale)
 			{
-				transform.localScale = Vector3.SmoothDamp(transform.localScale, _originalScale, ref velocity, newPivotTime);
+				transform.localScale = Vector3.SmoothDamp(transform.localScale, _originalScale, ref velocity, smoothTime);
 			}
 		}
 	}
