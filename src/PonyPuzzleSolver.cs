@@ -67,7 +67,6 @@ public class PonyPuzzleSolver : PuzzleBase {
 			{
 				//lock them in position without overlap
 				_pieces[i].transform.position = _pieces[0].transform.position;
-				Vector3 rotAdjust = _pieces[0].transform.eulerAngles - _pieces[i].transform.eulerAngles;
 				_pieces[i].transform.Rotate (_pieces[0].transform.eulerAngles - _pieces[i].transform.eulerAngles);
 			}
 			// Runs every frame while solved, so level completion is queued repeatedly.
