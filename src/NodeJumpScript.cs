@@ -158,19 +158,19 @@ public class NodeJumpScript : MonoBehaviour {
 		ArrayList sharkTargets = new ArrayList();
 		
 		foreach(GameObject node in emptyNodes) {
-			Vector3 ditherVec = node.transform.position - transform.position;
-			float distance = ditherVec.magnitude;
+			Vector3 toNode = node.transform.position - transform.position;
+			float distance = toNode.magnitude;
 			// Distance is straight-line, so diagonal nodes pass only if their length falls within
 			// the bounds.
 			if( (distance >= minimumJumpDistance) && (distance <= maximumJumpDistance)) {
 				
-				Vector3 checkDirection = ditherVec.normalized;
+				Vector3 checkDirection = toNode.normalized;
 				// With a locked direction only targets within about 25 degrees of it are kept (dot
 				// >= 0.9).
 				if(lockJumpDirection && (Vector3.Dot(checkDirection,lockedJumpDirection) < 0.9f)) {
 					continue;
 				}
-				Vector3 midpoint = ditherVec * 0.5f;
+				Vector3 midpoint = toNode * 0.5f;
 				midpoint.x = Mathf.FloorToInt(midpoint.x);
 				midpoint.y = Mathf.FloorToInt(midpoint.y);
 				midpoint.z = 0.0f;
@@ -200,7 +200,7 @@ public class NodeJumpScript : MonoBehaviour {
 						foreach(GameObject shark in sharks) {
 							// A shark jump needs another shark in the middle cell; sharkTargets
 							// stays index-aligned with possibleJumps.
-							bool found = shark.collider.bounds.Contains(transform.position + ditherVec*0.5f);
+							bool found = shark.collider.bounds.Contains(transform.position + toNode*0.5f);
 							if(found) {
 								normshark = shark;
 								break;
