@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class LevelDataManager : MonoBehaviour
 {
-    static Dictionary<string, int> di;
-
     void Start()
     {
         
