@@ -7,8 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class LevelTextManager : MonoBehaviour {
 
-	static	Dictionary	<string,int> dj;
-
 	// Use this for initialization
 	void Start () {
 	
