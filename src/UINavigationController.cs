@@ -179,7 +179,7 @@ public class UINavigationController : MonoBehaviour
 
 	public bool IsPrevious(System.Type menu)
 	{
-		if( previousMenuIndex != -1 && navMenus[previousMenuIndex].GetComponent(menu) != null )
+		if( previousMenuIndex != NO_ID && navMenus[previousMenuIndex].GetComponent(menu) != null )
 		{
 			return true;
 		}
