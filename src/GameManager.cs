@@ -920,7 +920,7 @@ public class GameManager : MonoBehaviour
                 AnalyticsLogEvent("Level", "Complete", currentLevelData.currentLevelID, currentLevelData.NumHintsUnlocked);
                 // Play time is sent in milliseconds and rounded up. For example, 12.3456 s gives
                 // 12346 ms.
-                AnalyticsLogTiming("Level", (int)Mathf.CeilToInt(LevelTimer * 1000.0f), "Complete", currentLevelData.currentLevelID);
+                AnalyticsLogTiming("Level", Mathf.CeilToInt(LevelTimer * 1000.0f), "Complete", currentLevelData.currentLevelID);
             }
             else
             {
