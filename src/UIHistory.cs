@@ -143,7 +143,7 @@ public class UIHistory : UIBase
 					_history.transform.FindChild("Root/_Contents").gameObject.SetActive(false);
 				}
 				speechbubble.gameObject.SetActive(true);
-				((UIPuzzleSpeechBubbleProUGUI)speechbubble.GetComponent<UIPuzzleSpeechBubbleProUGUI>())._scrollBar.GetComponent<UnityEngine.UI.Scrollbar>().value = 1.0f;
+				speechbubble.GetComponent<UIPuzzleSpeechBubbleProUGUI>()._scrollBar.GetComponent<UnityEngine.UI.Scrollbar>().value = 1.0f;
 			}else{
 				// A level with empty history text shows no bubble at all.
 				speechbubble.gameObject.SetActive(false);
