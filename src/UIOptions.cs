@@ -87,22 +87,22 @@ public class UIOptions : UIBase {
 			int used_hints = 3;
 			int hintIndex = 0;
 			int unlockedHints = 0;
-			for(int hintIndex_B = 1; hintIndex_B <= (used_hints) ; hintIndex_B++) {
+			for(int hintNumber = 1; hintNumber <= (used_hints) ; hintNumber++) {
 				// set up buy buttons for each hint
-				Transform hintButton = transform.FindChild("Root/Hint" + hintIndex_B.ToString());
+				Transform hintButton = transform.FindChild("Root/Hint" + hintNumber.ToString());
 				if (hintButton) {
-					if (GameObject.Find("#_#Hint" + hintIndex_B.ToString())) {
+					if (GameObject.Find("#_#Hint" + hintNumber.ToString())) {
 						hintButton.gameObject.SetActive(true);
 						int cost = 0;
 						bool unlocked = false;
-						if (hintIndex_B <= GameManager.instance.GetCurrentLevelData().hintsCost.Count) { // check if cost array index is ok
-							cost = GameManager.instance.GetCurrentLevelData().hintsCost[(hintIndex_B -1)]; 
+						if (hintNumber <= GameManager.instance.GetCurrentLevelData().hintsCost.Count) { // check if cost array index is ok
+							cost = GameManager.instance.GetCurrentLevelData().hintsCost[(hintNumber -1)]; 
 						}
 
 						// hintsSpent is read only when it has an entry for this hint, so an unset
 						// spent list leaves every hint locked.
-						if (hintIndex_B <= GameManager.instance.GetCurrentLevelData().hintsSpent.Count) { // check if spent array index is ok
-							unlocked =  ((GameManager.instance.GetCurrentLevelData().hintsSpent[hintIndex_B - 1] >= cost) );
+						if (hintNumber <= GameManager.instance.GetCurrentLevelData().hintsSpent.Count) { // check if spent array index is ok
+							unlocked =  ((GameManager.instance.GetCurrentLevelData().hintsSpent[hintNumber - 1] >= cost) );
 						}
 
 						if (unlocked)
@@ -110,7 +110,7 @@ public class UIOptions : UIBase {
 
 						// A hint is greyed out until all hints before it are unlocked; for
 						// example, Hint3 stays disabled while unlockedHints is below 2.
-						if (hintIndex_B > 1 && unlockedHints < hintIndex_B -1) { // check if the hint in question is greater than 1 (hint 1) and the unlockedHints is less than that hint - 1
+						if (hintNumber > 1 && unlockedHints < hintNumber -1) { // check if the hint in question is greater than 1 (hint 1) and the unlockedHints is less than that hint - 1
 							// hint is locked, its state should be grey & have alpha 0.5
 							hintButton.FindChild("Locked/BG").GetComponent<UIPuzzleOptionsHintButton>().SetEnable(false);
 							hintButton.FindChild("Locked/Text").renderer.material.SetColor("_Color", new Color(0.5f,0.5f,0.5f,0.5f));
