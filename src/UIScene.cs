@@ -15,7 +15,7 @@ public class UIScene : MonoBehaviour
 	public UIToolkit buttonToolkit;
 
 	
-	UITextInstance text1;
+	UITextInstance scoresText;
 	
 	void Start()
 	{
@@ -62,13 +62,13 @@ public class UIScene : MonoBehaviour
 		
 		// create a font and text
 		var font = new UIText( fontToolkit, "font", "font.png" );
-		text1 = font.addTextInstance( "scores", 0, 0, 1f, -1 );
+		scoresText = font.addTextInstance( "scores", 0, 0, 1f, -1 );
 		// The score text is parented to the Scores button and centred on it, so it follows that
 		// button's pulse.
-		text1.parentUIObject = scoresButton;
-		text1.positionCenter();
-		text1.alignMode = UITextAlignMode.Center;
-		text1.verticalAlignMode = UITextVerticalAlignMode.Middle;
+		scoresText.parentUIObject = scoresButton;
+		scoresText.positionCenter();
+		scoresText.alignMode = UITextAlignMode.Center;
+		scoresText.verticalAlignMode = UITextVerticalAlignMode.Middle;
 	}
 	
 	void Update()
@@ -95,7 +95,7 @@ public class UIScene : MonoBehaviour
 		anim.autoreverse = true;
 		
 		// Runs alongside the move over the same 0.5 s, and also reverses.
-		var anim2 = sender.eulerAnglesTo( .5f, new Vector3( 0, 0, 359f ), Easing.Sinusoidal.easeOut );
-		anim2.autoreverse = true;
+		var animRotate = sender.eulerAnglesTo( .5f, new Vector3( 0, 0, 359f ), Easing.Sinusoidal.easeOut );
+		animRotate.autoreverse = true;
 	}
 }
