@@ -162,7 +162,7 @@ public class UILevelComplete : UIBase
 					// linearly from originalAmount toward originalAmount + amountGained. The cast
 					// truncates, so the last frames can sit one short until the final value is
 					// written below.
-					int newAmount = originalAmount + (int)((float)amountGained * (1.0f - chickenTimer));
+					int newAmount = originalAmount + (int)(amountGained * (1.0f - chickenTimer));
 					_chickenCounter.text = (newAmount).ToString();
 					chickenTimer = chickenTimer - Time.deltaTime;
 				}
@@ -171,7 +171,7 @@ public class UILevelComplete : UIBase
 				{
 					// Shows the reward still left to count. It runs down as the main counter runs
 					// up, so the two always add up to amountGained.
-					_ChickensCounterText.text = ((amountGained) - (int)((float)amountGained * (1.0f - chickenTimer))).ToString();
+					_ChickensCounterText.text = ((amountGained) - (int)(amountGained * (1.0f - chickenTimer))).ToString();
 				}
 			}
 			else
