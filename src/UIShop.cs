@@ -448,7 +448,7 @@ public class UIShop : UIBase
 			GameManager.instance.saveGame();
 		}
 
-		UIPuzzlePopups.UpdateAllChildBG(transform, new Color32((byte)64, (byte)64, (byte)64, (byte)192));
+		UIPuzzlePopups.UpdateAllChildBG(transform, new Color32(64, 64, 64, 192));
 		UIPuzzlePopups.UpdateGenericTextMeshPro(transform.FindChild("Root/ChickenCounter/Text"), GameManager.instance.ChickenTokens.ToString());
 		
 		GameManager.AnalyticsLogScreen("Shop");
