@@ -171,17 +171,17 @@ public class New1415Puzzle : PuzzleBase {
 		}
 
 		//apply this to the board
-		int r2 = 0;
-		int c2 = 0;
+		int modelRow = 0;
+		int modelColumn = 0;
 		// Scene rows run from +1 at the top to -1, columns from -2 to 2, matching model rows 0..2
 		// and columns 0..4.
 		for (int r = 1; r >= -1; r--) {
 			for (int c = -2; c <= 2; c++) {
-				GetPieceAt(_pieces[0], r, c).SetNumber(numbers[r2][c2]);
-				c2++;
+				GetPieceAt(_pieces[0], r, c).SetNumber(numbers[modelRow][modelColumn]);
+				modelColumn++;
 			}
-			r2++;
-			c2 = 0;
+			modelRow++;
+			modelColumn = 0;
 		}
 	}
 
