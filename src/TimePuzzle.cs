@@ -136,19 +136,19 @@ public class TimePuzzle : PuzzleBase
 			shiftColumn(numbers, UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(-11, 12));
 		}
 
-		int i2 = 0;
-		int j2 = 0;
+		int modelRow = 0;
+		int modelColumn = 0;
 		// Grid rows run 1, 0, -1 and columns -2..2 at 2.25 units apart, found by raycasting down
 		// from positions relative to _clocks[0]; a missing clock throws here.
 		for(int i = 1; i >= -1; --i)
 		{
 			for(int j = -2; j <= 2; j++)
 			{
-				GetPieceAt(_clocks[0], i, j).SetNumber(numbers[i2][j2]);
-				j2++;
+				GetPieceAt(_clocks[0], i, j).SetNumber(numbers[modelRow][modelColumn]);
+				modelColumn++;
 			}
-			i2++;
-			j2 = 0;
+			modelRow++;
+			modelColumn = 0;
 		}
 	}
 	
