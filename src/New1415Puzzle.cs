@@ -297,10 +297,10 @@ public class New1415Puzzle : PuzzleBase {
 		for (int r = -4; r <= 4; r++) {
 			// Rays are cast 2.95 units apart (one cell) along the piece's local Z, from 5 up,
 			// downward for 6, ignoring the frame layer.
-			Ray fourtyLengthRay = new Ray (_currentPiece.transform.TransformPoint (new Vector3 (0, 5, r * 2.95f)), Vector3.down);
+			Ray downRay = new Ray (_currentPiece.transform.TransformPoint (new Vector3 (0, 5, r * 2.95f)), Vector3.down);
 			RaycastHit hit;
-			if (Physics.Raycast (fourtyLengthRay, out hit, 6, ~frameLayer.value)) {
-				Debug.DrawRay(fourtyLengthRay.origin, Vector3.down * 6.0f, Color.red, 1.0f);
+			if (Physics.Raycast (downRay, out hit, 6, ~frameLayer.value)) {
+				Debug.DrawRay(downRay.origin, Vector3.down * 6.0f, Color.red, 1.0f);
 				New1415Piece p = hit.collider.gameObject.GetComponent<New1415Piece> ();
 				_currentPieces.Add(p);
 			}
@@ -323,10 +323,10 @@ public class New1415Puzzle : PuzzleBase {
 		for (int r = -6; r < 6; r++) {
 			// Twelve cells along local X, wider than the five-cell row, to pick up the wrap-around
 			// pieces.
-			Ray fourtyLengthRay = new Ray (_currentPiece.transform.TransformPoint (new Vector3 (r * 2.95f, 5, 0)), Vector3.down);
+			Ray downRay = new Ray (_currentPiece.transform.TransformPoint (new Vector3 (r * 2.95f, 5, 0)), Vector3.down);
 			RaycastHit hit;
-			if (Physics.Raycast (fourtyLengthRay, out hit, 6, ~frameLayer.value)) {
-				Debug.DrawRay(fourtyLengthRay.origin, Vector3.down * 6.0f, Color.red, 1.0f);
+			if (Physics.Raycast (downRay, out hit, 6, ~frameLayer.value)) {
+				Debug.DrawRay(downRay.origin, Vector3.down * 6.0f, Color.red, 1.0f);
 				New1415Piece p = hit.collider.gameObject.GetComponent<New1415Piece> ();
 				_currentPieces.Add(p);
 			}
