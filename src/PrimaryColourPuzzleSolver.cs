@@ -52,21 +52,21 @@ public class PrimaryColourPuzzleSolver : PuzzleBase
 		}
 
 		Vector3 pickedAxis = new Vector3();
-		float maxRatio = 0f;
+		float maxDistance = 0f;
 
 		for (int i = 0; i < _numberOfCircles; i++)
 		{
 			Vector3 diferenceVector = dragPoint - _rotationAxis[i];
-			float ratio = diferenceVector.magnitude;
-			if (ratio < 1f && ratio >= maxRatio)
+			float distance = diferenceVector.magnitude;
+			if (distance < 1f && distance >= maxDistance)
 			{
 				pickedAxis = _rotationAxis[i];
-				maxRatio = ratio;
+				maxDistance = distance;
 			}
 		}
 
-		// maxRatio stays 0 when no centre is close enough, which rejects the click.
-		if (_targetAngle != 0f || maxRatio == 0f)
+		// maxDistance stays 0 when no centre is close enough, which rejects the click.
+		if (_targetAngle != 0f || maxDistance == 0f)
 		{
 			return;
 		}
