@@ -920,24 +920,24 @@ public class UILevelSelect : UIBase
 		// Five seconds until Update brings the description back.
 		_rewardTimer = 5f;
 		
-		string numbers = string.Empty;
+		string rewardText = string.Empty;
 		if(GameManager.instance.levelData[cardIndex].levelChickens.Count > 1)
 		{
-			numbers = "Solve this puzzle on different difficulty levels to win even more chickens!";
+			rewardText = "Solve this puzzle on different difficulty levels to win even more chickens!";
 		}
 		else
 		{
-			numbers = "Solve this puzzle to win " + GameManager.instance.levelData[cardIndex].levelChickens[0] + " chickens!";
+			rewardText = "Solve this puzzle to win " + GameManager.instance.levelData[cardIndex].levelChickens[0] + " chickens!";
 		}
 		if(GameManager.instance.levelData[cardIndex].worldGreatestPuzzleText.Length > 0)
 		{
 			_speechBubble.SetBubbleColor(new Color(1f, (201f/255f), 0.55910367f, 1f));
-			ShowGenericBubble(numbers);
+			ShowGenericBubble(rewardText);
 		}
 		else
 		{
 			_speechBubble.SetBubbleColor( Color.white );
-			ShowGenericBubble(numbers);
+			ShowGenericBubble(rewardText);
 		}
 	}
 	
