@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Supplies the on-screen text for each puzzle. All content is hard-coded here, and the work is
